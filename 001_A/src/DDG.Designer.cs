@@ -1,0 +1,17 @@
+namespace A {
+    using System.IO;
+
+    internal static class DDG
+    {
+        public static readonly string I;
+
+        static DDG()
+        {
+            I = LRC.Z.Z.BB;
+            if (!Directory.Exists(I))
+            {
+                Directory.CreateDirectory(I);
+            }
+        }
+    }
+}

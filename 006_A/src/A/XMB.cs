@@ -1,0 +1,9 @@
+namespace A
+{
+   public enum XMB
+   {
+      I,
+      Z,
+      AB
+   }
+}

@@ -1,0 +1,13 @@
+namespace A
+{
+    
+    
+    internal interface BRI
+    {
+        
+        LMH I
+        {
+            get;
+        }
+    }
+}

@@ -1,0 +1,14 @@
+/*
+ * Casts value to UQI and throws InvalidCastException when value holds another type.
+ */
+using System.Security;
+namespace A
+{
+    internal sealed class MXI
+    {
+        internal static UQI I(object value)
+        {
+            return (UQI)value;
+        }
+    }
+}

@@ -1,0 +1,12 @@
+namespace A
+{
+    
+    
+    public interface XUI
+    {
+        
+        string I(string text);
+        
+        string Z(string text);
+    }
+}

@@ -1,0 +1,158 @@
+/*
+ * Reads the size and root path of each storage volume. Sync opens a storage handle for the device
+ * and asks HCK for three sizes per named volume. ScanRoot then enumerates the root and stores a
+ * path on whichever volume's name matches an item. The third volume, whose name is empty, gets
+ * neither sizes nor a path here.
+ */
+using System;
+using System.Runtime.InteropServices;
+
+namespace A;
+
+internal class AGK : EPH, QJK
+{
+	public AGK(JEK I)
+	{
+		device = I;
+		syncVersion = 0;
+		primaryVolume = new BGK(CJH.Internal, MGK.I(4638), GPH.BYTE);
+		secondaryVolume = new BGK(CJH.External, MGK.I(4645), GPH.BYTE);
+		spareVolume = new BGK(CJH.External, string.Empty, GPH.BYTE);
+	}
+
+	public MMK KB(BKK I, object Z)
+	{
+		syncState = RJK.Started;
+		RLK rLK = new RLK(new DLK(Sync), null, I, Z);
+		rLK.FB();
+		return rLK;
+	}
+
+	private bool Sync(RLK task, object state)
+	{
+		UEK storage = SIK.I(device.MC);
+		IntPtr intPtr = storage.VB();
+		try
+		{
+			HCK.AB(intPtr);
+			long first = 0L;
+			long second = 0L;
+			long third = 0L;
+			if (HCK.I(intPtr, primaryVolume.FB, out first, out second, out third) >= 0)
+			{
+				// The first two out values swap places: the second becomes BGK.I and the first
+				// becomes Z; a negative HCK result leaves the volume's previous sizes.
+				primaryVolume.SetSizes(second, first, third, GPH.BYTE);
+			}
+			if (HCK.I(intPtr, secondaryVolume.FB, out first, out second, out third) >= 0)
+			{
+				secondaryVolume.SetSizes(second, first, third, GPH.BYTE);
+			}
+			ScanRoot(intPtr, MGK.I(4224));
+			syncVersion++;
+			syncState = RJK.Completed;
+		}
+		catch
+		{
+			// Any exception marks the sync Failed, and the finally block still passes the handle
+			// back to VB.
+			syncState = RJK.Failed;
+		}
+		finally
+		{
+			storage.VB(intPtr);
+		}
+		return syncState == RJK.Completed;
+	}
+
+	private void ScanRoot(IntPtr handle, string root)
+	{
+		int num = 0;
+		IntPtr ppItem = IntPtr.Zero;
+		num = 128;
+		// A negative result ends the scan early and leaves the root paths unchanged.
+		int num2 = HCK.I(handle, num, ref ppItem, root);
+		if (num2 < 0)
+		{
+			return;
+		}
+		XBK xBK;
+		ACK aCK = default(ACK);
+		IntPtr intPtr = Marshal.AllocCoTaskMem(Marshal.SizeOf(Type.GetTypeFromHandle(TIK.I())));
+		try
+		{
+			while ((num2 = HCK.Z(ppItem, intPtr)) >= 0)
+			{
+				xBK = (XBK)Marshal.PtrToStructure(intPtr, Type.GetTypeFromHandle(VIK.I()));
+				// The MGK.I(4106) separator is inserted only when root differs from MGK.I(4224).
+				string text = NIK.I(root, (!EHK.I(root, MGK.I(4224))) ? MGK.I(4106) : string.Empty, xBK.I);
+				int num3 = 2;
+				WIK.I(ref aCK);
+				aCK.I = Marshal.SizeOf(Type.GetTypeFromHandle(UIK.I()));
+				IntPtr intPtr2 = Marshal.AllocCoTaskMem(Marshal.SizeOf(Type.GetTypeFromHandle(UIK.I())));
+				Marshal.StructureToPtr(aCK, intPtr2, fDeleteOld: false);
+				num2 = HCK.I(handle, num3, null, text, intPtr2, XIK.I);
+				// Names match ignoring case; an item that matches neither volume is still queried
+				// but stored nowhere.
+				if (string.Equals(xBK.AB, primaryVolume.FB, StringComparison.CurrentCultureIgnoreCase))
+				{
+					primaryVolume.CB = NIK.I(root, xBK.I, MGK.I(4106));
+				}
+				else if (string.Equals(xBK.AB, secondaryVolume.FB, StringComparison.CurrentCultureIgnoreCase))
+				{
+					secondaryVolume.CB = NIK.I(root, xBK.I, MGK.I(4106));
+				}
+				if (num2 == 0)
+				{
+					aCK = (ACK)Marshal.PtrToStructure(intPtr2, Type.GetTypeFromHandle(UIK.I()));
+					HCK.HB(intPtr2);
+				}
+				HCK.GB(intPtr);
+			}
+		}
+		finally
+		{
+			// The item buffer is freed and the enumeration closed with BB(ppItem) even if a call
+			// throws.
+			Marshal.FreeCoTaskMem(intPtr);
+			num2 = HCK.BB(ppItem);
+		}
+	}
+
+	public RJK SyncState => syncState;
+
+	public int SyncVersion => syncVersion;
+
+	public SJK PB => SJK.Async;
+
+	public FPH VC => primaryVolume;
+
+	public FPH XO => secondaryVolume;
+
+	public FPH YO => spareVolume;
+
+	/// <summary>
+	/// Handlers are ignored, so ZO never fires.
+	/// </summary>
+	public event EventHandler ZO
+	{
+		add
+		{
+		}
+		remove
+		{
+		}
+	}
+
+	private JEK device;
+
+	private BGK secondaryVolume;
+
+	private BGK primaryVolume;
+
+	private BGK spareVolume;
+
+	private RJK syncState;
+
+	private int syncVersion;
+}

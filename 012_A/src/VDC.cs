@@ -1,0 +1,12 @@
+using ZALRELIN.Device.BlackBerry;
+
+namespace A
+{
+	internal sealed class VDC
+	{
+		/// <summary>
+		/// Static and shared by all callers. Holds its default until assigned.
+		/// </summary>
+		internal static TWB I;
+	}
+}
