@@ -11,7 +11,7 @@ namespace A
 		/// Runs on a multithreaded apartment thread.
 		/// </summary>
 		[MTAThread]
-		private static void I(string[] args)
+		private static void Main(string[] args)
 		{
 			// Set first, so every later failure in the process uses this error mode.
 			JEM.I(JEM.IEM.I | JEM.IEM.Z | JEM.IEM.AB);

@@ -1,0 +1,9 @@
+namespace A
+{
+	/// <summary>
+	/// Video zoom mode (ODM.ZoomMode).
+	/// </summary>
+	public enum ONM
+	{
+	}
+}

@@ -1,0 +1,9 @@
+namespace A
+{
+	/// <summary>
+	/// Video interpolation mode (ODM.InterpolationMode).
+	/// </summary>
+	public enum PNM
+	{
+	}
+}

@@ -1,0 +1,9 @@
+namespace A
+{
+	/// <summary>
+	/// MPEG format of the video (ODM.MpegFormat).
+	/// </summary>
+	public enum RNM
+	{
+	}
+}

@@ -1,0 +1,9 @@
+namespace A
+{
+	/// <summary>
+	/// Aspect of the video (ODM.Aspect).
+	/// </summary>
+	public enum TNM
+	{
+	}
+}
