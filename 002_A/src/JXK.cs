@@ -30,8 +30,8 @@ namespace A
         private bool Execute(RLK operation, object state)
         {
             bool flag = this.BP(operation, state);
-            // Success maps to I; on failure QB picks D when set, else C.
-            AKK result = flag ? AKK.I : (!((TLK)operation).QB ? AKK.C : AKK.D);
+            // Success maps to I; on failure QB picks Stopped when set, else C.
+            AKK result = flag ? AKK.I : (!((TLK)operation).QB ? AKK.C : AKK.Stopped);
             // The handler is taken from state through FBL.I; every item gets the same result and
             // kind F.
             DKK itemHandler = FBL.I(state);

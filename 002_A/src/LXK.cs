@@ -40,8 +40,8 @@ namespace A
         private bool Execute(RLK operation, object state)
         {
             bool flag = this.BP(operation, state);
-            // Success maps to I; on failure QB picks D when set, else C.
-            AKK result = flag ? AKK.I : (!((TLK)operation).QB ? AKK.C : AKK.D);
+            // Success maps to I; on failure QB picks Stopped when set, else C.
+            AKK result = flag ? AKK.I : (!((TLK)operation).QB ? AKK.C : AKK.Stopped);
             DKK itemHandler = FBL.I(state);
             if (itemHandler != null)
             {

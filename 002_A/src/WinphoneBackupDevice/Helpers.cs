@@ -66,11 +66,6 @@ namespace WinphoneBackupDevice
         internal static WZK I(object value) { return (WZK)value; }
     }
 
-    internal sealed class FBL
-    {
-        internal static DKK I(object value) { return value as DKK; }
-    }
-
     internal sealed class FCL
     {
         /// <summary>
@@ -349,11 +344,6 @@ namespace WinphoneBackupDevice
     internal sealed class DCL
     {
         internal static ContactGroupRecord[] I;
-    }
-
-    internal sealed class GBL
-    {
-        internal static object I;
     }
 
     internal sealed class GDL
