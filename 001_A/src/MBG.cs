@@ -75,7 +75,7 @@ namespace A
             base.RJ(e);
             if ((e.I == ZVD.BB) || (e.I == ZVD.AB))
             {
-                QBG item = (QBG) e.I;
+                QBG item = (QBG) e.Item;
                 item.GZ = this;
             }
         }

@@ -80,7 +80,7 @@ namespace A {
             base.RJ(args);
             if ((args.I == ZVD.CB) || (args.I == ZVD.BB))
             {
-                HCG entry = (HCG) args.I;
+                HCG entry = (HCG) args.Item;
                 entry.GZ = this;
             }
         }

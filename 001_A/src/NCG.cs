@@ -43,7 +43,7 @@ namespace A {
             base.RJ(args);
             if ((args.I == ZVD.CB) || (args.I == ZVD.BB))
             {
-                LCG entry = (LCG) args.I;
+                LCG entry = (LCG) args.Item;
                 entry.GZ = this.owner;
             }
         }

@@ -35,7 +35,7 @@ namespace A {
         private YCG thirdTagValues;
         /// <summary>
         /// RJK.AB while loading, RJK.DB while rebuilding, RJK.CB after a finished load or a
-        /// successful rebuild, RJK.I when a load stops early, and RJK.BB when a rebuild ends
+        /// successful rebuild, RJK.Z when a load stops early, and RJK.BB when a rebuild ends
         /// without AKK.AB.
         /// </summary>
         private RJK syncState;
@@ -91,8 +91,8 @@ namespace A {
 
         /// <summary>
         /// ZMH.AB and ZMH.BB start a load only while SyncState is not RJK.CB. Once loaded, they
-        /// return a GMK built with true and no task runs. ZMH.DB goes through AB, and every other
-        /// kind, including ZMH.CB, throws.
+        /// return a GMK built with true and no task runs. ZMH.DB (the value of ZMH.CB) goes
+        /// through AB, and every other kind throws.
         /// </summary>
         public MMK BB(ZMH kind, BKK callback, object state)
         {
@@ -424,7 +424,7 @@ namespace A {
 
         /// <summary>
         /// Refills the library from the database. Every early stop calls progress.UF() and sets
-        /// syncState to RJK.I, then returns without NC. That leaves the lists empty or partly
+        /// syncState to RJK.Z, then returns without NC. That leaves the lists empty or partly
         /// filled and syncVersion unchanged.
         /// </summary>
         private class LoadTask : TWF
@@ -453,7 +453,7 @@ namespace A {
                     if (((PYF) database).I(progress) == false)
                     {
                         progress.UF();
-                        this.library.syncState = RJK.I;
+                        this.library.syncState = RJK.Z;
                         return;
                     }
                     else
@@ -465,13 +465,13 @@ namespace A {
                         if (QWF.I(progress, 10))
                         {
                             progress.UF();
-                            this.library.syncState = RJK.I;
+                            this.library.syncState = RJK.Z;
                             return;
                         }
                         else if (QWF.I(progress, 30))
                         {
                             progress.UF();
-                            this.library.syncState = RJK.I;
+                            this.library.syncState = RJK.Z;
                             return;
                         }
                         else
@@ -482,7 +482,7 @@ namespace A {
                             if (QWF.I(progress, 30))
                             {
                                 progress.UF();
-                                this.library.syncState = RJK.I;
+                                this.library.syncState = RJK.Z;
                                 return;
                             }
                             else
@@ -509,7 +509,7 @@ namespace A {
                                 if (QWF.I(progress, 70))
                                 {
                                     progress.UF();
-                                    this.library.syncState = RJK.I;
+                                    this.library.syncState = RJK.Z;
                                     return;
                                 }
                             }

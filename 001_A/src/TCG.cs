@@ -89,7 +89,7 @@ namespace A {
             base.RJ(args);
             if ((args.I == ZVD.CB) || (args.I == ZVD.BB))
             {
-                XCG xcg = (XCG) args.I;
+                XCG xcg = (XCG) args.Item;
                 xcg.GZ = this;
             }
         }
