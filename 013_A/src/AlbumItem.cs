@@ -14,7 +14,7 @@ namespace A
         internal AlbumItem(GUG parent, GTG endian, int index)
         {
             this.endian = endian;
-            this.block = AVG.I(parent, SVG.I(1724));
+            this.block = LibraryDatabase.GetContent(parent, SVG.I(1724));
             this.strings = new MTG(this.block, endian);
         }
 
@@ -37,11 +37,11 @@ namespace A
         {
             get
             {
-                return HTG.ef(this.block.FB, 0, this.endian);
+                return HTG.ef(this.block.Data, 0, this.endian);
             }
             private set
             {
-                ITG.I(this.block.FB, 0, value, this.endian);
+                ITG.I(this.block.Data, 0, value, this.endian);
             }
         }
 
@@ -49,11 +49,11 @@ namespace A
         {
             get
             {
-                return HTG.ef(this.block.FB, 4, this.endian);
+                return HTG.ef(this.block.Data, 4, this.endian);
             }
             private set
             {
-                ITG.I(this.block.FB, 4, value, this.endian);
+                ITG.I(this.block.Data, 4, value, this.endian);
             }
         }
 
@@ -70,11 +70,11 @@ namespace A
         {
             get
             {
-                return HTG.ek(this.block.FB, 8, this.endian);
+                return HTG.ek(this.block.Data, 8, this.endian);
             }
             private set
             {
-                ITG.I(this.block.FB, 8, value, this.endian);
+                ITG.I(this.block.Data, 8, value, this.endian);
             }
         }
 
@@ -86,7 +86,7 @@ namespace A
         {
             get
             {
-                switch (this.block.FB[0x10])
+                switch (this.block.Data[0x10])
                 {
                     case 2:
                         return LVG.I;
@@ -101,7 +101,7 @@ namespace A
             }
             set
             {
-                this.block.FB[0x10] = (byte)value;
+                this.block.Data[0x10] = (byte)value;
             }
         }
 
@@ -109,11 +109,11 @@ namespace A
         {
             get
             {
-                return this.block.FB[0x11];
+                return this.block.Data[0x11];
             }
             set
             {
-                this.block.FB[0x11] = value;
+                this.block.Data[0x11] = value;
             }
         }
 
@@ -121,11 +121,11 @@ namespace A
         {
             get
             {
-                return HTG.ee(this.block.FB, 0x12, this.endian);
+                return HTG.ee(this.block.Data, 0x12, this.endian);
             }
             set
             {
-                ITG.I(this.block.FB, 0x12, value, this.endian);
+                ITG.I(this.block.Data, 0x12, value, this.endian);
             }
         }
 
@@ -136,11 +136,11 @@ namespace A
         {
             get
             {
-                return HTG.ek(this.block.FB, 20, this.endian);
+                return HTG.ek(this.block.Data, 20, this.endian);
             }
             set
             {
-                ITG.I(this.block.FB, 20, value, this.endian);
+                ITG.I(this.block.Data, 20, value, this.endian);
             }
         }
 
@@ -148,11 +148,11 @@ namespace A
         {
             get
             {
-                return this.block.FB[0x1c];
+                return this.block.Data[0x1c];
             }
             set
             {
-                this.block.FB[0x1c] = value;
+                this.block.Data[0x1c] = value;
             }
         }
 
@@ -160,11 +160,11 @@ namespace A
         {
             get
             {
-                return this.block.FB[0x1d];
+                return this.block.Data[0x1d];
             }
             set
             {
-                this.block.FB[0x1d] = value;
+                this.block.Data[0x1d] = value;
             }
         }
 

@@ -15,7 +15,7 @@ namespace A
         public ArtistItem(GUG parent, GTG endian, int index)
         {
             this.endian = endian;
-            this.block = AVG.I(parent, SVG.I(1733));
+            this.block = LibraryDatabase.GetContent(parent, SVG.I(1733));
             this.strings = new MTG(this.block, endian);
         }
 
@@ -38,11 +38,11 @@ namespace A
         {
             get
             {
-                return HTG.ef(this.block.FB, 0, this.endian);
+                return HTG.ef(this.block.Data, 0, this.endian);
             }
             private set
             {
-                ITG.I(this.block.FB, 0, value, this.endian);
+                ITG.I(this.block.Data, 0, value, this.endian);
             }
         }
 
@@ -50,11 +50,11 @@ namespace A
         {
             get
             {
-                return HTG.ef(this.block.FB, 4, this.endian);
+                return HTG.ef(this.block.Data, 4, this.endian);
             }
             private set
             {
-                ITG.I(this.block.FB, 4, value, this.endian);
+                ITG.I(this.block.Data, 4, value, this.endian);
             }
         }
 
@@ -62,11 +62,11 @@ namespace A
         {
             get
             {
-                return HTG.ek(this.block.FB, 8, this.endian);
+                return HTG.ek(this.block.Data, 8, this.endian);
             }
             private set
             {
-                ITG.I(this.block.FB, 8, value, this.endian);
+                ITG.I(this.block.Data, 8, value, this.endian);
             }
         }
 
@@ -86,11 +86,11 @@ namespace A
         {
             get
             {
-                return this.block.FB[0x10];
+                return this.block.Data[0x10];
             }
             private set
             {
-                this.block.FB[0x10] = value;
+                this.block.Data[0x10] = value;
             }
         }
 

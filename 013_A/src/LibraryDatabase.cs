@@ -36,7 +36,7 @@ namespace A {
 
         static LibraryDatabase()
         {
-            PUG.I();
+            PUG.StartTrace();
         }
 
         private LibraryDatabase(LUG header)
@@ -52,7 +52,7 @@ namespace A {
                 throw new ArgumentException("stream");
             }
             reader = new HTG(stream, GTG.Z);
-            LUG libraryHeader = PUG.Z(reader, (long) stream.Length);
+            LUG libraryHeader = PUG.ReadChunkShallow(reader, (long) stream.Length);
             LibraryDatabase library = new LibraryDatabase(libraryHeader);
             // Load, run from the constructor, sets headerByteOrder, which this call needs, so the
             // order matters.
@@ -75,10 +75,10 @@ namespace A {
             {
                 // Offset 4 holds the length of the version string that starts at offset 5, so the
                 // data scanned here begins right after it.
-                int start = 5 + header.FB[4];
-                var length = (int)GWG.I(header.FB) - start;
+                int start = 5 + header.Data[4];
+                var length = (int)GWG.I(header.Data) - start;
                 byte[] data = UVG.I(length);
-                Array.Copy((Array)header.FB, start, (Array)data, 0, length);
+                Array.Copy((Array)header.Data, start, (Array)data, 0, length);
                 int position = 0;
                 // Leading zero bytes are skipped while at least 8 bytes remain. The next byte is
                 // then skipped too, and the 8-byte id is read after it.
@@ -99,24 +99,24 @@ namespace A {
         private void Load()
         {
             this.headerByteOrder = GTG.Z;
-            if (ZVG.I(this.header.FB, "impr"))
+            if (ZVG.I(this.header.Tag, "impr"))
             {
                 this.headerByteOrder = GTG.I;
             }
-            NUG payloadInfo = WXG.I(this.header.FB[0]);
+            NUG payloadInfo = WXG.I(this.header.Childs[0]);
             // The header's limit on encrypted bytes is read with headerByteOrder, so the "impr"
             // check above has to run first. A limit of zero means the whole payload length BB is
             // decrypted.
-            var cryptSize = Math.Min(MaxCryptSize, payloadInfo.BB);
+            var cryptSize = Math.Min(MaxCryptSize, payloadInfo.Size);
             if (cryptSize == 0)
             {
-                cryptSize = payloadInfo.BB;
+                cryptSize = payloadInfo.Size;
             }
             if ((reader == null) || (reader.BaseStream == null))
             {
                 return;
             }
-            reader.BaseStream.Seek(payloadInfo.AB, SeekOrigin.Begin);
+            reader.BaseStream.Seek(payloadInfo.AtPosition, SeekOrigin.Begin);
             // Only the first cryptSize bytes of the payload are encrypted. ExtractPayload reads
             // the rest from the shared reader, starting where this read stops, so nothing may move
             // the stream between these calls.
@@ -144,7 +144,7 @@ namespace A {
                 // Save.
                 while (sectionReader.BaseStream.Position < sectionReader.BaseStream.Length)
                 {
-                    GUG node = PUG.I(sectionReader, sectionReader.BaseStream.Length);
+                    GUG node = PUG.ReadItem(sectionReader, sectionReader.BaseStream.Length);
                     if (node != null)
                     {
                         this.nodes.Add(node);
@@ -316,33 +316,33 @@ namespace A {
             // the same text. Only strings seen first on an album or artist extend a group.
             foreach (object item in this.Tracks)
             {
-                JVG track = TXG.I(item);
-                NTG value = track.Z.BB(HohmKind.MediaTitle);
+                TrackItem track = TXG.I(item);
+                NTG value = track.Strings.BB(HohmKind.MediaTitle);
                 if (value != null)
                 {
                     ((PTG)value).Z = nextTitleIndex++;
                 }
-                value = track.Z.BB(HohmKind.DownloadURL);
+                value = track.Strings.BB(HohmKind.DownloadURL);
                 if (value != null)
                 {
                     ((PTG)value).Z = nextUrlIndex++;
                 }
                 foreach (StringIndexGroup group in groups)
                 {
-                    AssignIndexes(track.Z, group);
+                    AssignIndexes(track.Strings, group);
                 }
             }
             foreach (object item in this.albums)
             {
-                MVG album = UXG.I(item);
-                AssignIndexes(album.Z, albumGroup);
-                AssignIndexes(album.Z, artistGroup);
-                AssignIndexes(album.Z, feedGroup);
+                AlbumItem album = UXG.I(item);
+                AssignIndexes(album.Strings, albumGroup);
+                AssignIndexes(album.Strings, artistGroup);
+                AssignIndexes(album.Strings, feedGroup);
             }
             foreach (object item in this.Artists)
             {
-                KVG artist = VXG.I(item);
-                AssignIndexes(artist.Z, artistGroup);
+                ArtistItem artist = VXG.I(item);
+                AssignIndexes(artist.Strings, artistGroup);
             }
         }
 
@@ -377,12 +377,12 @@ namespace A {
             });
             foreach (object item in this.Tracks)
             {
-                JVG track = TXG.I(item);
+                TrackItem track = TXG.I(item);
                 foreach (StringIndexGroup group in groups)
                 {
                     foreach (HohmKind kind in group.Kinds)
                     {
-                        NTG value = track.Z.BB(kind);
+                        NTG value = track.Strings.BB(kind);
                         if (value != null)
                         {
                             group.Indexes[value.Z()] = 0;
@@ -410,10 +410,10 @@ namespace A {
 
             foreach (object item in this.Tracks)
             {
-                JVG track = TXG.I(item);
+                TrackItem track = TXG.I(item);
                 foreach (StringIndexGroup group in groups)
                 {
-                    ApplySortIndexes(track.Z, group);
+                    ApplySortIndexes(track.Strings, group);
                 }
             }
         }
@@ -498,7 +498,7 @@ namespace A {
                         {
                             foreach (GUG node in nodes)
                             {
-                                PUG.I(sectionWriter, node);
+                                PUG.WriteItem(sectionWriter, node);
                             }
                             sectionWriter.Flush();
                             sectionsFile.Flush();
@@ -537,13 +537,13 @@ namespace A {
                             // own order is.
                             using (BinaryWriter writer = new ITG(output, GTG.Z))
                             {
-                                OVG.I(writer, header.FB);
+                                OVG.I(writer, header.Tag);
                                 // These are the header size plus 12, then that plus the compressed
                                 // payload length. For example, a 244-byte header and 10000
                                 // compressed bytes give 256 and 10256.
-                                writer.Write((int) (12 + GWG.I(header.FB)));
-                                writer.Write((int) ((12 + GWG.I(header.FB)) + compressedFile.Length));
-                                writer.Write(header.FB);
+                                writer.Write((int) (12 + GWG.I(header.Data)));
+                                writer.Write((int) ((12 + GWG.I(header.Data)) + compressedFile.Length));
+                                writer.Write(header.Data);
                                 writer.Write(encrypted);
                                 while ((count = compressedFile.Read(buffer, 0, (int) GWG.I(buffer))) > 0)
                                 {
@@ -753,7 +753,7 @@ namespace A {
                     // Copying stops after BB raw bytes or at the end of the source, whichever
                     // comes first. Data is read in 4096-byte chunks, so the last chunk can run
                     // past BB.
-                    while (copied < payloadInfo.BB)
+                    while (copied < payloadInfo.Size)
                     {
                         int read = reader.Read(buffer, 0, 0x1000);
                         if (read <= 0)
@@ -856,8 +856,8 @@ namespace A {
 
         public static LUG GetContent(GUG node, string tag)
         {
-            // Throws when XVG.I(node) is null or its FB differs from tag.
-            if ((XVG.I(node) == null) || !string.Equals(XVG.I(node).FB, tag))
+            // Throws when XVG.I(node) is null or its Tag differs from tag.
+            if ((XVG.I(node) == null) || !string.Equals(XVG.I(node).Tag, tag))
             {
                 throw new ArgumentException(string.Format("Root tag must be '{0}'.", tag));
             }
@@ -888,7 +888,7 @@ namespace A {
             {
                 // This throws if the bytes at offset 5, with the length given at offset 4, do not
                 // parse as a Version.
-                return new Version(Encoding.ASCII.GetString(this.header.FB, 5, this.header.FB[4]));
+                return new Version(Encoding.ASCII.GetString(this.header.Data, 5, this.header.Data[4]));
             }
         }
 
@@ -898,11 +898,11 @@ namespace A {
             {
                 // This is a 32-bit value at header offset 80 in header byte order, and the setter
                 // writes it back in place.
-                return HTG.ef(this.header.FB, 80, this.headerByteOrder);
+                return HTG.ef(this.header.Data, 80, this.headerByteOrder);
             }
             set
             {
-                ITG.I(this.header.FB, 80, value, this.headerByteOrder);
+                ITG.I(this.header.Data, 80, value, this.headerByteOrder);
             }
         }
 
@@ -1007,12 +1007,12 @@ namespace A {
                     // none, the result is empty.
                     if (section.Type == 4)
                     {
-                        if ((XVG.I(node) != null) && (XVG.I(node).FB.Count > 0))
+                        if ((XVG.I(node) != null) && (XVG.I(node).Childs.Count > 0))
                         {
-                            GUG child = XVG.I(node).FB[0];
+                            GUG child = XVG.I(node).Childs[0];
                             // Decoded with Encoding.Default, so the result depends on the
                             // machine's ANSI code page.
-                            return Encoding.Default.GetString(QXG.I(child).FB);
+                            return Encoding.Default.GetString(QXG.I(child).Data);
                         }
                     }
                 }
@@ -1043,7 +1043,7 @@ namespace A {
             {
                 get
                 {
-                    return HTG.ef(this.content.FB, 0, this.byteOrder);
+                    return HTG.ef(this.content.Data, 0, this.byteOrder);
                 }
             }
         }
@@ -1060,12 +1060,12 @@ namespace A {
 
             protected override JTG I(LUG content)
             {
-                return new FVG((GUG) content, this.g, this.j);
+                return new Playlist((GUG) content, this.g, this.j);
             }
 
-            public FVG CreatePlaylist(string name)
+            public Playlist CreatePlaylist(string name)
             {
-                FVG playlist = new FVG((ulong) (this.maxPersistentId + 1), name, this.g, this.j);
+                Playlist playlist = new Playlist((ulong) (this.maxPersistentId + 1), name, this.g, this.j);
                 base.BB(playlist);
                 return playlist;
             }
@@ -1075,7 +1075,7 @@ namespace A {
                 base.Z(item);
                 // CreatePlaylist uses one above the largest persistent id that has passed through
                 // Z.
-                this.maxPersistentId = Math.Max(this.maxPersistentId, XXG.I(item).Z);
+                this.maxPersistentId = Math.Max(this.maxPersistentId, XXG.I(item).PersistentId);
             }
 
             public bool ContainsKind(int kind)
@@ -1083,12 +1083,12 @@ namespace A {
                 return (this.FindByKind(kind) != null);
             }
 
-            public FVG FindByPersistentId(ulong persistentId)
+            public Playlist FindByPersistentId(ulong persistentId)
             {
                 foreach (object item in this)
                 {
-                    FVG playlist = XXG.I(item);
-                    if (playlist.Z == persistentId)
+                    Playlist playlist = XXG.I(item);
+                    if (playlist.PersistentId == persistentId)
                     {
                         return playlist;
                     }
@@ -1101,7 +1101,7 @@ namespace A {
                 return this.el(this.FindByPersistentId(persistentId));
             }
 
-            public FVG this[int index]
+            public Playlist this[int index]
             {
                 get
                 {
@@ -1109,14 +1109,14 @@ namespace A {
                 }
             }
 
-            public FVG Master
+            public Playlist Master
             {
                 get
                 {
                     foreach (object item in this)
                     {
-                        FVG playlist = XXG.I(item);
-                        if (playlist.Z)
+                        Playlist playlist = XXG.I(item);
+                        if (playlist.IsMaster)
                         {
                             return playlist;
                         }
@@ -1125,7 +1125,7 @@ namespace A {
                 }
             }
 
-            public FVG Kind4
+            public Playlist Kind4
             {
                 get
                 {
@@ -1133,7 +1133,7 @@ namespace A {
                 }
             }
 
-            public FVG Kind2
+            public Playlist Kind2
             {
                 get
                 {
@@ -1141,7 +1141,7 @@ namespace A {
                 }
             }
 
-            public FVG Kind3
+            public Playlist Kind3
             {
                 get
                 {
@@ -1149,7 +1149,7 @@ namespace A {
                 }
             }
 
-            public FVG Kind5
+            public Playlist Kind5
             {
                 get
                 {
@@ -1157,7 +1157,7 @@ namespace A {
                 }
             }
 
-            public FVG Kind6
+            public Playlist Kind6
             {
                 get
                 {
@@ -1165,7 +1165,7 @@ namespace A {
                 }
             }
 
-            public FVG Kind26
+            public Playlist Kind26
             {
                 get
                 {
@@ -1173,11 +1173,11 @@ namespace A {
                 }
             }
 
-            public FVG Kind47
+            public Playlist Kind47
             {
                 get
                 {
-                    FVG playlist = this.FindByKind(0x2f);
+                    Playlist playlist = this.FindByKind(0x2f);
                     if (playlist == null)
                     {
                         // Falls back to kind 0xcd when no kind 0x2f playlist exists.
@@ -1187,7 +1187,7 @@ namespace A {
                 }
             }
 
-            public FVG Kind48
+            public Playlist Kind48
             {
                 get
                 {
@@ -1195,7 +1195,7 @@ namespace A {
                 }
             }
 
-            public FVG Kind58
+            public Playlist Kind58
             {
                 get
                 {
@@ -1203,7 +1203,7 @@ namespace A {
                 }
             }
 
-            public FVG Kind31
+            public Playlist Kind31
             {
                 get
                 {
@@ -1211,7 +1211,7 @@ namespace A {
                 }
             }
 
-            public FVG Kind10
+            public Playlist Kind10
             {
                 get
                 {
@@ -1219,7 +1219,7 @@ namespace A {
                 }
             }
 
-            public FVG Kind18
+            public Playlist Kind18
             {
                 get
                 {
@@ -1230,12 +1230,12 @@ namespace A {
             /// <summary>
             /// Returns the first playlist whose AB equals kind, or null.
             /// </summary>
-            public FVG FindByKind(int kind)
+            public Playlist FindByKind(int kind)
             {
                 foreach (object item in this)
                 {
-                    FVG playlist = XXG.I(item);
-                    if (playlist.AB == kind)
+                    Playlist playlist = XXG.I(item);
+                    if (playlist.DistinguishedKind == kind)
                     {
                         return playlist;
                     }
@@ -1243,12 +1243,12 @@ namespace A {
                 return null;
             }
 
-            public FVG FindByName(string name)
+            public Playlist FindByName(string name)
             {
                 foreach (object item in this)
                 {
-                    FVG playlist = XXG.I(item);
-                    if (ZVG.I(playlist.FB, name))
+                    Playlist playlist = XXG.I(item);
+                    if (ZVG.I(playlist.Title, name))
                     {
                         return playlist;
                     }
@@ -1256,16 +1256,16 @@ namespace A {
                 return null;
             }
 
-            public FVG FindSpecialByName(string name)
+            public Playlist FindSpecialByName(string name)
             {
                 foreach (object item in this)
                 {
-                    FVG playlist = XXG.I(item);
-                    if (ZVG.I(playlist.FB, name))
+                    Playlist playlist = XXG.I(item);
+                    if (ZVG.I(playlist.Title, name))
                     {
                         // The name must match and Z must equal DVG.CB. The first such playlist is
                         // returned.
-                        if (playlist.Z == DVG.CB)
+                        if (playlist.Kind == DVG.CB)
                         {
                             return playlist;
                         }
@@ -1285,23 +1285,23 @@ namespace A {
                 this.library = library;
                 foreach (object item in this)
                 {
-                    JVG track = TXG.I(item);
-                    track.du = library;
+                    TrackItem track = TXG.I(item);
+                    track.library = library;
                 }
             }
 
-            public JVG CreateTrack(string name, string location, int size, int duration, short trackNumber, int bitRate, short year, int sampleRate)
+            public TrackItem CreateTrack(string name, string location, int size, int duration, short trackNumber, int bitRate, short year, int sampleRate)
             {
-                JVG track = new JVG((int) (this.maxTrackId + 1), OVG.I(), name, this.g, location, size, duration, trackNumber, bitRate, year, sampleRate, this.j);
+                TrackItem track = new TrackItem((int) (this.maxTrackId + 1), OVG.I(), name, this.g, location, size, duration, trackNumber, bitRate, year, sampleRate, this.j);
                 this.BB(track);
                 return track;
             }
 
-            public JVG CreateTrack(string name, string title, string location, int size)
+            public TrackItem CreateTrack(string name, string title, string location, int size)
             {
-                JVG track = new JVG((int) (this.maxTrackId + 1), OVG.I(), name, this.g, location, location, size, this.j)
+                TrackItem track = new TrackItem((int) (this.maxTrackId + 1), OVG.I(), name, this.g, location, location, size, this.j)
                 {
-                    BB = DateTime.Now
+                    Date108 = DateTime.Now
                 };
                 this.BB(track);
                 return track;
@@ -1309,17 +1309,17 @@ namespace A {
 
             protected override JTG I(LUG content)
             {
-                JVG track = new JVG((GUG) content, this.g, this.j);
-                track.du = this.library;
+                TrackItem track = new TrackItem((GUG) content, this.g, this.j);
+                track.library = this.library;
                 return track;
             }
 
             protected override void Z(JTG item)
             {
-                TXG.I(item).du = this.library;
+                TXG.I(item).library = this.library;
                 base.Z(item);
                 // New tracks take the next number above the largest AB seen here.
-                this.maxTrackId = Math.Max(this.maxTrackId, TXG.I(item).AB);
+                this.maxTrackId = Math.Max(this.maxTrackId, TXG.I(item).Id);
             }
 
             public bool ContainsTrack(int trackId)
@@ -1327,12 +1327,12 @@ namespace A {
                 return (this.FindTrack(trackId) != null);
             }
 
-            public JVG FindTrack(int trackId)
+            public TrackItem FindTrack(int trackId)
             {
                 foreach (object item in this)
                 {
-                    JVG track = TXG.I(item);
-                    if (track.AB == trackId)
+                    TrackItem track = TXG.I(item);
+                    if (track.Id == trackId)
                     {
                         return track;
                     }
@@ -1340,12 +1340,12 @@ namespace A {
                 return null;
             }
 
-            public JVG FindByPersistentId(ulong persistentId)
+            public TrackItem FindByPersistentId(ulong persistentId)
             {
                 foreach (object item in this)
                 {
-                    JVG track = TXG.I(item);
-                    if (track.Z == persistentId)
+                    TrackItem track = TXG.I(item);
+                    if (track.PersistentId == persistentId)
                     {
                         return track;
                     }
@@ -1358,7 +1358,7 @@ namespace A {
                 return this.el(this.FindTrack(trackId));
             }
 
-            public JVG this[int index]
+            public TrackItem this[int index]
             {
                 get
                 {
@@ -1377,19 +1377,19 @@ namespace A {
 
             protected override JTG I(LUG content)
             {
-                KVG artist = new KVG((GUG) content, this.g, this.j);
+                ArtistItem artist = new ArtistItem((GUG) content, this.g, this.j);
                 return artist;
             }
 
             protected override void Z(JTG item)
             {
                 base.Z(item);
-                this.maxArtistId = Math.Max(this.maxArtistId, VXG.I(item).AB);
+                this.maxArtistId = Math.Max(this.maxArtistId, VXG.I(item).Id);
             }
 
-            public KVG CreateArtist(string name)
+            public ArtistItem CreateArtist(string name)
             {
-                KVG artist = new KVG((int) (this.maxArtistId + 1), OVG.I(), name, this.g, this.j);
+                ArtistItem artist = new ArtistItem((int) (this.maxArtistId + 1), OVG.I(), name, this.g, this.j);
                 base.BB(artist);
                 return artist;
             }
@@ -1399,12 +1399,12 @@ namespace A {
                 return (this.FindArtist(artistId) != null);
             }
 
-            public KVG FindArtist(int artistId)
+            public ArtistItem FindArtist(int artistId)
             {
                 foreach (object item in this)
                 {
-                    KVG artist = VXG.I(item);
-                    if (artist.AB == artistId)
+                    ArtistItem artist = VXG.I(item);
+                    if (artist.Id == artistId)
                     {
                         return artist;
                     }
@@ -1412,12 +1412,12 @@ namespace A {
                 return null;
             }
 
-            public KVG FindArtistByName(string name)
+            public ArtistItem FindArtistByName(string name)
             {
                 foreach (object item in this)
                 {
-                    KVG artist = VXG.I(item);
-                    if (string.Equals(artist.AB, name))
+                    ArtistItem artist = VXG.I(item);
+                    if (string.Equals(artist.Name, name))
                     {
                         return artist;
                     }
@@ -1430,7 +1430,7 @@ namespace A {
                 return this.el(this.FindArtist(artistId));
             }
 
-            public KVG this[int index]
+            public ArtistItem this[int index]
             {
                 get
                 {
@@ -1449,26 +1449,26 @@ namespace A {
 
             protected override JTG I(LUG content)
             {
-                MVG album = new MVG((GUG) content, this.g, this.j);
+                AlbumItem album = new AlbumItem((GUG) content, this.g, this.j);
                 return album;
             }
 
-            public MVG CreateAlbum(string name, ulong persistentId, string artist, string albumArtist)
+            public AlbumItem CreateAlbum(string name, ulong persistentId, string artist, string albumArtist)
             {
                 int albumId = this.maxAlbumId + 1;
-                MVG album = new MVG(albumId, OVG.I(), persistentId, name, this.g, artist, albumArtist, string.Empty, this.j);
+                AlbumItem album = new AlbumItem(albumId, OVG.I(), persistentId, name, this.g, artist, albumArtist, string.Empty, this.j);
                 // Albums from this overload always get kind LVG.I, while the other overload takes
                 // the kind from the caller.
-                album.Z = LVG.I;
+                album.Kind = LVG.I;
                 base.BB(album);
                 return album;
             }
 
-            public MVG CreateAlbum(string name, string feedUrl, LVG kind)
+            public AlbumItem CreateAlbum(string name, string feedUrl, LVG kind)
             {
                 int albumId = this.maxAlbumId + 1;
-                MVG album = new MVG(albumId, OVG.I(), 0L, name, this.g, string.Empty, string.Empty, feedUrl, this.j);
-                album.Z = kind;
+                AlbumItem album = new AlbumItem(albumId, OVG.I(), 0L, name, this.g, string.Empty, string.Empty, feedUrl, this.j);
+                album.Kind = kind;
                 base.BB(album);
                 return album;
             }
@@ -1476,7 +1476,7 @@ namespace A {
             protected override void Z(JTG item)
             {
                 base.Z(item);
-                this.maxAlbumId = Math.Max(this.maxAlbumId, UXG.I(item).AB);
+                this.maxAlbumId = Math.Max(this.maxAlbumId, UXG.I(item).Id);
             }
 
             public bool ContainsAlbum(int albumId)
@@ -1484,12 +1484,12 @@ namespace A {
                 return (this.FindAlbum(albumId) != null);
             }
 
-            public MVG FindAlbum(int albumId)
+            public AlbumItem FindAlbum(int albumId)
             {
                 foreach (object item in this)
                 {
-                    MVG album = UXG.I(item);
-                    if (album.AB == albumId)
+                    AlbumItem album = UXG.I(item);
+                    if (album.Id == albumId)
                     {
                         return album;
                     }
@@ -1497,12 +1497,12 @@ namespace A {
                 return null;
             }
 
-            public MVG FindAlbumByKey(string key)
+            public AlbumItem FindAlbumByKey(string key)
             {
                 foreach (object item in this)
                 {
-                    MVG album = UXG.I(item);
-                    string albumKey = album.DB;
+                    AlbumItem album = UXG.I(item);
+                    string albumKey = album.FeedUrl;
                     // Albums with a null or empty key are never matched.
                     if (!string.IsNullOrEmpty(albumKey))
                     {
@@ -1520,7 +1520,7 @@ namespace A {
                 return this.el(this.FindAlbum(albumId));
             }
 
-            public MVG this[int index]
+            public AlbumItem this[int index]
             {
                 get
                 {

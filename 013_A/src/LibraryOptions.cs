@@ -13,16 +13,16 @@ namespace A {
 			// bit is written.
 			enabled = option != BVG.HB ? enabled : !enabled;
 			if (enabled) {
-				i.FB[(int)option] &= 254;
+				i.Data[(int)option] &= 254;
 			} else {
-				i.FB[(int)option] |= 1;
+				i.Data[(int)option] |= 1;
 			}
 		}
 
 		public bool GetOption(BVG option) {
 			// Only bit 0 of the option's byte is used, and a clear bit means enabled. The other
 			// bits are left as they are.
-			bool enabled = (i.FB[(int)option] & 1) == 0;
+			bool enabled = (i.Data[(int)option] & 1) == 0;
 			return option != BVG.HB ? enabled : !enabled;
 		}
 	}

@@ -48,15 +48,15 @@ namespace A
                 bool found = false;
                 foreach (HohmKind kind in typeof(HohmKind).GetEnumValues())
                 {
-                    if (kind == hohm.Z)
+                    if (kind == hohm.Kind)
                     {
                         found = true;
                         break;
                     }
                 }
-                if (!found && !WrongHohm.Contains((int) hohm.Z))
+                if (!found && !WrongHohm.Contains((int) hohm.Kind))
                 {
-                    WrongHohm.Add((int) hohm.Z);
+                    WrongHohm.Add((int) hohm.Kind);
                 }
             }
         }

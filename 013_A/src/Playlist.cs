@@ -17,7 +17,7 @@ namespace A {
 				this.byteOrder = byteOrder;
 				this.chunk = chunk;
 				GUG child;
-				System.Collections.IEnumerator enumerator = chunk.FB.GetEnumerator();
+				System.Collections.IEnumerator enumerator = chunk.Childs.GetEnumerator();
 				try {
 					while (enumerator.MoveNext()) {
 						child = WVG.I(enumerator.Current);
@@ -25,7 +25,7 @@ namespace A {
 							LUG childChunk = YVG.I(child);
 							// Only children with this tag become items. All other children stay in
 							// the chunk and are not listed.
-							if (ZVG.I(childChunk.FB, SVG.I(1697))) {
+							if (ZVG.I(childChunk.Tag, SVG.I(1697))) {
 								PlaylistItem item = new PlaylistItem((GUG)childChunk, byteOrder);
 								int index = items.Add((object)item);
 								Register(item);
@@ -41,14 +41,14 @@ namespace A {
 
 				// Both handlers rewrite the count stored at offset 4 whenever the child list
 				// changes.
-				chunk.FB += new JUG(OnChildrenChanged);
-				chunk.GB += new JUG(OnChildrenChanged);
+				chunk.OnAdd += new JUG(OnChildrenChanged);
+				chunk.OnRemove += new JUG(OnChildrenChanged);
 			}
 
 			private void OnChildrenChanged(object sender, IUG args) {
 				// The value written is items.Count, not a count of child chunks. Insert and Remove
 				// change items before the child list, so the count already includes that change.
-				ITG.I(chunk.FB, 4, items.Count, byteOrder);
+				ITG.I(chunk.Data, 4, items.Count, byteOrder);
 			}
 
 			/// <summary>
@@ -83,7 +83,7 @@ namespace A {
 
 			private void Insert(PlaylistItem item) {
 				int index = items.Add((object)item);
-				bool added = chunk.FB.I(item.Chunk);
+				bool added = chunk.Childs.Add(item.Chunk);
 				Register(item);
 			}
 
@@ -149,7 +149,7 @@ namespace A {
 			public bool Remove(PlaylistItem item) {
 				if (item != null) {
 					items.Remove((object)item);
-					chunk.FB.AB(item.Chunk);
+					chunk.Childs.Remove(item.Chunk);
 					return true;
 				}
 
@@ -221,7 +221,7 @@ namespace A {
 
 		public int Field0 {
 			get {
-				return HTG.ef(chunk.FB, 0, byteOrder);
+				return HTG.ef(chunk.Data, 0, byteOrder);
 			}
 		}
 
@@ -231,19 +231,19 @@ namespace A {
 		/// </summary>
 		public int ItemCount {
 			get {
-				return HTG.ef(chunk.FB, 4, byteOrder);
+				return HTG.ef(chunk.Data, 4, byteOrder);
 			}
 			set {
-				ITG.I(chunk.FB, 4, value, byteOrder);
+				ITG.I(chunk.Data, 4, value, byteOrder);
 			}
 		}
 
 		internal short Field8 {
 			get {
-				return HTG.ee(chunk.FB, 8, byteOrder);
+				return HTG.ee(chunk.Data, 8, byteOrder);
 			}
 			set {
-				ITG.I(chunk.FB, 8, value, byteOrder);
+				ITG.I(chunk.Data, 8, value, byteOrder);
 			}
 		}
 
@@ -253,34 +253,34 @@ namespace A {
 		/// </summary>
 		public bool IsMaster {
 			get {
-				return chunk.FB[10] > 0;
+				return chunk.Data[10] > 0;
 			}
 		}
 
 		internal byte Field11 {
 			get {
-				return chunk.FB[11];
+				return chunk.Data[11];
 			}
 			set {
-				chunk.FB[11] = value;
+				chunk.Data[11] = value;
 			}
 		}
 
 		internal int Field12 {
 			get {
-				return HTG.ef(chunk.FB, 12, byteOrder);
+				return HTG.ef(chunk.Data, 12, byteOrder);
 			}
 			set {
-				ITG.I(chunk.FB, 12, value, byteOrder);
+				ITG.I(chunk.Data, 12, value, byteOrder);
 			}
 		}
 
 		public System.DateTime CreatedDate {
 			get {
-				return NVG.I(chunk.FB, 16, byteOrder);
+				return RecordHelper.ReadLocalDate(chunk.Data, 16, byteOrder);
 			}
 			set {
-				NVG.I(chunk.FB, 16, value, byteOrder);
+				RecordHelper.WriteLocalDate(chunk.Data, 16, value, byteOrder);
 			}
 		}
 
@@ -299,10 +299,10 @@ namespace A {
 
 		public ulong PersistentId {
 			get {
-				return HTG.ek(chunk.FB, 428, byteOrder);
+				return HTG.ek(chunk.Data, 428, byteOrder);
 			}
 			private set {
-				ITG.I(chunk.FB, 428, value, byteOrder);
+				ITG.I(chunk.Data, 428, value, byteOrder);
 			}
 		}
 
@@ -327,9 +327,9 @@ namespace A {
 		public byte DistinguishedKind {
 			get {
 				// Byte 558 is used only when byte 557 is zero.
-				byte kind = chunk.FB[557];
+				byte kind = chunk.Data[557];
 				if (kind == 0) {
-					kind = chunk.FB[558];
+					kind = chunk.Data[558];
 				}
 
 				return kind;
@@ -350,10 +350,10 @@ namespace A {
 
 		public System.DateTime ModifiedDate {
 			get {
-				return NVG.I(chunk.FB, 616, byteOrder);
+				return RecordHelper.ReadLocalDate(chunk.Data, 616, byteOrder);
 			}
 			set {
-				NVG.I(chunk.FB, 616, value, byteOrder);
+				RecordHelper.WriteLocalDate(chunk.Data, 616, value, byteOrder);
 			}
 		}
 
@@ -361,10 +361,10 @@ namespace A {
 			get {
 				// The width runs from 620 to the value GWG.I gives for the chunk data. With 700,
 				// the field is 80 bytes.
-				return ReadString(620, (int)GWG.I(chunk.FB) - 620);
+				return ReadString(620, (int)GWG.I(chunk.Data) - 620);
 			}
 			set {
-				WriteString(620, (int)GWG.I(chunk.FB) - 620, value);
+				WriteString(620, (int)GWG.I(chunk.Data) - 620, value);
 			}
 		}
 
@@ -398,7 +398,7 @@ namespace A {
 		}
 
 		private string ReadString(int offset, int length) {
-			return OVG.I(chunk.FB, offset, length);
+			return OVG.I(chunk.Data, offset, length);
 		}
 
 		private void WriteString(int offset, int length, string value) {
@@ -409,7 +409,7 @@ namespace A {
 				throw new System.InvalidOperationException();
 			}
 
-			System.Array.Copy((System.Array)data, 0, (System.Array)chunk.FB, offset, length);
+			System.Array.Copy((System.Array)data, 0, (System.Array)chunk.Data, offset, length);
 		}
 
 		public string Title {
@@ -458,11 +458,11 @@ namespace A {
 				if (subscription == null) {
 					try {
 						NTG hohm = hohms.BB(Syromex.iTunes.HohmKind.Subscription);
-						MUG data = FWG.I(YVG.I(hohm.I).FB[0]);
-						subscription = new UTG(data.FB, GTG.Z);
-						SubscriptionChunk feed = new SubscriptionChunk(subscription, data.AB, GTG.Z);
-						YVG.I(hohm.I).FB.I(0);
-						bool added = YVG.I(hohm.I).FB.I((GUG)feed);
+						MUG data = FWG.I(YVG.I(hohm.Block).Childs[0]);
+						subscription = new UTG(data.Data, GTG.Z);
+						SubscriptionChunk feed = new SubscriptionChunk(subscription, data.AtPosition, GTG.Z);
+						YVG.I(hohm.Block).Childs.RemoveAt(0);
+						bool added = YVG.I(hohm.Block).Childs.Add((GUG)feed);
 					} catch (System.Exception) {
 						subscription = DYG.I;
 					}
@@ -478,7 +478,7 @@ namespace A {
 			}
 		}
 
-		public GUG I {
+		public GUG Block {
 			get {
 				return chunk;
 			}

@@ -7,7 +7,7 @@ namespace A {
 
 		public PlaylistItem(GUG chunk, GTG byteOrder) {
 			this.byteOrder = byteOrder;
-			this.chunk = AVG.I(chunk, SVG.I(1697));
+			this.chunk = LibraryDatabase.GetContent(chunk, SVG.I(1697));
 			hohms = new MTG(this.chunk, byteOrder);
 		}
 
@@ -29,7 +29,7 @@ namespace A {
 		}
 
 		private string ReadString(int offset, int length) {
-			return OVG.I(chunk.FB, offset, length);
+			return OVG.I(chunk.Data, offset, length);
 		}
 
 		private void WriteString(int offset, int length, string value) {
@@ -39,69 +39,69 @@ namespace A {
 				throw new System.InvalidOperationException();
 			}
 
-			System.Array.Copy((System.Array)data, 0, (System.Array)chunk.FB, offset, length);
+			System.Array.Copy((System.Array)data, 0, (System.Array)chunk.Data, offset, length);
 		}
 
 		public int Field0 {
 			get {
-				return HTG.ef(chunk.FB, 0, byteOrder);
+				return HTG.ef(chunk.Data, 0, byteOrder);
 			}
 			private set {
-				ITG.I(chunk.FB, 0, value, byteOrder);
+				ITG.I(chunk.Data, 0, value, byteOrder);
 			}
 		}
 
 		public int Id {
 			get {
-				return HTG.ef(chunk.FB, 4, byteOrder);
+				return HTG.ef(chunk.Data, 4, byteOrder);
 			}
 			set {
-				ITG.I(chunk.FB, 4, value, byteOrder);
+				ITG.I(chunk.Data, 4, value, byteOrder);
 			}
 		}
 
 		public int Field8 {
 			get {
-				return HTG.ef(chunk.FB, 8, byteOrder);
+				return HTG.ef(chunk.Data, 8, byteOrder);
 			}
 			set {
-				ITG.I(chunk.FB, 8, value, byteOrder);
+				ITG.I(chunk.Data, 8, value, byteOrder);
 			}
 		}
 
 		public int TrackId {
 			get {
-				return HTG.ef(chunk.FB, 12, byteOrder);
+				return HTG.ef(chunk.Data, 12, byteOrder);
 			}
 			set {
-				ITG.I(chunk.FB, 12, value, byteOrder);
+				ITG.I(chunk.Data, 12, value, byteOrder);
 			}
 		}
 
 		internal int Flags {
 			get {
-				return HTG.ef(chunk.FB, 16, byteOrder);
+				return HTG.ef(chunk.Data, 16, byteOrder);
 			}
 			set {
-				ITG.I(chunk.FB, 16, value, byteOrder);
+				ITG.I(chunk.Data, 16, value, byteOrder);
 			}
 		}
 
 		public int Position {
 			get {
-				return HTG.ef(chunk.FB, 20, byteOrder);
+				return HTG.ef(chunk.Data, 20, byteOrder);
 			}
 			set {
-				ITG.I(chunk.FB, 20, value, byteOrder);
+				ITG.I(chunk.Data, 20, value, byteOrder);
 			}
 		}
 
 		internal int Field24 {
 			get {
-				return HTG.ef(chunk.FB, 24, byteOrder);
+				return HTG.ef(chunk.Data, 24, byteOrder);
 			}
 			set {
-				ITG.I(chunk.FB, 24, value, byteOrder);
+				ITG.I(chunk.Data, 24, value, byteOrder);
 			}
 		}
 
@@ -119,28 +119,28 @@ namespace A {
 
 		public ulong PersistentId {
 			get {
-				return HTG.ek(chunk.FB, 56, byteOrder);
+				return HTG.ek(chunk.Data, 56, byteOrder);
 			}
 			set {
-				ITG.I(chunk.FB, 56, value, byteOrder);
+				ITG.I(chunk.Data, 56, value, byteOrder);
 			}
 		}
 
 		internal int Field64 {
 			get {
-				return HTG.ef(chunk.FB, 64, byteOrder);
+				return HTG.ef(chunk.Data, 64, byteOrder);
 			}
 			set {
-				ITG.I(chunk.FB, 64, value, byteOrder);
+				ITG.I(chunk.Data, 64, value, byteOrder);
 			}
 		}
 
 		internal int Field68 {
 			get {
-				return HTG.ef(chunk.FB, 68, byteOrder);
+				return HTG.ef(chunk.Data, 68, byteOrder);
 			}
 			set {
-				ITG.I(chunk.FB, 68, value, byteOrder);
+				ITG.I(chunk.Data, 68, value, byteOrder);
 			}
 		}
 

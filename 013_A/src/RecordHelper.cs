@@ -61,7 +61,7 @@ namespace A
 			}
 			ITG.I(buffer, position, stamp, endian);
         }
-		public static void Initialize(AVG library)
+		public static void Initialize(LibraryDatabase library)
         {
         }
 		//Add XML element

@@ -16,27 +16,27 @@ namespace A {
 			this.subscription = subscription;
 		}
 
-		public bool I(BinaryReader reader, long length) {
+		public bool Read(BinaryReader reader, long length) {
 			// Both directions wrap the caller's underlying stream and use the byte order given at
 			// construction.
 			HTG input = new HTG(reader.BaseStream, byteOrder);
-			return subscription.I((BinaryReader)input, length, byteOrder);
+			return subscription.Populate((BinaryReader)input, length, byteOrder);
 		}
 
-		public bool Z(BinaryWriter writer) {
+		public bool Write(BinaryWriter writer) {
 			ITG output = new ITG(writer.BaseStream, byteOrder);
-			return subscription.I((BinaryWriter)output);
+			return subscription.Save((BinaryWriter)output);
 		}
 
-		public long AB {
+		public long AtPosition {
 			get {
 				return position;
 			}
 		}
 
-		public int BB {
+		public int Size {
 			get {
-				return subscription.I;
+				return subscription.Size;
 			}
 		}
 

@@ -19,7 +19,7 @@ namespace A {
         /// AlbumId, ArtistId and ArtworkCachePath all need this set. The two id setters throw when
         /// it is null.
         /// </summary>
-        internal AVG library;
+        internal LibraryDatabase library;
         private bool modified;
         /// <summary>
         /// Wraps an existing record. Chaining to this(endian) sets the byte order before Id or any
@@ -28,13 +28,13 @@ namespace A {
         internal TrackItem(GUG parent, GTG endian, int index)
             : this(endian)
         {
-            this.block = AVG.I(parent, SVG.I(1715));
+            this.block = LibraryDatabase.GetContent(parent, SVG.I(1715));
             this.strings = new MTG(this.block, endian);
             GUG c = null;
-            foreach (object child in this.block.FB)
+            foreach (object child in this.block.Childs)
             {
                 c = WVG.I(child);
-                PUG.I(string.Format(SVG.I(2712), this.Id, this.Title), c, endian);
+                PUG.CheckHohm(string.Format(SVG.I(2712), this.Id, this.Title), c, endian);
             }
         }
         private GTG endian = GTG.Z;
@@ -109,12 +109,12 @@ namespace A {
         /// </summary>
         public void WriteBytes(int position, byte[] buffer, int offset, int count)
         {
-            MemoryStream stream = new MemoryStream(this.block.FB);
+            MemoryStream stream = new MemoryStream(this.block.Data);
             try
             {
                 stream.Position = position;
                 stream.Write(buffer, offset, count);
-                this.block.FB = stream.ToArray();
+                this.block.Data = stream.ToArray();
             }
             finally
             {
@@ -126,7 +126,7 @@ namespace A {
         }
         public void ReadBytes(int position, byte[] buffer, int offset, int count)
         {
-            MemoryStream stream = new MemoryStream(this.block.FB);
+            MemoryStream stream = new MemoryStream(this.block.Data);
             try
             {
                 stream.Position = position;
@@ -354,22 +354,22 @@ namespace A {
         {
             get
             {
-                return HTG.ef(this.block.FB, 0, this.endian);
+                return HTG.ef(this.block.Data, 0, this.endian);
             }
             private set
             {
-                ITG.I(this.block.FB, 0, value, this.endian);
+                ITG.I(this.block.Data, 0, value, this.endian);
             }
         }
         public int Id
         {
             get
             {
-                return HTG.ef(this.block.FB, 4, this.endian);
+                return HTG.ef(this.block.Data, 4, this.endian);
             }
             private set
             {
-                ITG.I(this.block.FB, 4, value, this.endian);
+                ITG.I(this.block.Data, 4, value, this.endian);
             }
         }
         /// <summary>
@@ -380,22 +380,22 @@ namespace A {
         {
             get
             {
-                return HTG.ef(this.block.FB, 8, this.endian) > 0;
+                return HTG.ef(this.block.Data, 8, this.endian) > 0;
             }
             private set
             {
-                ITG.I(this.block.FB, 8, (value ? 1 : 0), this.endian);
+                ITG.I(this.block.Data, 8, (value ? 1 : 0), this.endian);
             }
         }
         internal int Field12
         {
             get
             {
-                return HTG.ef(this.block.FB, 12, this.endian);
+                return HTG.ef(this.block.Data, 12, this.endian);
             }
             private set
             {
-                ITG.I(this.block.FB, 12, value, this.endian);
+                ITG.I(this.block.Data, 12, value, this.endian);
             }
         }
         /// <summary>
@@ -405,62 +405,62 @@ namespace A {
         {
             get
             {
-                return Encoding.ASCII.GetString(this.block.FB, 16, 4);
+                return Encoding.ASCII.GetString(this.block.Data, 16, 4);
             }
         }
         public DateTime Date20
         {
             get
             {
-                return RecordHelper.ReadLocalDate(this.block.FB, 20, this.endian);
+                return RecordHelper.ReadLocalDate(this.block.Data, 20, this.endian);
             }
             set
             {
-                RecordHelper.WriteLocalDate(this.block.FB, 20, value, this.endian);
+                RecordHelper.WriteLocalDate(this.block.Data, 20, value, this.endian);
             }
         }
         public int Field24
         {
             get
             {
-                return HTG.ef(this.block.FB, 24, this.endian);
+                return HTG.ef(this.block.Data, 24, this.endian);
             }
             set
             {
-                ITG.I(this.block.FB, 24, value, this.endian);
+                ITG.I(this.block.Data, 24, value, this.endian);
             }
         }
         public int Field28
         {
             get
             {
-                return HTG.ef(this.block.FB, 28, this.endian);
+                return HTG.ef(this.block.Data, 28, this.endian);
             }
             set
             {
-                ITG.I(this.block.FB, 28, value, this.endian);
+                ITG.I(this.block.Data, 28, value, this.endian);
             }
         }
         public int Field32
         {
             get
             {
-                return HTG.ef(this.block.FB, 32, this.endian);
+                return HTG.ef(this.block.Data, 32, this.endian);
             }
             set
             {
-                ITG.I(this.block.FB, 32, value, this.endian);
+                ITG.I(this.block.Data, 32, value, this.endian);
             }
         }
         public int Field36
         {
             get
             {
-                return HTG.ef(this.block.FB, 36, this.endian);
+                return HTG.ef(this.block.Data, 36, this.endian);
             }
             set
             {
-                ITG.I(this.block.FB, 36, value, this.endian);
+                ITG.I(this.block.Data, 36, value, this.endian);
             }
         }
         /// <summary>
@@ -470,110 +470,110 @@ namespace A {
         {
             get
             {
-                return HTG.ee(this.block.FB, 40, this.endian);
+                return HTG.ee(this.block.Data, 40, this.endian);
             }
             set
             {
-                ITG.I(this.block.FB, 40, value, this.endian);
+                ITG.I(this.block.Data, 40, value, this.endian);
             }
         }
         public short Short40
         {
             get
             {
-                return HTG.ee(this.block.FB, 40, this.endian);
+                return HTG.ee(this.block.Data, 40, this.endian);
             }
             set
             {
-                ITG.I(this.block.FB, 40, value, this.endian);
+                ITG.I(this.block.Data, 40, value, this.endian);
             }
         }
         public short Short44
         {
             get
             {
-                return HTG.ee(this.block.FB, 44, this.endian);
+                return HTG.ee(this.block.Data, 44, this.endian);
             }
             set
             {
-                ITG.I(this.block.FB, 44, value, this.endian);
+                ITG.I(this.block.Data, 44, value, this.endian);
             }
         }
         internal short Field46
         {
             get
             {
-                return HTG.ee(this.block.FB, 46, this.endian);
+                return HTG.ee(this.block.Data, 46, this.endian);
             }
             set
             {
-                ITG.I(this.block.FB, 46, value, this.endian);
+                ITG.I(this.block.Data, 46, value, this.endian);
             }
         }
         public int Field48
         {
             get
             {
-                return HTG.ef(this.block.FB, 48, this.endian);
+                return HTG.ef(this.block.Data, 48, this.endian);
             }
             set
             {
-                ITG.I(this.block.FB, 48, value, this.endian);
+                ITG.I(this.block.Data, 48, value, this.endian);
             }
         }
         public int Field52
         {
             get
             {
-                return HTG.ef(this.block.FB, 52, this.endian);
+                return HTG.ef(this.block.Data, 52, this.endian);
             }
             set
             {
-                ITG.I(this.block.FB, 52, value, this.endian);
+                ITG.I(this.block.Data, 52, value, this.endian);
             }
         }
         internal int Field56
         {
             get
             {
-                return HTG.ef(this.block.FB, 56, this.endian);
+                return HTG.ef(this.block.Data, 56, this.endian);
             }
             set
             {
-                ITG.I(this.block.FB, 56, value, this.endian);
+                ITG.I(this.block.Data, 56, value, this.endian);
             }
         }
         internal int Field60
         {
             get
             {
-                return HTG.ef(this.block.FB, 60, this.endian);
+                return HTG.ef(this.block.Data, 60, this.endian);
             }
             set
             {
-                ITG.I(this.block.FB, 60, value, this.endian);
+                ITG.I(this.block.Data, 60, value, this.endian);
             }
         }
         public int Field64
         {
             get
             {
-                return HTG.ef(this.block.FB, 64, this.endian);
+                return HTG.ef(this.block.Data, 64, this.endian);
             }
             set
             {
-                ITG.I(this.block.FB, 64, value, this.endian);
+                ITG.I(this.block.Data, 64, value, this.endian);
             }
         }
         internal short Field68
         {
             get
             {
-                return HTG.ee(this.block.FB, 68, this.endian);
+                return HTG.ee(this.block.Data, 68, this.endian);
             }
             set
             {
-                ITG.I(this.block.FB, 68, value, this.endian);
+                ITG.I(this.block.Data, 68, value, this.endian);
             }
         }
         /// <summary>
@@ -583,165 +583,165 @@ namespace A {
         {
             get
             {
-                return HTG.ei(this.block.FB, 70, this.endian) > 0;
+                return HTG.ei(this.block.Data, 70, this.endian) > 0;
             }
             set
             {
-                ITG.I(this.block.FB, 70, (ushort)(value ? 1 : 0), this.endian);
+                ITG.I(this.block.Data, 70, (ushort)(value ? 1 : 0), this.endian);
             }
         }
         internal int Field72
         {
             get
             {
-                return HTG.ef(this.block.FB, 72, this.endian);
+                return HTG.ef(this.block.Data, 72, this.endian);
             }
             set
             {
-                ITG.I(this.block.FB, 72, value, this.endian);
+                ITG.I(this.block.Data, 72, value, this.endian);
             }
         }
         internal int Field76
         {
             get
             {
-                return HTG.ef(this.block.FB, 76, this.endian);
+                return HTG.ef(this.block.Data, 76, this.endian);
             }
             set
             {
-                ITG.I(this.block.FB, 76, value, this.endian);
+                ITG.I(this.block.Data, 76, value, this.endian);
             }
         }
         internal int Field80
         {
             get
             {
-                return HTG.ef(this.block.FB, 80, this.endian);
+                return HTG.ef(this.block.Data, 80, this.endian);
             }
             set
             {
-                ITG.I(this.block.FB, 80, value, this.endian);
+                ITG.I(this.block.Data, 80, value, this.endian);
             }
         }
         public int Field84
         {
             get
             {
-                return HTG.ef(this.block.FB, 84, this.endian);
+                return HTG.ef(this.block.Data, 84, this.endian);
             }
             set
             {
-                ITG.I(this.block.FB, 84, value, this.endian);
+                ITG.I(this.block.Data, 84, value, this.endian);
             }
         }
         public DateTime Date88
         {
             get
             {
-                return RecordHelper.ReadLocalDate(this.block.FB, 88, this.endian);
+                return RecordHelper.ReadLocalDate(this.block.Data, 88, this.endian);
             }
             set
             {
-                RecordHelper.WriteLocalDate(this.block.FB, 88, value, this.endian);
+                RecordHelper.WriteLocalDate(this.block.Data, 88, value, this.endian);
             }
         }
         public short Short92
         {
             get
             {
-                return HTG.ee(this.block.FB, 92, this.endian);
+                return HTG.ee(this.block.Data, 92, this.endian);
             }
             set
             {
-                ITG.I(this.block.FB, 92, value, this.endian);
+                ITG.I(this.block.Data, 92, value, this.endian);
             }
         }
         public short Short94
         {
             get
             {
-                return HTG.ee(this.block.FB, 94, this.endian);
+                return HTG.ee(this.block.Data, 94, this.endian);
             }
             set
             {
-                ITG.I(this.block.FB, 94, value, this.endian);
+                ITG.I(this.block.Data, 94, value, this.endian);
             }
         }
         public byte Byte96
         {
             get
             {
-                return this.block.FB[96];
+                return this.block.Data[96];
             }
             set
             {
-                this.block.FB[96] = value;
+                this.block.Data[96] = value;
             }
         }
         internal byte Field97
         {
             get
             {
-                return this.block.FB[97];
+                return this.block.Data[97];
             }
             set
             {
-                this.block.FB[97] = value;
+                this.block.Data[97] = value;
             }
         }
         internal short Field98
         {
             get
             {
-                return HTG.ee(this.block.FB, 98, this.endian);
+                return HTG.ee(this.block.Data, 98, this.endian);
             }
             set
             {
-                ITG.I(this.block.FB, 98, value, this.endian);
+                ITG.I(this.block.Data, 98, value, this.endian);
             }
         }
         internal int Field100
         {
             get
             {
-                return HTG.ef(this.block.FB, 100, this.endian);
+                return HTG.ef(this.block.Data, 100, this.endian);
             }
             set
             {
-                ITG.I(this.block.FB, 100, value, this.endian);
+                ITG.I(this.block.Data, 100, value, this.endian);
             }
         }
         internal int Field104
         {
             get
             {
-                return HTG.ef(this.block.FB, 104, this.endian);
+                return HTG.ef(this.block.Data, 104, this.endian);
             }
             set
             {
-                ITG.I(this.block.FB, 104, value, this.endian);
+                ITG.I(this.block.Data, 104, value, this.endian);
             }
         }
         public DateTime Date108
         {
             get
             {
-                return RecordHelper.ReadLocalDate(this.block.FB, 108, this.endian);
+                return RecordHelper.ReadLocalDate(this.block.Data, 108, this.endian);
             }
             set
             {
-                RecordHelper.WriteLocalDate(this.block.FB, 108, value, this.endian);
+                RecordHelper.WriteLocalDate(this.block.Data, 108, value, this.endian);
             }
         }
         internal int Field112
         {
             get
             {
-                return HTG.ef(this.block.FB, 112, this.endian);
+                return HTG.ef(this.block.Data, 112, this.endian);
             }
             set
             {
-                ITG.I(this.block.FB, 112, value, this.endian);
+                ITG.I(this.block.Data, 112, value, this.endian);
             }
         }
         /// <summary>
@@ -762,11 +762,11 @@ namespace A {
         {
             get
             {
-                return HTG.ek(this.block.FB, 116, this.endian);
+                return HTG.ek(this.block.Data, 116, this.endian);
             }
             set
             {
-                ITG.I(this.block.FB, 116, value, this.endian);
+                ITG.I(this.block.Data, 116, value, this.endian);
             }
         }
         /// <summary>
@@ -777,19 +777,19 @@ namespace A {
         {
             get
             {
-                long extra = this.block.FB.LongLength - 156L;
+                long extra = this.block.Data.LongLength - 156L;
                 if (extra > 152L)
                 {
-                    return HTG.ek(this.block.FB, 300, this.endian);
+                    return HTG.ek(this.block.Data, 300, this.endian);
                 }
                 return 0UL;
             }
             set
             {
-                long extra = this.block.FB.LongLength - 156L;
+                long extra = this.block.Data.LongLength - 156L;
                 if (extra > 152L)
                 {
-                    ITG.I(this.block.FB, 300, value, this.endian);
+                    ITG.I(this.block.Data, 300, value, this.endian);
                 }
             }
         }
@@ -801,7 +801,7 @@ namespace A {
         {
             get
             {
-                int length = HTG.ef(this.block.FB, 128, this.endian);
+                int length = HTG.ef(this.block.Data, 128, this.endian);
                 string text = Encoding.ASCII.GetString(OVG.fm(length));
                 return text;
             }
@@ -810,73 +810,73 @@ namespace A {
             {
                 byte[] bytes = Encoding.ASCII.GetBytes(value);
                 int code = OVG.I(bytes, 0);
-                ITG.I(this.block.FB, 128, code, this.endian);
+                ITG.I(this.block.Data, 128, code, this.endian);
             }
         }
         internal int Field132
         {
             get
             {
-                return HTG.ef(this.block.FB, 132, this.endian);
+                return HTG.ef(this.block.Data, 132, this.endian);
             }
             set
             {
-                ITG.I(this.block.FB, 132, value, this.endian);
+                ITG.I(this.block.Data, 132, value, this.endian);
             }
         }
         internal int Field136
         {
             get
             {
-                return HTG.ef(this.block.FB, 136, this.endian);
+                return HTG.ef(this.block.Data, 136, this.endian);
             }
             set
             {
-                ITG.I(this.block.FB, 136, value, this.endian);
+                ITG.I(this.block.Data, 136, value, this.endian);
             }
         }
         internal int Field140
         {
             get
             {
-                return HTG.ef(this.block.FB, 140, this.endian);
+                return HTG.ef(this.block.Data, 140, this.endian);
             }
             set
             {
-                ITG.I(this.block.FB, 140, value, this.endian);
+                ITG.I(this.block.Data, 140, value, this.endian);
             }
         }
         public DateTime Date144
         {
             get
             {
-                return RecordHelper.ReadUtcDate(this.block.FB, 144, this.endian);
+                return RecordHelper.ReadUtcDate(this.block.Data, 144, this.endian);
             }
             set
             {
-                RecordHelper.WriteUtcDate(this.block.FB, 144, value, this.endian);
+                RecordHelper.WriteUtcDate(this.block.Data, 144, value, this.endian);
             }
         }
         public DateTime Date148
         {
             get
             {
-                return RecordHelper.ReadUtcDate(this.block.FB, 148, this.endian);
+                return RecordHelper.ReadUtcDate(this.block.Data, 148, this.endian);
             }
             set
             {
-                RecordHelper.WriteUtcDate(this.block.FB, 148, value, this.endian);
+                RecordHelper.WriteUtcDate(this.block.Data, 148, value, this.endian);
             }
         }
         public ushort Field152
         {
             get
             {
-                return HTG.ei(this.block.FB, 152, this.endian);
+                return HTG.ei(this.block.Data, 152, this.endian);
             }
             set
             {
-                ITG.I(this.block.FB, 152, value, this.endian);
+                ITG.I(this.block.Data, 152, value, this.endian);
             }
         }
         public string Data154
@@ -894,11 +894,11 @@ namespace A {
         {
             get
             {
-                return HTG.ef(this.block.FB, 204, this.endian);
+                return HTG.ef(this.block.Data, 204, this.endian);
             }
             set
             {
-                ITG.I(this.block.FB, 204, value, this.endian);
+                ITG.I(this.block.Data, 204, value, this.endian);
             }
         }
         /// <summary>
@@ -909,18 +909,18 @@ namespace A {
         {
             get
             {
-                return HTG.ef(this.block.FB, 208, this.endian);
+                return HTG.ef(this.block.Data, 208, this.endian);
             }
             set
             {
                 // The id is written before the checks, so it stays changed even when either
                 // exception below is thrown.
-                ITG.I(this.block.FB, 208, value, this.endian);
+                ITG.I(this.block.Data, 208, value, this.endian);
                 if (this.library == null)
                 {
                     throw new InvalidOperationException(SVG.I(2447));
                 }
-                AlbumItem childObject = this.library.I.fe(value);
+                AlbumItem childObject = this.library.Albums.FindAlbum(value);
                 if (childObject == null)
                 {
                     throw new InvalidOperationException(SVG.I(2508));
@@ -945,55 +945,55 @@ namespace A {
         {
             get
             {
-                return HTG.ef(this.block.FB, 256, this.endian);
+                return HTG.ef(this.block.Data, 256, this.endian);
             }
             set
             {
-                ITG.I(this.block.FB, 256, value, this.endian);
+                ITG.I(this.block.Data, 256, value, this.endian);
             }
         }
         public int Field260
         {
             get
             {
-                return HTG.ef(this.block.FB, 260, this.endian);
+                return HTG.ef(this.block.Data, 260, this.endian);
             }
             set
             {
-                ITG.I(this.block.FB, 260, value, this.endian);
+                ITG.I(this.block.Data, 260, value, this.endian);
             }
         }
         internal int Field264
         {
             get
             {
-                return HTG.ef(this.block.FB, 264, this.endian);
+                return HTG.ef(this.block.Data, 264, this.endian);
             }
             set
             {
-                ITG.I(this.block.FB, 264, value, this.endian);
+                ITG.I(this.block.Data, 264, value, this.endian);
             }
         }
         public int Field268
         {
             get
             {
-                return HTG.ef(this.block.FB, 268, this.endian);
+                return HTG.ef(this.block.Data, 268, this.endian);
             }
             set
             {
-                ITG.I(this.block.FB, 268, value, this.endian);
+                ITG.I(this.block.Data, 268, value, this.endian);
             }
         }
         public DateTime Date272
         {
             get
             {
-                return RecordHelper.ReadLocalDate(this.block.FB, 272, this.endian);
+                return RecordHelper.ReadLocalDate(this.block.Data, 272, this.endian);
             }
             set
             {
-                RecordHelper.WriteLocalDate(this.block.FB, 272, value, this.endian);
+                RecordHelper.WriteLocalDate(this.block.Data, 272, value, this.endian);
             }
         }
         public string Data276
@@ -1014,17 +1014,17 @@ namespace A {
         {
             get
             {
-                return HTG.ef(this.block.FB, 468, this.endian);
+                return HTG.ef(this.block.Data, 468, this.endian);
             }
             set
             {
                 // The id is written first and stays written if the lookup fails.
-                ITG.I(this.block.FB, 468, value, this.endian);
+                ITG.I(this.block.Data, 468, value, this.endian);
                 if (this.library == null)
                 {
                     throw new InvalidOperationException(SVG.I(2447));
                 }
-                ArtistItem childObject = this.library.I.fd(value);
+                ArtistItem childObject = this.library.Artists.FindArtist(value);
                 if (childObject == null)
                 {
                     throw new InvalidOperationException(SVG.I(2508));
@@ -1047,11 +1047,11 @@ namespace A {
         {
             get
             {
-                return HTG.ef(this.block.FB, 616, this.endian);
+                return HTG.ef(this.block.Data, 616, this.endian);
             }
             set
             {
-                ITG.I(this.block.FB, 616, value, this.endian);
+                ITG.I(this.block.Data, 616, value, this.endian);
             }
         }
         /// <summary>
@@ -1062,23 +1062,23 @@ namespace A {
         {
             get
             {
-                return this.ReadHex(620, (int)this.block.FB.Length - 620);
+                return this.ReadHex(620, (int)this.block.Data.Length - 620);
             }
             set
             {
-                this.WriteHex(620, (int)this.block.FB.Length - 620, value);
+                this.WriteHex(620, (int)this.block.Data.Length - 620, value);
             }
         }
         public int BlockLength
         {
             get
             {
-                return (int)this.block.FB.Length;
+                return (int)this.block.Data.Length;
             }
         }
         private string ReadHex(int offset, int count)
         {
-            return OVG.I(this.block.FB, offset, count);
+            return OVG.I(this.block.Data, offset, count);
         }
         /// <summary>
         /// The decoded value must be exactly count bytes long. Otherwise the call throws and
@@ -1091,7 +1091,7 @@ namespace A {
             {
                 throw new InvalidOperationException();
             }
-            Array.Copy(bytes, 0, this.block.FB, offset, count);
+            Array.Copy(bytes, 0, this.block.Data, offset, count);
         }
         public string Title
         {
@@ -1231,7 +1231,7 @@ namespace A {
         {
             get
             {
-                string cp = this.library.cp;
+                string cp = this.library.PersistentId;
                 if (string.IsNullOrEmpty(cp))
                 {
                     return string.Empty;
@@ -1241,7 +1241,7 @@ namespace A {
                     return string.Empty;
                 }
                 StringBuilder stringBuilder = new StringBuilder();
-                System.IO.FileInfo fileInfo = new System.IO.FileInfo(this.library.ch);
+                System.IO.FileInfo fileInfo = new System.IO.FileInfo(this.library.SourceName);
                 stringBuilder.Append(fileInfo.Directory);
                 stringBuilder.Append('/');
                 stringBuilder.Append(SVG.I(2571));

@@ -1507,7 +1507,7 @@ namespace A
             this.tag = string.Empty;
         }
 
-        public bool I(BinaryReader br, long defaultLength)
+        public bool Read(BinaryReader br, long defaultLength)
         {
             this.position = br.BaseStream.Position;
 
@@ -1523,7 +1523,7 @@ namespace A
             return true;
         }
 
-        public bool Z(BinaryWriter bw)
+        public bool Write(BinaryWriter bw)
         {
             // the container tag
             OVG.I(bw, this.tag);
@@ -1569,12 +1569,12 @@ namespace A
         /// <summary>
         /// retrieves the stream position when this object read the provided stream
         /// </summary>
-        public long AB { get { return this.position; } }
+        public long AtPosition { get { return this.position; } }
 
         /// <summary>
         /// returns the size in bytes of this object
         /// </summary>
-        public int BB
+        public int Size
         {
             get
             {

@@ -907,20 +907,20 @@ namespace A
 	}
 	public interface GUG
 	{
-		bool I(System.IO.BinaryReader reader, long length);
-		bool Z(System.IO.BinaryWriter writer);
-		long AB
+		bool Read(System.IO.BinaryReader reader, long length);
+		bool Write(System.IO.BinaryWriter writer);
+		long AtPosition
 		{
 			get;
 		}
-		int BB
+		int Size
 		{
 			get;
 		}
 	}
 	public interface JTG
 	{
-		A.GUG I
+		A.GUG Block
 		{
 			get;
 		}
@@ -980,7 +980,7 @@ namespace A
 	}
 	internal sealed class AYG
 	{
-		internal static A.KVG I;
+		internal static A.ArtistItem I;
 	}
 	internal sealed class BWG
 	{
@@ -998,7 +998,7 @@ namespace A
 	}
 	internal sealed class BYG
 	{
-		internal static A.MVG I;
+		internal static A.AlbumItem I;
 	}
 	internal sealed class CWG
 	{
@@ -1013,9 +1013,9 @@ namespace A
 	}
 	internal sealed class CYG
 	{
-		internal static A.FVG I(object value)
+		internal static A.Playlist I(object value)
 		{
-			return value as A.FVG;
+			return value as A.Playlist;
 		}
 	}
 	internal sealed class DWG
@@ -1046,9 +1046,9 @@ namespace A
 	}
 	internal sealed class EYG
 	{
-		internal static A.HVG I(object value)
+		internal static A.PlaylistItem I(object value)
 		{
-			return (A.HVG)value;
+			return (A.PlaylistItem)value;
 		}
 	}
 	internal sealed class FWG
@@ -1067,7 +1067,7 @@ namespace A
 	}
 	internal sealed class FYG
 	{
-		internal static A.HVG I;
+		internal static A.PlaylistItem I;
 	}
 	internal sealed class GWG
 	{
@@ -1085,9 +1085,9 @@ namespace A
 	}
 	internal sealed class GYG
 	{
-		internal static A.JVG I(object value)
+		internal static A.TrackItem I(object value)
 		{
-			return value as A.JVG;
+			return value as A.TrackItem;
 		}
 	}
 	internal sealed class HWG
@@ -1274,9 +1274,9 @@ namespace A
 	}
 	internal sealed class TXG
 	{
-		internal static A.JVG I(object value)
+		internal static A.TrackItem I(object value)
 		{
-			return (A.JVG)value;
+			return (A.TrackItem)value;
 		}
 	}
 	internal sealed class UVG
@@ -1295,9 +1295,9 @@ namespace A
 	}
 	internal sealed class UXG
 	{
-		internal static A.MVG I(object value)
+		internal static A.AlbumItem I(object value)
 		{
-			return (A.MVG)value;
+			return (A.AlbumItem)value;
 		}
 	}
 	internal sealed class VVG
@@ -1309,9 +1309,9 @@ namespace A
 	}
 	internal sealed class VXG
 	{
-		internal static A.KVG I(object value)
+		internal static A.ArtistItem I(object value)
 		{
-			return (A.KVG)value;
+			return (A.ArtistItem)value;
 		}
 	}
 	internal sealed class WVG
@@ -1337,9 +1337,9 @@ namespace A
 	}
 	internal sealed class XXG
 	{
-		internal static A.FVG I(object value)
+		internal static A.Playlist I(object value)
 		{
-			return (A.FVG)value;
+			return (A.Playlist)value;
 		}
 	}
 	internal sealed class YVG
@@ -1351,7 +1351,7 @@ namespace A
 	}
 	internal sealed class YXG
 	{
-		internal static A.FVG I;
+		internal static A.Playlist I;
 	}
 	internal sealed class ZVG
 	{
@@ -1369,6 +1369,6 @@ namespace A
 	}
 	internal sealed class ZXG
 	{
-		internal static A.JVG I;
+		internal static A.TrackItem I;
 	}
 }
