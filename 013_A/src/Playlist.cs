@@ -207,6 +207,28 @@ namespace A {
 		private byte[] defaultSmartInfo;
 
 		/// <summary>
+		/// Wraps a playlist block read from a library; the last argument is not needed here.
+		/// </summary>
+		internal Playlist(GUG parent, GTG byteOrder, int length) {
+			this.byteOrder = byteOrder;
+			chunk = LibraryDatabase.GetContent(parent, SVG.I(1706));
+			hohms = new MTG(chunk, byteOrder);
+			items = new Playlist.PlaylistItemCollection(chunk, byteOrder);
+		}
+
+		/// <summary>
+		/// A new, empty playlist block of the given data length, with its id and title.
+		/// </summary>
+		internal Playlist(ulong persistentId, string title, GTG byteOrder, int length) {
+			this.byteOrder = byteOrder;
+			chunk = new LUG(SVG.I(1706), UVG.I(length));
+			hohms = new MTG(chunk, byteOrder);
+			items = new Playlist.PlaylistItemCollection(chunk, byteOrder);
+			PersistentId = persistentId;
+			Title = title;
+		}
+
+		/// <summary>
 		/// value must not be null, because ToString is called on it.
 		/// </summary>
 		private void AppendElement(System.Xml.XmlElement parent, string name, object value) {
