@@ -1,12 +1,13 @@
 // Stands in for MonoMac.AppKit.NSApplication. Main does what the main nib and NSApplicationMain
-// would: it creates the class registered as "AppDelegate", makes it the delegate, builds the main
-// menu from the delegate's actions, sends the launch callbacks, then runs the main loop. The loop
+// would: it creates the class registered as "AppDelegate", makes it the delegate, loads the main
+// menu (the program's MainMenu.plist), sends the launch callbacks, then runs the main loop. The loop
 // runs the calls queued for the main thread and reads standard input, where each line
 // "selector [argument...]" is a click or an entry: the method exported under that selector is
 // called on the app delegate, or else on the newest object that exports it (a window controller
 // the program made). End of input, like Terminate, ends the loop. Modal sessions run the loop
 // nested until StopModal; sheets end through EndSheet.
 using System;
+using System.IO;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
@@ -131,21 +132,37 @@ namespace MonoMac.AppKit
 		}
 
 		/// <summary>
-		/// The main menu, as a nib holds it: the application menu with an item for each action of
-		/// the delegate (targeted at it), then Hide (no target: the first responder) and Quit.
+		/// The main menu, as the main nib holds it: the program's MainMenu.plist (beside Info.plist),
+		/// an array of items, each a dict with Title, and Action (a selector) and Target ("delegate",
+		/// "application", or none: the first responder), or Submenu (an array of items). Without
+		/// that file the menu is empty.
 		/// </summary>
 		static NSMenu MenuOf(NSApplicationDelegate appDelegate, NSApplication app)
 		{
-			string name = appDelegate.GetType().Assembly.GetName().Name;
-			var appMenu = new NSMenu(name);
-			foreach (MethodInfo m in appDelegate.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
-				foreach (ActionAttribute a in m.GetCustomAttributes(typeof(ActionAttribute), false))
-					appMenu.Add(new NSMenuItem(a.Selector, new Selector(a.Selector), appDelegate));
-			appMenu.Add(new NSMenuItem("hide:", new Selector("hide:"), null));
-			appMenu.Add(new NSMenuItem("terminate:", new Selector("terminate:"), app));
+			string file = Path.Combine(NSBundle.MainBundle.ResourcePath, "MainMenu.plist");
+			if (!File.Exists(file))
+				file = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "MainMenu.plist");
 			var main = new NSMenu("MainMenu");
-			main.Add(new NSMenuItem(name, null, null) { Submenu = appMenu });
+			if (File.Exists(file))
+				AddItems(main, (NSArray)PropertyList.Read(file), appDelegate, app);
 			return main;
+		}
+
+		static void AddItems(NSMenu menu, NSArray items, NSApplicationDelegate appDelegate, NSApplication app)
+		{
+			foreach (NSDictionary entry in items.Items) {
+				NSObject action = entry.ObjectForKey(new NSString("Action"));
+				NSObject target = entry.ObjectForKey(new NSString("Target"));
+				var item = new NSMenuItem(entry.ObjectForKey(new NSString("Title")).ToString(),
+					action == null ? null : new Selector(action.ToString()),
+					target == null ? null : target.ToString() == "application" ? (NSObject)app : appDelegate);
+				var submenu = entry.ObjectForKey(new NSString("Submenu")) as NSArray;
+				if (submenu != null) {
+					item.Submenu = new NSMenu(item.Title);
+					AddItems(item.Submenu, submenu, appDelegate, app);
+				}
+				menu.Add(item);
+			}
 		}
 
 		public int RunModalForWindow(NSWindow theWindow)
