@@ -488,7 +488,7 @@ namespace A
 			GUI.Z (KVI.I (19687), DateTime.Now.ToString (KVI.I (19702)));
 
 			DateTime firstDate = VUI.I.Z.Z;
-			DateTime lastDate = VUI.I.Z.AB;
+			DateTime lastDate = VUI.I.Z.StartTime;
 			// Whole days between the two stored dates. For example, 3 March to 13 March gives 10.
 			GUI.Z (KVI.I (19707), ((lastDate - firstDate).Days).ToString ());
 
@@ -521,7 +521,7 @@ namespace A
 			}
 			GUI.Z (KVI.I (18578), count.ToString ());
 
-			VUI.I.Z.Z = VUI.I.Z.AB;
+			VUI.I.Z.Z = VUI.I.Z.StartTime;
 		}
 
 		private int GetWeekOfYear (DateTime date)

@@ -11,7 +11,7 @@ namespace A
 		public static string I()
 		{
 			string text = string.Empty;
-			string x = VUI.I.Z.Z;
+			string x = VUI.I.Z.BusinessLimitDeviceEmail;
 			if (x != null && NVI.I(x, string.Empty))
 			{
 				text = Encoding.BigEndianUnicode.GetString(Convert.FromBase64String(x));
@@ -22,7 +22,7 @@ namespace A
 		public static string Z()
 		{
 			string text = string.Empty;
-			string x = VUI.I.Z.I;
+			string x = VUI.I.Z.DeviceInfoData;
 			if (x != null && NVI.I(x, string.Empty))
 			{
 				text = Encoding.BigEndianUnicode.GetString(Convert.FromBase64String(x));
@@ -32,7 +32,7 @@ namespace A
 
 		public static void I(string I)
 		{
-			VUI.I.Z.I = Convert.ToBase64String(Encoding.BigEndianUnicode.GetBytes(I));
+			VUI.I.Z.DeviceInfoData = Convert.ToBase64String(Encoding.BigEndianUnicode.GetBytes(I));
 		}
 
 		/// <summary>

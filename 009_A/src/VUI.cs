@@ -74,6 +74,24 @@ namespace A
 		}
 
 		/// <summary>
+		/// The config the program made first (Instance), under the name the program's other
+		/// classes use.
+		/// </summary>
+		public static new VUI I
+		{
+			get { return Instance; }
+			set { Instance = value; }
+		}
+
+		/// <summary>
+		/// The general settings (Settings), under the name the program's other classes use.
+		/// </summary>
+		public new SUI Z
+		{
+			get { return Settings; }
+		}
+
+		/// <summary>
 		/// SUI
 		/// </summary>
 		public class SUI : DRC
@@ -110,8 +128,8 @@ namespace A
 			public string CloseOption
 			{
                 // Returns an empty string until a close option has been stored.
-                get { return base.I("CloseOption", string.Empty); }
-				set {base.I("CloseOption", value); }
+                get { return base.Read("CloseOption", string.Empty); }
+				set {base.Write("CloseOption", value); }
 			}
 
 			/// <summary>
@@ -119,8 +137,8 @@ namespace A
 			/// </summary>
 			public string CloseAsk
 			{
-				get {return base.I("CloseAsk", string.Empty); }
-				set {base.I("CloseAsk", value);}
+				get {return base.Read("CloseAsk", string.Empty); }
+				set {base.Write("CloseAsk", value);}
 			}
 
 			/// <summary>
@@ -128,9 +146,9 @@ namespace A
 			/// </summary>
 			public string CloseOptionSaved
 			{
-				get { return base.I("CloseOptionSaved", string.Empty); }
+				get { return base.Read("CloseOptionSaved", string.Empty); }
                 set
-				{ base.I("CloseOptionSaved", value); }
+				{ base.Write("CloseOptionSaved", value); }
 			}
 
             /// <summary>
@@ -144,7 +162,7 @@ namespace A
                 // Stored under "FirstStart", a separate key from the "FirstLaunch" flag read by
                 // IsFirstLaunch; defaults to false.
                 get { return base.Z("FirstStart", false); }
-                set { base.I("FirstStart", value); }
+                set { base.Write("FirstStart", value); }
             }
 
             /// <summary>
@@ -168,7 +186,7 @@ namespace A
 			{
                 // Defaults to 1, not 0, when no count has been stored.
                 get { return base.AB("RepairWifiCount", 1); }
-                set { base.I("RepairWifiCount", value); }
+                set { base.Write("RepairWifiCount", value); }
 			}
 			/// <summary>
 			/// Gets or sets a value indicating whether this instance is smart copy to iTunes.
@@ -234,6 +252,49 @@ namespace A
                 get { return ((BRC)base.I).BB(base.DB, "RunTimeCount", 1); }
                 set { ((BRC)base.I).Z(base.DB, "RunTimeCount", value); }
 			}
+
+			/// <summary>
+			/// The tally of destination devices, "IMEI:count|" entries as KUI stores them.
+			/// </summary>
+			public string DeviceInfoData
+			{
+				get { return base.Read(DeviceInfoDataKey, string.Empty); }
+				set { base.Write(DeviceInfoDataKey, value); }
+			}
+
+			public string BusinessLimitDeviceEmail
+			{
+				get { return base.Read(BusinessLimitDeviceEmailKey, string.Empty); }
+			}
+
+			/// <summary>
+			/// The settings under the names the program's other classes use: Z is LastStartTime,
+			/// I FirstStartTime, AB RunTimeCount and BB IsFirstLaunch. (AB is also their name for
+			/// StartTime, and Z and I for the strings that KUI reads; those callers use the
+			/// readable names.)
+			/// </summary>
+			public new DateTime Z
+			{
+				get { return LastStartTime; }
+				set { LastStartTime = value; }
+			}
+
+			public new DateTime I
+			{
+				get { return FirstStartTime; }
+				set { FirstStartTime = value; }
+			}
+
+			public new int AB
+			{
+				get { return RunTimeCount; }
+				set { RunTimeCount = value; }
+			}
+
+			public bool BB
+			{
+				get { return IsFirstLaunch; }
+			}
 		}
 
 		/// <summary>
@@ -263,12 +324,12 @@ namespace A
 				// Defaults to now when absent, so an unset value reads as a check that just
 				// happened; stored as text to whole seconds.
 				get { return base.BB(discoverLastCheckTimeKey, DateTime.Now); }
-				set { base.I(discoverLastCheckTimeKey, value.ToString("yyyy-MM-dd HH:mm:ss")); }
+				set { base.Write(discoverLastCheckTimeKey, value.ToString("yyyy-MM-dd HH:mm:ss")); }
 			}
 
 			public void AddDeviceInfo(string hardwareVersion,string buildVersion)
 			{
-				base.I(OVI.I(hardwareVersion, "_", buildVersion), true);
+				base.Write(OVI.I(hardwareVersion, "_", buildVersion), true);
 			}
 
 			public bool CheckDeviceInfoExits(string hardwareVersion, string buildVersion)
