@@ -1,9 +1,10 @@
-// Stands in for MonoMac.Foundation.NSThread; only the main thread is named (see MainLoop).
+// Stands in for MonoMac.Foundation.NSThread: the main thread (see MainLoop), or another thread,
+// which PerformSelector runs on a worker.
 namespace MonoMac.Foundation
 {
 	public class NSThread : NSObject
 	{
-		NSThread()
+		public NSThread()
 		{
 		}
 
