@@ -44,5 +44,13 @@ namespace A
 
             return status;
         }
+
+        /// <summary>
+        /// QUI's conversion, which RUI calls, is UTC_CurrentTime2Dest.
+        /// </summary>
+        bool QUI.I(DateTime sourceTime, string destZone, out DateTime destTime)
+        {
+            return UTC_CurrentTime2Dest(sourceTime, destZone, out destTime);
+        }
     }
 }

@@ -150,6 +150,13 @@ namespace A {
 		{
 			set{ this._timer = value; }
 		}
+		/// <summary>
+		/// myTimer, under the name FVI sets.
+		/// </summary>
+		public CBJ TC
+		{
+			set { this.myTimer = value; }
+		}
 		public override int WB()
 		{
 			// Returns 0 when no timer has been set.

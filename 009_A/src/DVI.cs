@@ -53,6 +53,20 @@ namespace A
         }
 
         /// <summary>
+        /// PhoneDisplayMode and PcDisplayMode, under the names FVI sets (in the order Z() and AB()
+        /// give them back).
+        /// </summary>
+        public IRK BB
+        {
+            set { PhoneDisplayMode = value; }
+        }
+
+        public IRK CB
+        {
+            set { PcDisplayMode = value; }
+        }
+
+        /// <summary>
         ///
         /// </summary>
         /// <param name="jsonName"></param>

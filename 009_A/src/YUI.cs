@@ -14,6 +14,14 @@ namespace A
             _crypto = crypto;
         }
 
+        /// <summary>
+        /// SetCrypto, under the name FVI calls.
+        /// </summary>
+        public static void I(XUI crypto)
+        {
+            SetCrypto(crypto);
+        }
+
         public static string Decode(string source)
         {
             if (_crypto != null)
