@@ -637,21 +637,21 @@ namespace A
 
 		private void CheckDeviceManager ()
 		{
-			bool result = VQK.I ();
+			bool result = VQK.IsRunning ();
 			Console.WriteLine (string.Format (KVI.I (20381), result));
 			if (result) {
 				VQK.I ();
-				result = VQK.I ();
+				result = VQK.IsRunning ();
 				Console.WriteLine (string.Format (KVI.I (20430), result));
 				VQK.Z ();
-				result = VQK.I ();
+				result = VQK.IsRunning ();
 				Console.WriteLine (string.Format (KVI.I (20509), result));
 			} else {
 				VQK.Z ();
-				result = VQK.I ();
+				result = VQK.IsRunning ();
 				Console.WriteLine (string.Format (KVI.I (20509), result));
 				VQK.I ();
-				result = VQK.I ();
+				result = VQK.IsRunning ();
 				Console.WriteLine (string.Format (KVI.I (20430), result));
 			}
 		}
