@@ -1,0 +1,16 @@
+using System;
+
+namespace A
+{
+	/// <summary>A date of a contact: SG.</summary>
+	public interface VLH
+	{
+		YVD BU { get; }
+
+		DateTime SG { get; set; }
+
+		void RT();
+
+		void TT();
+	}
+}

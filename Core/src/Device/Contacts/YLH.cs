@@ -1,0 +1,16 @@
+namespace A
+{
+	/// <summary>An address field of a contact: its text SG and UG.</summary>
+	public interface YLH
+	{
+		YVD BU { get; }
+
+		string SG { get; set; }
+
+		string UG { get; set; }
+
+		void RT();
+
+		void TT();
+	}
+}

@@ -1,0 +1,7 @@
+namespace A
+{
+	/// <summary>A media item's tags.</summary>
+	public interface BJH
+	{
+	}
+}

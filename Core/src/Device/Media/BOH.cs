@@ -1,0 +1,7 @@
+namespace A
+{
+	/// <summary>A photo of a folder (FOH).</summary>
+	public interface BOH
+	{
+	}
+}

@@ -1,0 +1,8 @@
+namespace A
+{
+	/// <summary>A folder's path NC.</summary>
+	public interface OJH
+	{
+		string NC { get; }
+	}
+}

@@ -1,0 +1,7 @@
+namespace A
+{
+	/// <summary>An item of an album or collection (SNH.IT).</summary>
+	public interface RNH : XVD, YIH
+	{
+	}
+}

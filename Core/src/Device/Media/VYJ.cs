@@ -1,0 +1,10 @@
+using System.IO;
+
+namespace A
+{
+	/// <summary>Where a copy out goes (006_A's ITargetFileEntry): QB opens it for writing.</summary>
+	public interface VYJ
+	{
+		Stream QB(FileOptions options);
+	}
+}

@@ -1,0 +1,7 @@
+namespace A
+{
+	/// <summary>A media item.</summary>
+	public interface ZIH
+	{
+	}
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace A
+{
+	/// <summary>What JOH.YM tells.</summary>
+	public class LOH : EventArgs
+	{
+	}
+}
