@@ -1,4 +1,4 @@
-namespace A
+namespace PureMP
 {
     /// <summary>
     /// Some values are combinations: VideoPodcast 6 is Video | Podcast, and ITunesUVideo is ITunesU
