@@ -108,9 +108,9 @@ namespace A {
             base.RemoveAt(index);
         }
 
-        SNH UNH.get_VL(int index)
+        SNH UNH.this[int index]
         {
-            return base[index];
+            get { return base[index]; }
         }
     }
 }

@@ -63,9 +63,9 @@ namespace A {
             base.RemoveAt(index);
         }
 
-        RNH TNH.get_VL(int index)
+        RNH TNH.this[int index]
         {
-            return base[index];
+            get { return base[index]; }
         }
     }
 }

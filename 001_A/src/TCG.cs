@@ -114,9 +114,9 @@ namespace A {
             base.RemoveAt(index);
         }
 
-        XNH WNH.get_VL(int index)
+        XNH WNH.this[int index]
         {
-            return base[index];
+            get { return base[index]; }
         }
 
         public SCG GZ

@@ -100,9 +100,9 @@ namespace A
             base.RemoveAt(index);
         }
 
-        QKH PKH.get_VL(int index)
+        QKH PKH.this[int index]
         {
-            return base[index];
+            get { return base[index]; }
         }
     }
 }

@@ -103,8 +103,8 @@ internal class EGK : ZALRELIN.Device.DataItemList<GGK, SNH>, UNH, ICollection, I
 		base.RemoveAt(I);
 	}
 
-	SNH UNH.get_VL(int I)
+	SNH UNH.this[int I]
 	{
-		return base[I];
+		get { return base[I]; }
 	}
 }

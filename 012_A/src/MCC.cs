@@ -49,9 +49,9 @@ namespace A
 		/// <summary>
 		/// Range checks for index come from the base list's indexer.
 		/// </summary>
-		RNH TNH.get_VL(int index)
+		RNH TNH.this[int index]
 		{
-			return this[index];
+			get { return this[index]; }
 		}
 	}
 }

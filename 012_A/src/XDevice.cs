@@ -258,9 +258,9 @@ namespace A
             base.RemoveAt(index);
         }
 
-        OOH NOH.get_VL(int index)
+        OOH NOH.this[int index]
         {
-            return base[index];
+            get { return base[index]; }
         }
 
         /// <summary>
@@ -369,9 +369,9 @@ namespace A
             base.RemoveAt(index);
         }
 
-        ROH MOH.get_VL(int index)
+        ROH MOH.this[int index]
         {
-            return base[index];
+            get { return base[index]; }
         }
 
         int QJK.SyncVersion

@@ -615,9 +615,9 @@ namespace A
             RemoveAt(index);
         }
 
-        DOH EOH.get_VL(int index)
+        DOH EOH.this[int index]
         {
-            return base[index];
+            get { return base[index]; }
         }
     }
 
@@ -877,9 +877,9 @@ namespace A
             RemoveAt(index);
         }
 
-        BOH FOH.get_VL(int index)
+        BOH FOH.this[int index]
         {
-            return base[index];
+            get { return base[index]; }
         }
     }
 
