@@ -21,6 +21,11 @@ namespace A
                 byte[] buffer = Convert.FromBase64String(s);
                 s = Encoding.UTF8.GetString(buffer, 0, buffer.Length);
                 Stream stream = Assembly.GetExecutingAssembly().GetManifestResourceStream(s);
+                // The resource is not shipped: without it data stays null and I gives the marker.
+                if (stream == null)
+                {
+                    return;
+                }
                 data = QNC.ReadResource(0x61L, stream);
             }
         }
@@ -31,6 +36,10 @@ namespace A
         /// </summary>
         internal static string I(int offset)
         {
+            if (data == null)
+            {
+                return "#" + offset;
+            }
             int count = 0;
             if ((data[offset] & 0x80) == 0)
             {
