@@ -1,6 +1,9 @@
 namespace ZALRELIN.Device
 {
     using System.Collections.Generic;
+    // Joined to the Core's names: the item is XVD, its id DNH.WC.
+    using IDataItem = A.XVD;
+    using IMediaIdentity = A.DNH;
 
     /// <summary>
     /// 设备数据对象项列表
@@ -25,7 +28,7 @@ namespace ZALRELIN.Device
             {
                 // object.Equals compares boxed values including their type, so a long Id 5 does
                 // not match an int key 5. The first match wins; null if none.
-                if (object.Equals(item.Id, keyValue))
+                if (object.Equals(item.WC, keyValue))
                 {
                     return item;
                 }
