@@ -1,0 +1,8 @@
+namespace A
+{
+	/// <summary>A playlist: its entries IT.</summary>
+	public interface MNH
+	{
+		PNH IT { get; }
+	}
+}
