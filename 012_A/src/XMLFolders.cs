@@ -355,9 +355,9 @@ namespace A
             RemoveAt(index);
         }
 
-        KNH JNH.get_VL(int index)
+        KNH JNH.this[int index]
         {
-            return base[index];
+            get { return base[index]; }
         }
     }
 
