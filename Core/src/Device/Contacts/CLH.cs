@@ -3,11 +3,9 @@ using System.Runtime.CompilerServices;
 
 namespace A
 {
-	/// <summary>The groups of an address book (VKH.ZF): JB makes one, UD finds one by name or number.</summary>
+	/// <summary>The groups of an address book (VKH.ZF): JB makes one by name, UD finds one by name or number.</summary>
 	public interface CLH : IEnumerable
 	{
-		QLH JB();
-
 		QLH JB(string name);
 
 		QLH UD(string name);

@@ -3,14 +3,10 @@ using System.Runtime.CompilerServices;
 
 namespace A
 {
-	/// <summary>The accounts of an address book (VKH.WQ): JB makes one, UD finds one by name.</summary>
+	/// <summary>The accounts of an address book (VKH.WQ): JB makes one.</summary>
 	public interface DLH : IEnumerable
 	{
 		RLH JB();
-
-		RLH JB(string name);
-
-		RLH UD(string name);
 
 		void RemoveAt(int index);
 

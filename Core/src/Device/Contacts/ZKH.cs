@@ -3,9 +3,10 @@ using System;
 namespace A
 {
 	/// <summary>
-	/// Whether a field label is built in or the user's (flags: 002_A asks for Predefined | Custom).
-	/// Aliases: I (012) = Predefined; SH (012), C (009: a label shown by number) = Custom;
-	/// WC (012) and QH (011) = both.
+	/// Whether a field label is built in or the user's (flags: 002_A looks labels up with
+	/// Predefined | Custom where 012_A passes WC). The plug-ins' default for a catalogue label is
+	/// Predefined: I (012), QH (011). 009_A's ETI gives a label of kind C by its number, any other by
+	/// its name, so C is Predefined too. SH (012: a label made for an unknown key) is Custom.
 	/// </summary>
 	[Flags]
 	public enum ZKH
@@ -15,9 +16,9 @@ namespace A
 		All = Predefined | Custom,
 
 		I = Predefined,
+		QH = Predefined,
+		C = Predefined,
 		SH = Custom,
-		C = Custom,
 		WC = All,
-		QH = All,
 	}
 }

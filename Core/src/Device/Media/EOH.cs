@@ -3,14 +3,12 @@ using System.Runtime.CompilerServices;
 
 namespace A
 {
-	/// <summary>Folders (AOH.PS): JT the main one, UD finds one by name, JB makes one.</summary>
+	/// <summary>Folders (AOH.PS): JT the main one, UD finds one by name.</summary>
 	public interface EOH : IEnumerable
 	{
 		DOH JT { get; }
 
 		DOH UD(string name);
-
-		DOH JB(string name, QJH category);
 
 		void Clear();
 

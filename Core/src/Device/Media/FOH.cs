@@ -1,17 +1,12 @@
-using System;
 using System.Collections;
 using System.Runtime.CompilerServices;
 
 namespace A
 {
-	/// <summary>The photos of a folder (DOH.IT; 006_A's FindMatchItem is UD): JB adds one.</summary>
+	/// <summary>The photos of a folder (DOH.IT): UD finds one by id (006_A's FindMatchItem).</summary>
 	public interface FOH : IEnumerable
 	{
 		BOH UD(object id);
-
-		BOH JB(string name);
-
-		BOH JB(string name, ZALRELIN.Device.MediaType type, DateTime created, DateTime modified);
 
 		void Clear();
 

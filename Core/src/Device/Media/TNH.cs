@@ -3,12 +3,10 @@ using System.Runtime.CompilerServices;
 
 namespace A
 {
-	/// <summary>The items of an album or collection (SNH.IT): JB adds one by name, with or without a category.</summary>
+	/// <summary>The items of an album or collection (SNH.IT): JB adds one by name in a category.</summary>
 	public interface TNH : IEnumerable
 	{
 		int Count { get; }
-
-		RNH JB(string name);
 
 		RNH JB(string name, ZALRELIN.Device.MediaCategoryType category);
 

@@ -3,12 +3,10 @@ using System.Runtime.CompilerServices;
 
 namespace A
 {
-	/// <summary>The items of a media library (VNH.KL): UD finds one by id, JB adds one by name, TL removes one from the phone.</summary>
+	/// <summary>The items of a media library (VNH.KL): UD finds one by id, JB adds one by name in a category, TL removes one from the phone.</summary>
 	public interface WNH : IEnumerable
 	{
 		XNH UD(object id);
-
-		XNH JB(string name);
 
 		XNH JB(string name, ZALRELIN.Device.MediaCategoryType category);
 
