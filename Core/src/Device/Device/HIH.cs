@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// What a phone is: platform DR, OS version CR and the descriptive fields of 002_A's
-	/// DeviceInfoField (the base of its JZK); ER is raised when a refresh ends.
+	/// DeviceInfoField (the base of its JZK).
 	/// </summary>
 	public interface HIH
 	{
@@ -23,7 +23,5 @@ namespace A
 		string IMEI { get; }
 
 		string OSVersion { get; }
-
-		event BKK ER;
 	}
 }

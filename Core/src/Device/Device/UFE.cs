@@ -1,10 +1,10 @@
 namespace A
 {
 	/// <summary>
-	/// A platform, and the kinds the program and the plug-ins tell apart by it. 009_A's JTI fixes 1
-	/// (the platform it restarts after a restore, iOS), 2 (Android) and 64 (a backup: refused as a
-	/// target). Aliases: Ios = iOS; Windows_Phone (002) = WinPhone; BackupFile (012), YB (002) =
-	/// BackedUp.
+	/// A platform, and the kinds the program and the plug-ins tell apart by it. 009_A's JTI treats
+	/// 1, 2 and 64 apart: 1 it restarts after a restore, 64 it refuses as a target; read as iOS,
+	/// Android and a backup. Aliases: Ios = iOS; Windows_Phone (002) = WinPhone; BackupFile (012),
+	/// YB (002) = BackedUp. The other names have values of their own.
 	/// </summary>
 	public enum UFE
 	{

@@ -1,6 +1,10 @@
 namespace A
 {
-	/// <summary>The state of a connection (RYD.ED; IZD.I). Aliases: HZ (001) = Connected = CK (002) = DEVICEFILTER (002).</summary>
+	/// <summary>
+	/// The state of a connection (RYD.ED; IZD.I). Aliases of Connected, the state in which each part
+	/// goes on with its phone: HZ (001), CK (002: its offline device once made) and DEVICEFILTER (002:
+	/// it opens the phone's files then).
+	/// </summary>
 	public enum ZYD
 	{
 		Disconnected = 0,

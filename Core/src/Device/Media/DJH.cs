@@ -3,8 +3,10 @@ using System;
 namespace A
 {
 	/// <summary>
-	/// A file or folder's flags. 012_A sets (DJH)391, 256 and 8. Aliases: HZ (001) = 1, Z = 2,
-	/// AB = 4, JZ (001) = 8 (changed), I (011) = Default = Messages = 256.
+	/// A file or folder's flags. 001_A gives a new playlist Z | AB | HZ and a new track HZ, and sets
+	/// and tests JZ on a change; 012_A gives a folder (DJH)391, which holds those three bits, and keeps
+	/// bit 8 across a reset, as 001_A keeps JZ: HZ 1, Z 2, AB 4, JZ 8. I (011), Default (012) and
+	/// Messages (002) are each one part's default; no file pairs them: bits of their own.
 	/// </summary>
 	[Flags]
 	public enum DJH
@@ -14,9 +16,8 @@ namespace A
 		Z = 2,
 		AB = 4,
 		JZ = 8,
-		Default = 256,
-
-		I = Default,
-		Messages = Default,
+		I = 16,
+		Default = 32,
+		Messages = 64,
 	}
 }
