@@ -5,7 +5,7 @@ namespace A
 	{
 		YVD BU { get; }
 
-		string EH { get; set; }
+		string EH { get; }
 
 		string GC { get; set; }
 

@@ -3,12 +3,12 @@ namespace A
 	/// <summary>An account: type GE, name MH, kind NH, OH whether it is on.</summary>
 	public interface RLH
 	{
-		string GE { get; set; }
+		string GE { get; }
 
-		string MH { get; set; }
+		string MH { get; }
 
-		SLH NH { get; set; }
+		SLH NH { get; }
 
-		bool OH { get; set; }
+		bool OH { get; }
 	}
 }

@@ -7,7 +7,7 @@ namespace A
 	{
 		YVD BU { get; }
 
-		DateTime SG { get; set; }
+		DateTime SG { get; }
 
 		void RT();
 

@@ -5,7 +5,7 @@ namespace A
 	{
 		YVD BU { get; }
 
-		string SG { get; set; }
+		string SG { get; }
 
 		bool TG { get; set; }
 

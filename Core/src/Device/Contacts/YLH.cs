@@ -5,7 +5,7 @@ namespace A
 	{
 		YVD BU { get; }
 
-		string SG { get; set; }
+		string SG { get; }
 
 		string UG { get; set; }
 

@@ -3,7 +3,7 @@ namespace A
 	/// <summary>A folder's title and category.</summary>
 	public interface NJH
 	{
-		string Title { get; set; }
+		string Title { get; }
 
 		QJH Category { get; }
 	}

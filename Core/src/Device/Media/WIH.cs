@@ -5,7 +5,7 @@ namespace A
 	/// <summary>A file's title GC, size SC, media type AD and dates PC (added) and BD (changed).</summary>
 	public interface WIH
 	{
-		string GC { get; set; }
+		string GC { get; }
 
 		long SC { get; }
 

@@ -9,6 +9,6 @@ namespace A
 
 		string[] HO { get; }
 
-		DateTime WN { get; set; }
+		DateTime WN { get; }
 	}
 }
