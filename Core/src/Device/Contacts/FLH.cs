@@ -3,8 +3,8 @@ namespace A
 	/// <summary>
 	/// A contact. RT opens an edit and TT ends it. Its names and texts (KF, LF and MF make it; NF is
 	/// its shown name), its account (IF type, JF name), photo QF, and its field lists: phones BG,
-	/// other numbers JG, e-mails AG, instant messengers FG, addresses CG, dates IG, postal addresses
-	/// DG, workplaces EG, notes GG, memos HG and group memberships ZF.
+	/// other numbers JG, e-mails AG, instant messengers FG, web addresses CG, dates IG, postal
+	/// addresses DG, workplaces EG, notes GG, memos HG and group memberships ZF.
 	/// </summary>
 	public interface FLH : XVD, ANH
 	{

@@ -1,6 +1,6 @@
 namespace A
 {
-	/// <summary>An address field of a contact: its text SG and UG.</summary>
+	/// <summary>A web address of a contact (FLH.CG): its text SG, and UG.</summary>
 	public interface YLH
 	{
 		YVD BU { get; }
