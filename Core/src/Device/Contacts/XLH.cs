@@ -1,13 +1,13 @@
 namespace A
 {
-	/// <summary>A text field of a contact (phone, e-mail, messenger): its text SG, TG whether it is the first of its kind; RT and TT bracket an edit.</summary>
+	/// <summary>A text field of a contact (phone, e-mail, messenger): its text SG, TG its primary mark (an int in the records); RT and TT bracket an edit.</summary>
 	public interface XLH
 	{
 		YVD BU { get; }
 
 		string SG { get; }
 
-		bool TG { get; set; }
+		int TG { get; set; }
 
 		void RT();
 
