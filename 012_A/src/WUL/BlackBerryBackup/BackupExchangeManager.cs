@@ -69,6 +69,10 @@ namespace WUL.BlackBerryBackup
 			}
 		}
 
+		// CKH's names for the lists above.
+		FKH CKH.RD => Applications;
+		GKH CKH.QD => UpdateMethods;
+
 		/// <summary>
 		/// ¤<summary>
 		/// 	Gets the protocol kind of this manager.

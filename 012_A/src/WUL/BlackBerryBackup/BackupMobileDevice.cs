@@ -451,6 +451,20 @@ namespace WUL.BlackBerryBackup
 			get { return backup.FB; }
 		}
 
+		// LMH's names for the members above.
+		RJH LMH.LB => Information;
+		CKH LMH.SB => DataExchange;
+		NKH LMH.TB => Configuration;
+		NMH LMH.GB => DeviceType;
+		VKH LMH.ZB => WifiSync;
+		GIH LMH.WB => WirelessSync;
+		bool LMH.AB => IsSupported;
+		VNH LMH.PB => Packages;
+		AOH LMH.OB => ScreenShots;
+		JOH LMH.NB => VoiceNotes;
+		EPH LMH.YB => JavaVirtualMachine;
+		QNH LMH.QB => BackupRestore;
+
 		#endregion IMobileDevice Implementation
 	}
 }
