@@ -8,9 +8,5 @@ namespace A
 		string SG { get; }
 
 		string UG { get; set; }
-
-		void RT();
-
-		void TT();
 	}
 }

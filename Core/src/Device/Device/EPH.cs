@@ -1,8 +1,6 @@
-using System;
-
 namespace A
 {
-	/// <summary>A phone's storage: the volumes VC, XO and YO; ZO tells that they changed.</summary>
+	/// <summary>A phone's storage: the volumes VC, XO and YO.</summary>
 	public interface EPH
 	{
 		FPH VC { get; }
@@ -10,7 +8,5 @@ namespace A
 		FPH XO { get; }
 
 		FPH YO { get; }
-
-		event EventHandler ZO;
 	}
 }

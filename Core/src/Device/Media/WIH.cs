@@ -1,8 +1,6 @@
-using System;
-
 namespace A
 {
-	/// <summary>A file's title GC, size SC, media type AD and dates PC (added) and BD (changed).</summary>
+	/// <summary>A file's title GC, size SC and media type AD.</summary>
 	public interface WIH
 	{
 		string GC { get; }
@@ -10,9 +8,5 @@ namespace A
 		long SC { get; }
 
 		ZALRELIN.Device.MediaType AD { get; }
-
-		DateTime PC { get; }
-
-		DateTime BD { get; }
 	}
 }
