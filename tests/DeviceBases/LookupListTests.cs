@@ -1,5 +1,4 @@
 using System;
-using System.Drawing;
 using System.IO;
 using A;
 using ZALRELIN.Device;
@@ -36,13 +35,7 @@ namespace Tests.DeviceBases
 
 			public CJH CD => CJH.Internal;
 
-			public DJH XC => DJH.None;
-
-			public Stream FC(PUK mode, FileOptions options) => throw new NotSupportedException();
-
 			public MMK EC(VYJ target, BKK callback, object state) => throw new NotSupportedException();
-
-			public MMK YB(VYJ target, Size size, BKK callback, object state) => throw new NotSupportedException();
 		}
 
 		[Fact]
