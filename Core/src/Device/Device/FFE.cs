@@ -7,7 +7,8 @@ namespace A
 	/// 012_A's BackupFileItem derive from it): its path or id WC, platform DR and names. Both
 	/// subclasses give the path, five empty names, their kind, two empty strings and false; which
 	/// name is which of IC (shown name), GU (id), LU (maker), MU (model) and JU (alias) follows their
-	/// order of use in 002_A's JZK. ZP frees what a subclass holds.
+	/// order of use in 002_A's JZK. The last three no file reads; they are not kept. ZP frees what a
+	/// subclass holds.
 	/// </summary>
 	public class FFE : IDisposable
 	{
