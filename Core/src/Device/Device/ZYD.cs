@@ -1,0 +1,18 @@
+namespace A
+{
+	/// <summary>
+	/// The state of a connection (RYD.ED; IZD.I). Aliases of Connected, the state in which each part
+	/// goes on with its phone: HZ (001), CK (002: its offline device once made) and DEVICEFILTER (002:
+	/// it opens the phone's files then).
+	/// </summary>
+	public enum ZYD
+	{
+		Disconnected = 0,
+		Connected = 1,
+		LockDown = 2,
+
+		HZ = Connected,
+		CK = Connected,
+		DEVICEFILTER = Connected,
+	}
+}
