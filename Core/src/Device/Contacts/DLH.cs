@@ -1,0 +1,16 @@
+using System.Collections;
+using System.Runtime.CompilerServices;
+
+namespace A
+{
+	/// <summary>The accounts of an address book (VKH.WQ): JB makes one.</summary>
+	public interface DLH : IEnumerable
+	{
+		RLH JB();
+
+		void RemoveAt(int index);
+
+		[IndexerName("VL")]
+		RLH this[int index] { get; }
+	}
+}
