@@ -1,5 +1,5 @@
 /*
- * Returns the length of a string array as a UIntPtr; a null array throws NullReferenceException.
+ * Returns the length of a string array as a nuint; a null array throws NullReferenceException.
  */
 using System;
 using MonoMac.AppKit;
@@ -7,9 +7,9 @@ namespace A
 {
     internal sealed class SVI
     {
-        internal static UIntPtr I(string[] array)
+        internal static nuint I(string[] array)
         {
-            return (UIntPtr)array.Length;
+            return (nuint)array.Length;
         }
     }
 }
