@@ -7,7 +7,7 @@ namespace A
 	/// The end of a task, given to its callbacks: IB (also Response) says how it ended, UserState is
 	/// the state given at the start, Status the message and Result (also ONK.JB) the error code.
 	/// A work that threw ends as AKK.Error with the exception as Error, its message as Status and
-	/// its HResult as the code.
+	/// its HResult as the code. 006_A calls it TaskCompletedEventArgs, and IB State.
 	/// </summary>
 	public class CKK : AsyncCompletedEventArgs, ONK
 	{
@@ -29,6 +29,11 @@ namespace A
 		}
 
 		public AKK Response
+		{
+			get { return this.ib; }
+		}
+
+		public AKK State
 		{
 			get { return this.ib; }
 		}

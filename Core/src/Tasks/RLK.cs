@@ -9,8 +9,10 @@ namespace A
 	/// the calling thread, KE runs another task as a sub-task. The task ends once, through UF or at
 	/// the end of the work: the CKK is made, AF is raised, then the callback runs, and only then do
 	/// the waiters of FE go on. A work that ends with a stop asked (AB) ends as AKK.Stopped.
+	/// 006_A calls it ActionTask: Start is FB, Create makes a task over a typed handler, and a task
+	/// queue (ITask) runs it on the queue's own thread.
 	/// </summary>
-	public class RLK : MMK, NMK, TLK, WMK, ZALRELIN.Device.IAsyncTaskEvents
+	public class RLK : MMK, NMK, TLK, WMK, ZALRELIN.Device.IAsyncTaskEvents, ZALRELIN.Device.ITask
 	{
 		private readonly DLK work;
 		private readonly object argument;
@@ -25,6 +27,7 @@ namespace A
 		private Thread finishing;
 		private RLK child;
 		private ProgressChangedEventHandler progressChanged;
+		private string name;
 
 		/// <summary>A task with no work; it is only started by its creator, if at all.</summary>
 		public RLK()
@@ -73,10 +76,40 @@ namespace A
 			get { return this.progress; }
 		}
 
-		/// <summary>The name of the task: its work's method, or its class.</summary>
+		/// <summary>The name of the task: the one given to Create, else its work's method, or its class.</summary>
 		public string CB
 		{
-			get { return this.work != null ? this.work.Method.Name : this.GetType().Name; }
+			get { return this.name ?? (this.work != null ? this.work.Method.Name : this.GetType().Name); }
+		}
+
+		bool TLK.Suspending
+		{
+			get { return this.suspending; }
+		}
+
+		/// <summary>
+		/// A task over a handler that takes one typed argument (006_A's ActionTask.Create). The task
+		/// is named as given, or after the handler's method when the name is empty; it is not started.
+		/// </summary>
+		public static RLK Create<T1>(string name, ZALRELIN.Device.TaskHandler<T1> handler, T1 argument, BKK callback, object state)
+		{
+			RLK task = new RLK(delegate(RLK self, object unused) { return handler(self, argument); }, null, callback, state);
+			task.name = string.IsNullOrEmpty(name) ? handler.Method.Name : name;
+			return task;
+		}
+
+		/// <summary>As Create&lt;T1&gt;, over a handler that takes two typed arguments.</summary>
+		public static RLK Create<T1, T2>(string name, ZALRELIN.Device.TaskHandler<T1, T2> handler, T1 first, T2 second, BKK callback, object state)
+		{
+			RLK task = new RLK(delegate(RLK self, object unused) { return handler(self, first, second); }, null, callback, state);
+			task.name = string.IsNullOrEmpty(name) ? handler.Method.Name : name;
+			return task;
+		}
+
+		/// <summary>Starts the task on a background worker thread (006_A's name of FB).</summary>
+		public bool Start()
+		{
+			return this.FB();
 		}
 
 		/// <summary>Starts the task on a background worker thread; false when it was started before.</summary>
@@ -154,6 +187,11 @@ namespace A
 			}
 		}
 
+		void TLK.NotifyProgress(int percent)
+		{
+			this.LC(percent);
+		}
+
 		/// <summary>Asks the task to stop; a task not yet started will not run its work.</summary>
 		public virtual void AB()
 		{
@@ -227,6 +265,25 @@ namespace A
 				this.progressChanged = null;
 				this.StepChanged = null;
 			}
+		}
+
+		/// <summary>Taken by a queue: from now on FE waits for it. False when it was started before.</summary>
+		bool ZALRELIN.Device.ITask.Queue()
+		{
+			return this.Begin();
+		}
+
+		/// <summary>Runs the queued task on the calling thread (the queue's).</summary>
+		void ZALRELIN.Device.ITask.Execute()
+		{
+			this.Run();
+		}
+
+		/// <summary>Ends a queued task that will not run as stopped: its callback hears AKK.Stopped.</summary>
+		void ZALRELIN.Device.ITask.Cancel()
+		{
+			this.AB();
+			this.End(false, null);
 		}
 
 		/// <summary>The work; the default runs the DLK given, and a task without one fails.</summary>
