@@ -6,7 +6,8 @@ namespace A
 	/// is Z (011: elsewhere), AB (001: the media volume) and CB (012's record default, External in its
 	/// other record). The names no other part pairs with these keep values of their own: 002_A's C,
 	/// D and F (a file on its XO or YO volume, or on none), Sim, Normal, 011_A's Camera and Other,
-	/// 009_A's Ground. Aliases of Internal: Phone (002's app backups), Storage (002's phone memory).
+	/// 009_A's Ground. Aliases of Internal: Phone (002's app backups), Storage (002's phone memory),
+	/// InternalStorage (006's DataObjectStorage, where a file item is stored).
 	/// </summary>
 	public enum CJH
 	{
@@ -24,6 +25,7 @@ namespace A
 		I = Internal,
 		Phone = Internal,
 		Storage = Internal,
+		InternalStorage = Internal,
 		Z = External,
 		AB = External,
 		CB = External,

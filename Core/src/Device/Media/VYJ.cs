@@ -2,9 +2,14 @@ using System.IO;
 
 namespace A
 {
-	/// <summary>Where a copy out goes (006_A's ITargetFileEntry): QB opens it for writing.</summary>
+	/// <summary>
+	/// Where a copy out goes (006_A's ITargetFileEntry): QB opens it for writing; OpenForWrite is the
+	/// same under 006_A's name.
+	/// </summary>
 	public interface VYJ
 	{
 		Stream QB(FileOptions options);
+
+		Stream OpenForWrite(FileOptions options);
 	}
 }

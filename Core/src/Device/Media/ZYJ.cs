@@ -2,9 +2,16 @@ using System.IO;
 
 namespace A
 {
-	/// <summary>Where a copy in comes from (006_A's ISourceFileEntry): PB opens it for reading.</summary>
+	/// <summary>
+	/// Where a copy in comes from (006_A's ISourceFileEntry): PB opens it for reading (OpenForRead
+	/// under 006_A's name), Length is the number of bytes it holds.
+	/// </summary>
 	public interface ZYJ
 	{
 		Stream PB(FileOptions options);
+
+		Stream OpenForRead(FileOptions options);
+
+		long Length { get; }
 	}
 }
