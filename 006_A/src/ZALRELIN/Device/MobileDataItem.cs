@@ -1,6 +1,16 @@
 namespace ZALRELIN.Device
 {
     using System;
+    // Joined to the Core's names: the task framework (ActionTask is RLK, ItemCommitTask HWD...).
+    using ActionTask = A.RLK;
+    using ItemCommitTask = A.HWD;
+    using ITaskResult = A.MMK;
+    using ItemSyncHandler = A.DKK;
+    using TaskCompletedEventArgs = A.CKK;
+    using TaskCompletedHandler = A.BKK;
+    using TaskResultState = A.AKK;
+    using TaskWorkHandler = A.DLK;
+    using ItemState = A.YVD;
 
     /// <summary>
     /// 设备数据项基类

@@ -2,6 +2,16 @@ namespace ZALRELIN.Device
 {
     using System;
     using System.IO;
+    // Joined to the Core's names: the item is the Core's file item XIH, a copy's source ZYJ and
+    // target VYJ, the storage CJH, and the task framework.
+    using IFileDataItem = A.XIH;
+    using ISourceFileEntry = A.ZYJ;
+    using ITargetFileEntry = A.VYJ;
+    using StreamAccessMode = A.PUK;
+    using DataObjectStorage = A.CJH;
+    using ActionTask = A.RLK;
+    using ITaskResult = A.MMK;
+    using TaskCompletedHandler = A.BKK;
 
     /// <summary>
     /// 设备文件数据项基类
@@ -250,6 +260,37 @@ namespace ZALRELIN.Device
             {
                 return this.BaseData.Size;
             }
+        }
+
+        // IFileDataItem is the Core's XIH: its members are this item's under their XIH names.
+        string IFileDataItem.JC
+        {
+            get { return this.FileName; }
+        }
+
+        string IFileDataItem.LC
+        {
+            get { return this.Extension; }
+        }
+
+        string IFileDataItem.NC
+        {
+            get { return this.Path; }
+        }
+
+        string IFileDataItem.DD
+        {
+            get { return this.MimeType; }
+        }
+
+        DataObjectStorage IFileDataItem.CD
+        {
+            get { return this.StoreMedium; }
+        }
+
+        ITaskResult IFileDataItem.EC(ITargetFileEntry targetFile, TaskCompletedHandler callback, object owner)
+        {
+            return this.ExportFileAsync(targetFile, callback, owner);
         }
     }
 }

@@ -2,10 +2,9 @@ namespace ZALRELIN.Device
 {
     using System;
     using System.Collections.Generic;
-    // Joined to the Core's names: the item is XVD, its id DNH.WC, its path XIH.NC.
+    // Joined to the Core's names: the item is XVD, its id DNH.WC.
     using IDataItem = A.XVD;
     using IMediaIdentity = A.DNH;
-    using IFileItemInfo = A.XIH;
 
     /// <summary>
     /// 设备文件对象项列表
@@ -30,7 +29,7 @@ namespace ZALRELIN.Device
             {
                 // Paths compare ignoring case under the current culture; the first match wins,
                 // null if none.
-                if (String.Equals(item.NC, keyPath, StringComparison.CurrentCultureIgnoreCase))
+                if (String.Equals(item.Path, keyPath, StringComparison.CurrentCultureIgnoreCase))
                     return item;
             }
 

@@ -4,6 +4,17 @@ namespace ZALRELIN.Device
     using System.Collections.Generic;
     using System.Drawing;
     using System.IO;
+    // Joined to the Core's names: the file system is HMH, its path rules IMH, a copy's source ZYJ
+    // and target VYJ, and the task framework (ITaskState is TLK).
+    using FileSystemBase = A.HMH;
+    using FileSystemCharConverter = A.IMH;
+    using ISourceFileEntry = A.ZYJ;
+    using ITargetFileEntry = A.VYJ;
+    using StreamAccessMode = A.PUK;
+    using ActionTask = A.RLK;
+    using ITaskResult = A.MMK;
+    using ITaskState = A.TLK;
+    using TaskCompletedHandler = A.BKK;
 
     /// <summary>
     /// Device FileSystem support interface implements.
@@ -444,6 +455,17 @@ namespace ZALRELIN.Device
             get { return BaseCharConverterInstance; }
         }
 
+        // FileSystemBase is the Core's HMH: its DB is OpenFile, its UB CharConv.
+        Stream FileSystemBase.DB(string key, StreamAccessMode accessMode, FileOptions options)
+        {
+            return this.OpenFile(key, accessMode, options);
+        }
+
+        FileSystemCharConverter FileSystemBase.UB
+        {
+            get { return this.CharConv; }
+        }
+
         /// <summary>
         /// Device FileSystem char converter
         /// </summary>
@@ -464,6 +486,12 @@ namespace ZALRELIN.Device
             public char PathSeparatorChar
             {
                 get { return '/'; }
+            }
+
+            // FileSystemCharConverter is the Core's IMH, whose I combines paths.
+            string FileSystemCharConverter.I(string key1, string key2)
+            {
+                return this.CombinePaths(key1, key2);
             }
         }
 

@@ -1,5 +1,15 @@
 namespace ZALRELIN.Device
 {
+    // Joined to the Core's names: the task framework (ActionTask is RLK, ItemCommitTask HWD...).
+    using ActionTask = A.RLK;
+    using ItemCommitTask = A.HWD;
+    using ITaskResult = A.MMK;
+    using ItemSyncHandler = A.DKK;
+    using TaskCompletedEventArgs = A.CKK;
+    using TaskCompletedHandler = A.BKK;
+    using TaskResultState = A.AKK;
+    using TaskWorkHandler = A.DLK;
+
     /// <summary>
     /// 设备分类数据项基类
     /// </summary>
