@@ -1,0 +1,9 @@
+namespace A
+{
+   /// <summary>
+   /// Named only by 006_A's helpers (VSB keeps one in a static slot); no file shows a member of it.
+   /// </summary>
+   internal interface JAN
+   {
+   }
+}

@@ -1,0 +1,10 @@
+namespace A
+{
+   /// <summary>
+   /// Named only by 006_A's helpers (VVB gives the length of an array of them); no file shows a
+   /// member of it.
+   /// </summary>
+   internal interface ZQB
+   {
+   }
+}
