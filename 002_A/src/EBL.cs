@@ -21,7 +21,13 @@ namespace A
                 byte[] bytes = System.Convert.FromBase64String(s);
                 s = Encoding.UTF8.GetString(bytes, 0, bytes.Length);
                 Stream manifestResourceStream = Assembly.GetExecutingAssembly().GetManifestResourceStream(s);
-                data = DBL.I(0x61L, manifestResourceStream);
+                // The resource is not shipped: without it data stays null and I gives the marker.
+                if (manifestResourceStream == null)
+                {
+                    return;
+                }
+                // DBL, the decoder this table was built with, is QNC's routine under another name.
+                data = QNC.ReadResource(0x61L, manifestResourceStream);
             }
         }
 
@@ -32,6 +38,10 @@ namespace A
         /// </summary>
         internal static string I(int offset)
         {
+            if (data == null)
+            {
+                return "#" + offset;
+            }
             int length;
             string str;
             if ((data[offset] & 0x80) == 0)
