@@ -3,9 +3,11 @@ using System.Runtime.CompilerServices;
 
 namespace A
 {
-	/// <summary>The accounts of an address book (VKH.WQ): JB makes one.</summary>
+	/// <summary>The accounts of an address book (VKH.WQ): Count of them, JB makes one.</summary>
 	public interface DLH : IEnumerable
 	{
+		int Count { get; }
+
 		RLH JB();
 
 		void RemoveAt(int index);

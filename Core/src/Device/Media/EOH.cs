@@ -3,12 +3,14 @@ using System.Runtime.CompilerServices;
 
 namespace A
 {
-	/// <summary>Folders (AOH.PS): JT the main one, UD finds one by name.</summary>
+	/// <summary>Folders (AOH.PS): JT the main one, UD finds one by name, JB makes one.</summary>
 	public interface EOH : IEnumerable
 	{
 		DOH JT { get; }
 
 		DOH UD(string name);
+
+		DOH JB(string name, QJH category);
 
 		void Clear();
 

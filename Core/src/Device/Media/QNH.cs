@@ -1,8 +1,10 @@
 namespace A
 {
-	/// <summary>A phone's app files: PS lists their collections.</summary>
+	/// <summary>A phone's app files: PS lists their collections, PK counts their files.</summary>
 	public interface QNH
 	{
 		UNH PS { get; }
+
+		int PK { get; }
 	}
 }

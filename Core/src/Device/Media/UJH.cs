@@ -1,6 +1,10 @@
 namespace A
 {
-	/// <summary>An installed app: its id HC, name IC, version QC, ZC whether it stays.</summary>
+	/// <summary>
+	/// An installed app: its id HC, name IC, version QC, ZC whether it stays, its flags YC (009_A's
+	/// ATI leaves an app with 4 on the phone); WB installs it from a source with install flags and a
+	/// mode.
+	/// </summary>
 	public interface UJH
 	{
 		string HC { get; }
@@ -10,5 +14,9 @@ namespace A
 		string QC { get; }
 
 		bool ZC { get; }
+
+		ZJH YC { get; }
+
+		MMK WB(ZYJ source, ZJH flags, AKH mode, BKK callback, object state);
 	}
 }
