@@ -1,0 +1,21 @@
+using System.IO;
+
+namespace A
+{
+	/// <summary>File names (009_A's twin: PathHelper): I puts the character given in place of each one a file name cannot hold.</summary>
+	public static class YTK
+	{
+		public static string I(string name, char replacement)
+		{
+			if (string.IsNullOrEmpty(name))
+			{
+				return name;
+			}
+			foreach (char invalid in Path.GetInvalidFileNameChars())
+			{
+				name = name.Replace(invalid, replacement);
+			}
+			return name;
+		}
+	}
+}
