@@ -193,6 +193,16 @@ namespace A
 		}
 
 		/// <summary>
+		/// The path in folder where a phone's file named name is copied out (AUI packs it from
+		/// there); the folder is made when missing.
+		/// </summary>
+		public static string BackupData(string folder, string name)
+		{
+			Directory.CreateDirectory(folder);
+			return Path.Combine(folder, YTK.I(name, '_'));
+		}
+
+		/// <summary>
 		/// Like the DOH overload, but the title is also compared ignoring case.
 		/// </summary>
 		public static SNH po(LMH I, string Z, string AB)

@@ -4,20 +4,9 @@ using System.ComponentModel;
 using System.IO;
 using MonoMac.Foundation;
 using MonoMac.AppKit;
-using Ilf.Pd.CommonCode;
-using Ilf.Pd.Functional.Module;
-using Ilf.Pd.Functional.BackupData;
-using Ilf.Pd.Functional.Transfer;
-using Ilf.Pd.Functional.DeviceManager;
-using Ilf.Pd.Functional.DBHelper;
-using Ilf.Pd.Functional.ModuleDataManager;
-using Ilf.Pd.Functional.Utility;
-using Ilf.Pd.Functional.Localization;
 using A;
-using Ilf.Pd.AppStatisticsDataMgr;
 
 
-using WinUsbMac;
 
 namespace A
 {
@@ -132,7 +121,7 @@ namespace A
 
 			protected void OnProgressChanged(object sender, ProgressChangedEventArgs e)
 			{
-				this.work.FunProgressChanged(this.work, e);
+				this.work.GB(this.work, e);
 			}
 
 			public void Invoke(NSAction action)
@@ -288,9 +277,9 @@ namespace A
     /// A transfer job. Runs RunList items, sums progress into maxProgress and reflects its state in
     /// the main window.
     /// </summary>
-    public class WTI : NSObject
+    public abstract class WTI : NSObject
 		{
-			protected int typeId;
+			protected int hc;
 
 			private string backupFile;
 
@@ -302,35 +291,55 @@ namespace A
 
 			private XTI state;
 
-			protected LMH sourceDevice;
+			protected LMH hi;
 
-			protected LMH destDevice;
+			protected LMH hj;
 
-			protected KTI data;
+			protected KTI hk;
 
-			protected MMK task;
+			protected MMK hl;
 
-			protected YQK exception;
+			protected YQK hm;
 
 			protected long reportProgressInterval;
+
+			/// <summary>
+			/// The size of the source's data that the job copies, summed by I() over its items; the
+			/// jobs' BB gives it.
+			/// </summary>
+			protected long hn;
 
 			public event ProgressChangedEventHandler ProgressChanged;
 
             public WTI(int typeID, LMH srcdev, LMH destdev, KTI data)
 			{
-				this.exception = default(YQK);
+				this.hm = default(YQK);
 				this.runList = new List<PTI>();
-				this.typeId = typeID;
-				this.sourceDevice = srcdev;
-				this.destDevice = destdev;
-				this.data = data;
+				this.hc = typeID;
+				this.hi = srcdev;
+				this.hj = destdev;
+				this.hk = data;
 				this.reportProgressInterval = 0L;
-				this.Initialize();
+				this.I();
 			}
 
-			protected virtual void Initialize()
+			protected virtual void I()
 			{
 			}
+
+			/// <summary>
+			/// Prepares the destination before the copy (JTI.Prepare). The jobs override it and end in
+			/// the ready state, as this one does.
+			/// </summary>
+			public virtual void Z()
+			{
+				this.State = XTI.AB;
+			}
+
+			/// <summary>
+			/// Copies the job's data (JTI.Transfer): true when the job ran to its end.
+			/// </summary>
+			public abstract bool AB();
 
 			public void Report(ProgressChangedEventHandler ProgressChanged, object sender, ProgressChangedEventArgs e)
 			{
@@ -393,9 +402,9 @@ namespace A
 
 			protected virtual void UpdateProgress(int value)
 			{
-				if (this.data != null)
+				if (this.hk != null)
 				{
-					this.data.UpdateUIProgress(this.typeId, value);
+					this.hk.AB(this.hc, value);
 				}
 			}
 
@@ -468,7 +477,7 @@ namespace A
 				{
 					if (ex == "com.apple.mobiledevice.deviceinfo")
 					{
-						string path = this.data.BaseWindow.SelectPath();
+						string path = this.hk.HB.SelectPath();
 						// An empty or cancelled path choice cancels the operation.
 						if (!string.IsNullOrEmpty(path))
 						{
@@ -477,7 +486,7 @@ namespace A
 						else
 						{
 							e.Cancel = true;
-							this.data.SendMessage();
+							this.hk.I();
 						}
 					}
 					else if (ex == "ExcStationDMY")
@@ -503,8 +512,8 @@ namespace A
 						if (ret < VQI.OK)
 						{
 							e.Cancel = true;
-							this.data.SendMessage();
-							this.data.BaseWindow.TransferWindow.Close();
+							this.hk.I();
+							this.hk.HB.TransferWindow.Close();
 						}
 					}
 					else if (ex == "ExcMakeIpa")
@@ -513,7 +522,7 @@ namespace A
 						if (ret < VQI.OK)
 						{
 							e.Cancel = true;
-							this.data.SendMessage();
+							this.hk.I();
 						}
 					}
 				}
@@ -521,10 +530,10 @@ namespace A
 
 			public VQI ShowAlert(ERK alertType, string message)
 			{
-				NSAlert alert = this.data.BaseWindow.CreateAlert(alertType);
+				NSAlert alert = this.hk.HB.PB(alertType);
 				// Blocks until the user answers the sheet. This must run on the main thread, which
 				// ExceptionHandle ensures.
-				VQI ret = (VQI)alert.RunSheetModal(this.data.BaseWindow.TransferWindow);
+				VQI ret = (VQI)alert.RunSheetModal(this.hk.HB.TransferWindow);
 				return ret;
 			}
 
@@ -540,9 +549,9 @@ namespace A
 				return this.ShowAlert(ERK.ContinueQuestion, message);
 			}
 
-			public virtual void CleanUp()
+			public virtual void FB()
 			{
-				MMK mMK = this.task;
+				MMK mMK = this.hl;
 				if (mMK != null)
 				{
 					mMK.Dispose();
@@ -553,7 +562,7 @@ namespace A
 				}
 			}
             
-			internal void FunProgressChanged(object sender, ProgressChangedEventArgs e)
+			internal void GB(object sender, ProgressChangedEventArgs e)
 			{
 				this.OnFunProgressChanged(sender, e);
 			}
@@ -620,12 +629,30 @@ namespace A
 				}
 			}
 
-			public int Type
+			public int JB
 			{
 				get
 				{
-					return this.typeId;
+					return this.hc;
 				}
+			}
+
+			/// <summary>
+			/// The job's title, for the log.
+			/// </summary>
+			public string Text
+			{
+				get;
+				set;
+			}
+
+			/// <summary>
+			/// How many items the job copies: its units of the run's progress.
+			/// </summary>
+			public int Total
+			{
+				get;
+				set;
 			}
 
 			/// <summary>
@@ -637,25 +664,25 @@ namespace A
 				switch (this.state)
 				{
 				case XTI.Idle:
-					this.data.BaseWindow.SetStateByIndex(this.Type, DRK.Idle);
+					this.hk.HB.TC(this.JB, DRK.Idle);
 					break;
 				case XTI.Running:
-					this.data.BaseWindow.SetStateByIndex(this.Type, DRK.Running);
+					this.hk.HB.TC(this.JB, DRK.Running);
 					break;
 				case XTI.Finished:
-					this.data.BaseWindow.SetStateByIndex(this.Type, DRK.Finished);
+					this.hk.HB.TC(this.JB, DRK.Finished);
 					break;
 				case XTI.Stopping:
-					this.data.BaseWindow.SetStateByIndex(this.Type, DRK.Stopping);
+					this.hk.HB.TC(this.JB, DRK.Stopping);
 					break;
 				case XTI.Stopped:
-					this.data.BaseWindow.SetStateByIndex(this.Type, DRK.Stopped);
+					this.hk.HB.TC(this.JB, DRK.Stopped);
 					break;
 				case XTI.Cancel:
-					this.data.BaseWindow.SetStateByIndex(this.Type, DRK.Cancel);
+					this.hk.HB.TC(this.JB, DRK.Cancel);
 					break;
 				case XTI.Failed:
-					this.data.BaseWindow.SetStateByIndex(this.Type, DRK.Failed);
+					this.hk.HB.TC(this.JB, DRK.Failed);
 					break;
 				}
 			}
@@ -681,11 +708,11 @@ namespace A
 				}
 			}
 
-			public virtual void Finish()
+			public virtual void EB()
 			{
 			}
 
-			public virtual long TotalDataSize
+			public virtual long BB
 			{
 				get
 				{
@@ -693,7 +720,7 @@ namespace A
 				}
 			}
 
-			public virtual long TotalDataSizePerFile
+			public virtual long CB
 			{
 				get
 				{
@@ -719,7 +746,7 @@ namespace A
 			{
 				get
 				{
-					return this.exception;
+					return this.hm;
 				}
 			}
 
@@ -737,9 +764,9 @@ namespace A
 			}
         }
 
-    public class YTI : WTI
+    public abstract class YTI : WTI
 		{
-			protected AUI transferItem;
+			protected AUI hp;
 
 			public YTI(int typeID, LMH srcdev, LMH destdev, KTI data) : base(typeID, srcdev, destdev, data)
 			{
@@ -748,15 +775,15 @@ namespace A
 			protected bool DoTransferFile(XIH sourceFilesManager, XIH targetFilesManager, string srcDomain, string dstDomain, IJH targetname, bool bIsPersonalInfo, bool IsTransferApp)
 			{
 				// RegisterError is true exactly for app transfers.
-				this.transferItem.RegisterError = IsTransferApp;
-				return this.transferItem.Transfer(this.data, this.sourceDevice, this.destDevice, sourceFilesManager, targetFilesManager, srcDomain, dstDomain, targetname, bIsPersonalInfo, IsTransferApp);
+				this.hp.RegisterError = IsTransferApp;
+				return this.hp.Transfer(this.hk, this.hi, this.hj, sourceFilesManager, targetFilesManager, srcDomain, dstDomain, targetname, bIsPersonalInfo, IsTransferApp);
 			}
 
 			protected new void ReportProgress(object sender, ProgressChangedEventArgs e)
 			{
 				// Hides the empty base method. This applies only to calls made through a YTI
 				// reference, which route progress into the item's step-weighted percent.
-				this.transferItem.ReportProgress(sender, e);
+				this.hp.ReportProgress(sender, e);
 			}
 		}
 
@@ -785,9 +812,9 @@ namespace A
 				this.totalSteps++;
 				// A Ground source reuses its existing backup file. If that file is missing, text
 				// stays empty and packing runs on an empty path.
-				if (fmManager.DeviceType == CJH.Ground)
+				if (fmManager.CD == CJH.Ground)
 				{
-					string backupFilePath = fmManager.BackupFilePath;
+					string backupFilePath = fmManager.NC;
 					if (!string.IsNullOrEmpty(backupFilePath))
 					{
 						if (System.IO.File.Exists(backupFilePath))
@@ -801,18 +828,18 @@ namespace A
 					// A device source needs an extra unpack step before packing, which counts as a
 					// second step.
 					this.totalSteps++;
-					text = JUI.BackupData(data.SourcePath, srcDomain);
-					this.task = fmManager.Unpack(new TYJ(text), null, this);
+					text = JUI.BackupData(data.BB, srcDomain);
+					this.task = fmManager.EC(new TYJ(text), null, this);
 					((NMK)this.task).ProgressChanged += new ProgressChangedEventHandler(this.ReportProgress);
 					// A failed unpack marks the item Error and stops the transfer before packing.
 					if (!this.task.Finish())
 					{
-						this.task = UVI.Empty;
+						this.task = UVI.I;
 						base.State = QTI.Error;
 						base.ErrorMessage = AWM.I(KVI.I(14623), KVI.I(16007));
 						return false;
 					}
-					this.task = UVI.Empty;
+					this.task = UVI.I;
 					this.finishedSteps++;
 				}
 				base.State = QTI.Running;
@@ -832,7 +859,7 @@ namespace A
 					outFile = text;
 				}
                 
-				this.task = UVI.Empty;
+				this.task = UVI.I;
 				return true;
 			}
 
@@ -840,7 +867,7 @@ namespace A
 			{
 				if (data != null)
 				{
-					if (!data.IsSupported)
+					if (!data.IB)
 					{
 						Console.WriteLine("Unknown Version");
 						FUI.PopupAlert(string.Format("Unknown Version", new object[0]));
@@ -848,14 +875,14 @@ namespace A
 						return false;
 					}
 				}
-				ZYJ empty = TZI.Empty;
+				ZYJ empty = TZI.I;
                 try
                 {
                     base.State = QTI.Preparing;
                     ZJK temp = IYI.I(target);
                     if (temp != null)
                     {
-                        temp.SetSourceDevice(source);
+                        temp.TD(source);
                     }
                     // Counters are reset per transfer. The starting step of 1 stands for the
                     // receive. PackageOrUnpackFile adds one step for packing and one more for
@@ -880,7 +907,7 @@ namespace A
                     }
                     // Cancellation is checked after packing but before anything is sent to the
                     // target.
-                    if (data.CancelFlag)
+                    if (data.EB)
                     {
                         return false;
                     }
@@ -893,7 +920,7 @@ namespace A
                         {
                             this.sourceData = empty;
                         }
-                        this.task = target.Receive(empty, new BKK(this.OnSendFile), VVI.Empty);
+                        this.task = ((YIH)target).WB(empty, new BKK(this.OnSendFile), VVI.I);
                         if (this.task != null)
                         {
                             ((NMK)this.task).ProgressChanged += new ProgressChangedEventHandler(this.OnTransferProgress);
@@ -907,7 +934,7 @@ namespace A
                                 this.task.Finish();
                             }
                             this.finishedSteps++;
-                            this.task = UVI.Empty;
+                            this.task = UVI.I;
                         }
                     }
                     else
@@ -936,14 +963,14 @@ namespace A
                         }
                         if (this.State != QTI.Completed)
                         {
-                            target.ClearDestTrunksoftmp();
+                            UZI.I(target).VT();
                         }
                     }
                     else
                     {
                         if (this.State == QTI.Error || this.State == QTI.Stop)
                         {
-                            target.ClearDestTrunksoftmp();
+                            UZI.I(target).VT();
                             this.Cleanup();
                             this.ReleaseSource();
                         }
@@ -1019,7 +1046,7 @@ namespace A
 				// including a user stop.
 				if (e.Response != AKK.Success)
 				{
-					UZI.I(base.Handle).ClearDestTrunksoftmp();
+					UZI.I(base.Handle).VT();
 				}
 				// RegisterError items add one unit of progress to both the job total and the
 				// window when the send ends.
@@ -1035,13 +1062,13 @@ namespace A
 
 			private void ReleaseSource()
 			{
-				System.IDisposable disposable = DXI.IDisposable(this.sourceData);
+				System.IDisposable disposable = DXI.I(this.sourceData);
 				if (disposable != null)
 				{
 					disposable.Dispose();
 					// After disposal, the field returns to the same empty value that Transfer
 					// starts from.
-					this.sourceData = TZI.Empty;
+					this.sourceData = TZI.I;
 				}
 			}
 

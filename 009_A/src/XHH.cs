@@ -1,0 +1,50 @@
+using System;
+using System.IO;
+
+namespace A
+{
+	/// <summary>
+	/// A phone's file as the source of a copy in (ZYJ), for another phone's WB. The device model
+	/// copies a file out only into a target (XIH.EC), so PB copies it out into a file of its own in
+	/// the temp folder and opens that. The file is deleted when its stream is closed, or by Dispose,
+	/// unless keep is set.
+	/// </summary>
+	internal class XHH : ZYJ, IDisposable
+	{
+		private readonly XIH source;
+		private readonly bool keep;
+		private string copy;
+
+		public XHH(XIH source, bool keep)
+		{
+			this.source = source;
+			this.keep = keep;
+		}
+
+		public Stream PB(FileOptions options)
+		{
+			string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + Path.GetExtension(this.source.NC ?? string.Empty));
+			MMK task = this.source.EC(new TYJ(path), null, null);
+			if (task == null || !task.FE())
+			{
+				File.Delete(path);
+				throw new IOException(string.Format("{0} could not be copied out of the phone", this.source.JC));
+			}
+			this.copy = path;
+			if (!this.keep)
+			{
+				options |= FileOptions.DeleteOnClose;
+			}
+			return new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.Read | FileShare.Delete, 4096, options);
+		}
+
+		public void Dispose()
+		{
+			if (!this.keep && this.copy != null && File.Exists(this.copy))
+			{
+				File.Delete(this.copy);
+			}
+			this.copy = null;
+		}
+	}
+}
