@@ -187,10 +187,10 @@ namespace A
                 // Uninstall target app
                 if (!skipUninstall)
                 {
-                    ((PTI)hp).Z = QTI.AB;
-                    hp.hq = 1;
-                    hp.hr = 0;
-                    UJH appin = CXI.I(((PTI)hp).SubPackage);
+                    ((PTI)hp).State = QTI.AB;
+                    hp.totalSteps = 1;
+                    hp.finishedSteps = 0;
+                    UJH appin = CXI.I(((PTI)hp).Handle);
 
                     XHH para = new XHH((XIH)appin, false);
                     hl = null;
@@ -232,15 +232,15 @@ namespace A
                         }
                     }
                     // hr is raised once per app after its loop, whatever the result.
-                    hp.hr++;
+                    hp.finishedSteps++;
                     hl = null;
                 }
                 else
                 {
-                    ((PTI)hp).Z = QTI.EB;
+                    ((PTI)hp).State = QTI.EB;
                 }
 
-                if (((PTI)hp).Z == QTI.FB)
+                if (((PTI)hp).State == QTI.FB)
                 {
                     // Update total progress
                     this.UpdateProgress(1, true);

@@ -16,13 +16,13 @@ hm=(YQK)32;
 /// </summary>
 protected override void I()
 {
-((WTI)this).HB=AWM.I(KVI.I(11816),KVI.I(6726));((WTI)this).HB=((hi.PB==null)?0:((ICollection)hi.PB.KL).Count);
+((WTI)this).Text=AWM.I(KVI.I(11816),KVI.I(6726));this.Total=((hi.PB==null)?0:((ICollection)hi.PB.KL).Count);
 int index=hc+1;
 if(hi.PB!=null){
 foreach(XNH item in (IEnumerable)hi.PB.KL)
 {AUI entry=new AUI(this,index,string.Concat(((WIH)item).GC,'.',((XIH)item).LC),hc,item);
 hn+=((WIH)item).SC;
-((ICollection<PTI>)((WTI)this).HB).Add((PTI)entry);index++;}
+this.RunList.Add((PTI)entry);index++;}
 }
 }
 /// <summary>
@@ -40,7 +40,7 @@ return true;
 }
 public override void Z()
 {
-((WTI)this).HB=XTI.Z;
+((WTI)this).State=XTI.Z;
 YMH targetSet=IXI.I(hj.PB);
 ZMH mode;
 if(targetSet!=null){
@@ -50,7 +50,7 @@ mode=(ZMH)3;}
 
 hl=targetSet.CB(mode,(BKK)null,VVI.I);
 if(hl!=null){
-((ZALRELIN.Device.IAsyncTaskEvents)hl).StepChanged+=new QNK(((WTI)this).HB);
+((ZALRELIN.Device.IAsyncTaskEvents)hl).StepChanged+=new QNK(this.ExceptionHandle);
 hl.FE();
 hl=UVI.I;}
 }
@@ -68,7 +68,7 @@ if(hk.FB){
 foreach(XNH item in (IEnumerable)target.KL){
 targetSize+=((WIH)item).SC;}
 }
-((WTI)this).HB=XTI.AB;
+((WTI)this).State=XTI.AB;
 }
 private void PrepareTarget()
 {
@@ -88,11 +88,11 @@ if(hl!=null){
 hl.FE();}
 
 hl=UVI.I;}
-((WTI)this).HB=XTI.AB;
+((WTI)this).State=XTI.AB;
 }
 private void TransferItems()
 {
-((WTI)this).HB=XTI.BB;
+((WTI)this).State=XTI.BB;
 VNH target=hj.PB;
 bool fastSync=((int)((UJK)target).OB&4)==4;
 XJK batch=OYI.I;
@@ -108,21 +108,21 @@ batching=batch.AN();
 }
 int pending=0;
 try{
-foreach(AUI item in (IEnumerable<PTI>)((WTI)this).HB){
+foreach(AUI item in (IEnumerable<PTI>)this.RunList){
 if(hk.EB){
 return ;}
 
 hp=item;
-((PTI)item).Z=batching;
-((PTI)item).Z=QTI.AB;
-ZIH source=QYI.I(((PTI)item).Z);
+((PTI)item).RegisterError=batching;
+((PTI)item).State=QTI.AB;
+ZIH source=QYI.I(((PTI)item).Handle);
 ZIH created=CreateTargetItem(source,batching);
 if(created!=null){
 CopyRecordLinks(source,created,batching);pending++;}
 
 // Progress advances per item only outside batching.
 if(!batching&&created!=null){
-((WTI)this).HB(1,true);}
+this.SetProgress(1,true);}
 
 if(hk.EB){
 return ;}
@@ -146,19 +146,19 @@ hl=UVI.I;}
 // save succeeds.
 if(((int)((UJK)hj.PB).OB&3)==1)
 {
-recordTask=((WJK)hj.PB).LB(new BKK(((WTI)this).HB),(DKK)null,VVI.I);
+recordTask=((WJK)hj.PB).LB(new BKK(this.SetErrorInfo),(DKK)null,VVI.I);
 if(recordTask!=null){
 hl=recordTask;
 if(recordTask.FE()){
-((WTI)this).HB=XTI.DB;}
+((WTI)this).State=XTI.DB;}
 
 hl=UVI.I;}
 
-else{((WTI)this).HB=XTI.DB;}
+else{((WTI)this).State=XTI.DB;}
 
 }
 else if(!batching)
-{((WTI)this).HB=XTI.DB;}
+{((WTI)this).State=XTI.DB;}
 
 }
 finally{
@@ -174,7 +174,7 @@ hl.FE();
 hl=UVI.I;
 }
 }
-if(((WTI)this).HB!=XTI.DB){
+if(((WTI)this).State!=XTI.DB){
 RYI.I(hj.PB.KL).RejectChanges();
 RYI.I(((FJH)hj.PB).SI).RejectChanges();
 }
@@ -302,7 +302,7 @@ targetName=Path.ChangeExtension(targetName,((IJH)target).HB.FormatExt);}
 targetName=GetUniqueName(target.KL,targetName);
 ZIH created=target.KL.JB(targetName,((YIH)sourceItem).TK);
 // A failed copy returns null, so the caller neither links nor counts the item.
-if(created!=null&&!HB((XIH)sourceItem,(XIH)created,sourceName,targetName,(IJH)target,convert,batching)){
+if(created!=null&&!DoTransferFile((XIH)sourceItem,(XIH)created,sourceName,targetName,(IJH)target,convert,batching)){
 return null;}
 
 return created;

@@ -9,11 +9,11 @@ hm=(YQK)128;
 }
 protected override void I()
 {
-base.HB=AWM.I(KVI.I(11997),KVI.I(6412));base.HB=((hi.SB!=null)?((ICollection<IKH>)hi.SB.QD).Count:0);
+base.Text=AWM.I(KVI.I(11997),KVI.I(6412));base.Total=((hi.SB!=null)?((ICollection<IKH>)hi.SB.QD).Count:0);
 }
 public override void Z()
 {
-base.HB=XTI.Z;
+base.State=XTI.Z;
 YMH targetSet=IXI.I(hj.SB);
 if(targetSet!=null){
 ZMH mode=(ZMH)1;
@@ -22,7 +22,7 @@ mode=(ZMH)3;}
 
 hl=targetSet.CB(mode,(BKK)null,VVI.I);
 if(hl!=null){
-((ZALRELIN.Device.IAsyncTaskEvents)hl).StepChanged+=new QNK(((WTI)this).HB);
+((ZALRELIN.Device.IAsyncTaskEvents)hl).StepChanged+=new QNK(this.ExceptionHandle);
 hl.FE();
 hl=UVI.I;}
 
@@ -31,7 +31,7 @@ base.Z();
 }
 public override bool AB()
 {
-base.HB=XTI.Z;
+base.State=XTI.Z;
 if(hi.SB!=null)
 {
 if(((QJK)hi.SB).SyncState!=(RJK)2){
@@ -58,7 +58,7 @@ hl.FE();}
 
 hl=UVI.I;}
 
-base.HB=XTI.AB;
+base.State=XTI.AB;
 if(hk.EB){
 return false;}
 
@@ -69,7 +69,7 @@ return TransferMessages();
 /// </summary>
 private bool TransferMessages()
 {
-base.HB=XTI.BB;
+base.State=XTI.BB;
 bool result=true;
 VJK flags=((UJK)hj.SB).OB;
 bool fastSync=((int)flags&4)==4;
@@ -95,7 +95,7 @@ itemsByGroup.Add(group,new List<IKH>());}
 foreach(IKH item in (IEnumerable<IKH>)hi.SB.QD){
 // Stops if cancelled or if either side's AC.BD is false.
 if(hk.EB||(!hj.AC.BD||!hi.AC.BD)){
-base.HB=XTI.EB;
+base.State=XTI.EB;
 return false;
 }
 DateTime firstTime=((HKH)item).EQ;
@@ -143,7 +143,7 @@ groupNo=((ANH)newGroup).WC;
 foreach(IKH item in pair.Value)
 {
 if(hk.EB||!hj.AC.BD||!hi.AC.BD){
-base.HB=XTI.EB;
+base.State=XTI.EB;
 return false;
 }
 IKH newItem=hj.SB.QD.JB();ZJK itemCopier=IYI.I(newItem);
@@ -180,10 +180,10 @@ hl=UVI.I;}
 hl=((WJK)hj.SB.QD).LB(new BKK(OnRecordsCompleted),new DKK(OnItemProgress),VVI.I);
 if(hl!=null)
 {
-if(hl.FE()){base.HB=XTI.DB;
+if(hl.FE()){base.State=XTI.DB;
 result=true;}
 
-else{base.HB=XTI.EB;
+else{base.State=XTI.EB;
 result=false;
 }
 }
@@ -199,10 +199,10 @@ batch.BN();}
 else{
 hl=batch.DN(new BKK(OnBatchCompleted),VVI.I);
 if(hl!=null){
-if(hl.FE()){base.HB=XTI.DB;
+if(hl.FE()){base.State=XTI.DB;
 result=true;}
 
-else{base.HB=XTI.EB;
+else{base.State=XTI.EB;
 result=false;
 }
 }
@@ -217,17 +217,17 @@ return result;
 private void OnRecordsCompleted(object sender, CKK e)
 {
 if(e.IB==(AKK)1){
-if(base.IB<((WTI)this).HB){
-base.HB(((WTI)this).HB-base.IB,true);}
+if(this.MaxProgress<this.Total){
+this.SetProgress(this.Total-this.MaxProgress,true);}
 
 }
 }
 private void OnItemProgress(object sender, EKK e)
 {
 if(((CKK)e).IB==(AKK)1){
-base.HB(1,true);}
+this.SetProgress(1, true);}
 
-base.GB(this,new System.ComponentModel.ProgressChangedEventArgs(base.IB,(object)this));
+base.GB(this,new System.ComponentModel.ProgressChangedEventArgs(this.MaxProgress,(object)this));
 }
 /// <summary>
 /// A failed batch rolls back both groups and items.
@@ -235,10 +235,10 @@ base.GB(this,new System.ComponentModel.ProgressChangedEventArgs(base.IB,(object)
 private void OnBatchCompleted(object sender, CKK e)
 {
 if(e.IB==(AKK)1){
-base.HB=XTI.DB;}
+base.State=XTI.DB;}
 
 else{
-base.HB=XTI.EB;
+base.State=XTI.EB;
 RYI.I(hj.SB.RD).RejectChanges();
 RYI.I(hj.SB.QD).RejectChanges();
 }

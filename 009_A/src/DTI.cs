@@ -9,11 +9,11 @@ hm=(YQK)4;
 }
 protected override void I()
 {
-base.HB=AWM.I(KVI.I(12105),KVI.I(6492));base.HB=((hi.TB!=null)?((ICollection<QKH>)hi.TB.LE).Count:0);
+base.Text=AWM.I(KVI.I(12105),KVI.I(6492));base.Total=((hi.TB!=null)?((ICollection<QKH>)hi.TB.LE).Count:0);
 }
 public override void Z()
 {
-base.HB=XTI.Z;
+base.State=XTI.Z;
 YMH targetSet=IXI.I(hj.TB);
 if(targetSet!=null){
 ZMH mode=(ZMH)1;
@@ -24,7 +24,7 @@ mode=(ZMH)3;
 
 hl=targetSet.CB(mode,(BKK)null,VVI.I);
 if(hl!=null){
-((ZALRELIN.Device.IAsyncTaskEvents)hl).StepChanged+=new QNK(HB);
+((ZALRELIN.Device.IAsyncTaskEvents)hl).StepChanged+=new QNK(this.ExceptionHandle);
 hl.FE();hl=UVI.I;}
 
 }
@@ -39,7 +39,7 @@ return TransferPhotos();
 }
 private bool TransferPhotos()
 {
-base.HB=XTI.Z;
+base.State=XTI.Z;
 YMH targetSet=IXI.I(hj.TB);
 if(targetSet!=null)
 {
@@ -55,17 +55,17 @@ if(hl!=null){
 hl.FE();
 }
 hl=UVI.I;}
-base.HB=XTI.AB;
+base.State=XTI.AB;
 if(hk.EB){
 return false;}
 
-base.HB=XTI.BB;
+base.State=XTI.BB;
 bool saveRecords=((int)((UJK)hj.TB.LE).OB&2)==2;
 NKH source=hi.TB;
 foreach(QKH photo in (IEnumerable<QKH>)source.LE){
 if(hk.EB||!hj.AC.BD||!hi.AC.BD)
 {
-base.HB=XTI.EB;
+base.State=XTI.EB;
 return false;
 }
 QKH created=hj.TB.LE.JB(photo.SN,photo.WN,photo.RK,photo.VQ);
@@ -76,26 +76,26 @@ hl=((YJK)created).LB((DKK)null,VVI.I);
 bool saved=hl.FE();
 hl=UVI.I;
 if(saved){
-HB(1,true);}
+this.SetProgress(1, true);}
 
 }
 base.GB(this,new System.ComponentModel.ProgressChangedEventArgs(0,(object)this));}
 // Bit 1 set and bit 2 clear: one bulk save, and on success the full source count is added. If that
 // save fails, the state stays short of DB, yet the method still returns true.
 if(((int)((UJK)hj.TB.LE).OB&3)==1){
-MMK saveTask=((TJK)hj.TB.LE).LB(new BKK(HB),VVI.I);
+MMK saveTask=((TJK)hj.TB.LE).LB(new BKK(this.SetErrorInfo),VVI.I);
 hl=saveTask;
 if(saveTask!=null)
 {
 if(saveTask.FE()){
-HB(((ICollection<QKH>)hi.TB.LE).Count,true);
-base.HB=XTI.DB;}
+this.SetProgress(((ICollection<QKH>)hi.TB.LE).Count,true);
+base.State=XTI.DB;}
 
 }
 hl=UVI.I;}
 else
 {
-base.HB=XTI.DB;}
+base.State=XTI.DB;}
 
 return true;
 }

@@ -27,7 +27,7 @@ namespace A
 
 		protected override void I()
 		{
-			base.HB = AWM.I(KVI.I(16477), KVI.I(6314));
+			base.Text = AWM.I(KVI.I(16477), KVI.I(6314));
 			int count;
 			if (hi.NB != null)
 			{
@@ -38,7 +38,7 @@ namespace A
 				count = 0;
 			}
 			// Uses the count from hi.NB, or 0 when there is no source.
-			base.HB = count;
+			base.Total = count;
 		}
 
 		public override void EB()
@@ -49,7 +49,7 @@ namespace A
 				currentTask = cleaner.CB(ZMH.Check, null, VVI.I);
 				if (currentTask != null)
 				{
-					((IAsyncTaskEvents)currentTask).StepChanged += new QNK(((WTI)this).HB);
+					((IAsyncTaskEvents)currentTask).StepChanged += new QNK(this.ExceptionHandle);
 					currentTask.FE();
 					currentTask = UVI.I;
 				}
@@ -93,7 +93,7 @@ namespace A
 		/// </summary>
 		public override void Z()
 		{
-			base.HB = XTI.Z;
+			base.State = XTI.Z;
 			YMH cleaner = IXI.I(hj.NB);
 			if (cleaner != null)
 			{
@@ -109,7 +109,7 @@ namespace A
 				currentTask = cleaner.CB(cleanType, null, VVI.I);
 				if (currentTask != null)
 				{
-					((IAsyncTaskEvents)currentTask).StepChanged += new QNK(((WTI)this).HB);
+					((IAsyncTaskEvents)currentTask).StepChanged += new QNK(this.ExceptionHandle);
 					currentTask.FE();
 					currentTask = UVI.I;
 				}
@@ -137,7 +137,7 @@ namespace A
 							currentTask = library.HN(null, VVI.I);
 							if (currentTask != null)
 							{
-								((NMK)currentTask).ZE += new ProgressChangedEventHandler(((WTI)this).HB);
+								((NMK)currentTask).ZE += new ProgressChangedEventHandler(this.ReportProgress);
 								currentTask.FE();
 							}
 							currentTask = UVI.I;
@@ -147,7 +147,7 @@ namespace A
 					{
 						FUI.I(KVI.I(16506));
 						currentTask = ((QJK)hi.NB.ET).KB(null, VVI.I);
-						((NMK)currentTask).ZE += new ProgressChangedEventHandler(((WTI)this).HB);
+						((NMK)currentTask).ZE += new ProgressChangedEventHandler(this.ReportProgress);
 						currentTask.FE();
 						currentTask = UVI.I;
 					}
@@ -173,8 +173,8 @@ namespace A
 							currentTask = targetLibrary.HN(null, VVI.I);
 							if (currentTask != null)
 							{
-								((NMK)currentTask).ZE += new ProgressChangedEventHandler(((WTI)this).HB);
-								((IAsyncTaskEvents)currentTask).StepChanged += new QNK(((WTI)this).HB);
+								((NMK)currentTask).ZE += new ProgressChangedEventHandler(this.ReportProgress);
+								((IAsyncTaskEvents)currentTask).StepChanged += new QNK(this.ExceptionHandle);
 								currentTask.FE();
 							}
 							currentTask = UVI.I;
@@ -184,7 +184,7 @@ namespace A
 				CalculateMediaSize(hj, ref targetSize);
 			}
 
-			base.HB = XTI.AB;
+			base.State = XTI.AB;
 		}
 
 		public override long BB
@@ -276,13 +276,13 @@ namespace A
 					{
 						return false;
 					}
-					base.HB = XTI.Z;
+					base.State = XTI.Z;
 					FUI.I(KVI.I(16506));
 					currentTask = ((QJK)hi.NB.ET).KB(null, VVI.I);
-					((NMK)currentTask).ZE += new ProgressChangedEventHandler(((WTI)this).HB);
+					((NMK)currentTask).ZE += new ProgressChangedEventHandler(this.ReportProgress);
 					currentTask.FE();
 					currentTask = UVI.I;
-					base.HB = XTI.AB;
+					base.State = XTI.AB;
 				}
 			}
 
@@ -302,13 +302,13 @@ namespace A
 				hl = cleaner.BB(cleanType, null, VVI.I);
 				if (hl != null)
 				{
-					((NMK)hl).ZE += new ProgressChangedEventHandler(((WTI)this).HB);
-					((IAsyncTaskEvents)hl).StepChanged += new QNK(((WTI)this).HB);
+					((NMK)hl).ZE += new ProgressChangedEventHandler(this.ReportProgress);
+					((IAsyncTaskEvents)hl).StepChanged += new QNK(this.ExceptionHandle);
 					hl.FE();
 				}
 				hl = UVI.I;
 			}
-			base.HB = XTI.AB;
+			base.State = XTI.AB;
 
 			return canStart;
 		}
@@ -317,7 +317,7 @@ namespace A
 		{
 			bool result = true;
 			int trackCount = 0;
-			base.HB = XTI.BB;
+			base.State = XTI.BB;
 			JOH source = hi.NB;
 			JOH target = hj.NB;
 			NOH targetLibrary = hj.NB.ET;
@@ -453,8 +453,8 @@ namespace A
 								}
 							}
 							// Each saved playlist advances progress by one step.
-							base.HB(1, true);
-							base.GB(this, new ProgressChangedEventArgs(base.IB, this));
+							this.SetProgress(1, true);
+							base.GB(this, new ProgressChangedEventArgs(this.MaxProgress, this));
 							hl = UVI.I;
 						}
 						if (tracks != null)
@@ -582,9 +582,9 @@ namespace A
 			}
 			// Sets the done state unless a commit or save handler has already set the failed
 			// state.
-			if (((WTI)this).HB != XTI.EB)
+			if (((WTI)this).State != XTI.EB)
 			{
-				base.HB = XTI.DB;
+				base.State = XTI.DB;
 			}
 			return result;
 		}
@@ -593,7 +593,7 @@ namespace A
 		{
 			if (completeArgs.IB != AKK.Success)
 			{
-				base.HB = XTI.EB;
+				base.State = XTI.EB;
 				RYI.I(hj.NB.ET).RejectChanges();
 			}
 		}
@@ -602,11 +602,11 @@ namespace A
 		{
 			if (completeArgs.IB == AKK.Success)
 			{
-				base.HB = XTI.DB;
+				base.State = XTI.DB;
 			}
 			else
 			{
-				base.HB = XTI.EB;
+				base.State = XTI.EB;
 				RYI.I(hj.NB.ET).RejectChanges();
 			}
 		}
@@ -618,8 +618,8 @@ namespace A
 				// Scales the task percentage to this transfer's total and reports only the change.
 				// With a total of 200 and 50%, percentage is 100, and if currentProgress is 40
 				// then 60 is added.
-				int percentage = ((WTI)this).HB * progressChgEvt.ProgressPercentage / 100;
-				base.HB(percentage - currentProgress, true);
+				int percentage = this.Total * progressChgEvt.ProgressPercentage / 100;
+				this.SetProgress(percentage - currentProgress, true);
 				currentProgress = percentage;
 				base.GB(this, new ProgressChangedEventArgs(currentProgress, this));
 			}
@@ -639,7 +639,7 @@ namespace A
 			}
 			if (completeArgs.IB == AKK.Success && !transactionOpen)
 			{
-				base.HB = XTI.DB;
+				base.State = XTI.DB;
 			}
 		}
 
@@ -647,10 +647,10 @@ namespace A
 		{
 			if (completeArgs.IB == AKK.Error)
 			{
-				base.HB = XTI.EB;
+				base.State = XTI.EB;
 				if (EAJ.I(((AsyncCompletedEventArgs)completeArgs).Error) != null)
 				{
-					base.HB(ERK.TransferFailed, hj.AC.ZD.IC);
+					this.ShowAlert(ERK.TransferFailed, hj.AC.ZD.IC);
 				}
 			}
 		}
@@ -689,10 +689,10 @@ namespace A
 		{
 			if (!transactionOpen)
 			{
-				int percentage = ((WTI)this).HB * progressChgEvt.ProgressPercentage / 100;
-				base.HB(percentage - currentProgress, true);
+				int percentage = this.Total * progressChgEvt.ProgressPercentage / 100;
+				this.SetProgress(percentage - currentProgress, true);
 				currentProgress = percentage;
-				base.GB(this, new ProgressChangedEventArgs(base.IB, this));
+				base.GB(this, new ProgressChangedEventArgs(this.MaxProgress, this));
 			}
 		}
 
@@ -795,7 +795,7 @@ namespace A
 				}
 				XHH reader = new XHH(source, false);
 				// The stream travels as the task's user state, and OnCopyCompleted closes it.
-				hl = target.WB(reader, new BKK(OnCopyCompleted), stream);
+				hl = ((YIH)target).WB(reader, new BKK(OnCopyCompleted), stream);
 				return hl.FE();
 			}
 			catch (Exception ex)

@@ -47,8 +47,8 @@ namespace A
             int copyNum = copyNumber;
             int availableItemCount = (hi.ZB == null ? 0 : hi.ZB.PO.Count);
             int copyItemCount = Math.Min(availableItemCount, copyNum);
-            base.HB = AWM.I(KVI.I(12231), KVI.I(6236));
-            base.HB = copyItemCount;
+            base.Text = AWM.I(KVI.I(12231), KVI.I(6236));
+            base.Total = copyItemCount;
             int i = hc + 1;
             int num = 0;
             foreach (FLH pO in hi.ZB.PO)
@@ -72,7 +72,7 @@ namespace A
                     }
                 }
                 PTI task = new PTI(this, i, FolderName, hc, pO);
-                ((WTI)this).HB.Add(task);
+                this.RunList.Add(task);
                 i++;
                 num++;
             }
@@ -80,7 +80,7 @@ namespace A
 
         public override void Z() 
         {
-            base.HB = XTI.Z;
+            base.State = XTI.Z;
             YMH dmgr = IXI.I(hj.ZB);
             if (dmgr != null)
             {
@@ -101,7 +101,7 @@ namespace A
                 hl = dmgr.CB(mode, null, null);
                 if (hl != null)
                 {
-                    ((ZALRELIN.Device.IAsyncTaskEvents)hl).StepChanged += new QNK(((WTI)this).HB);
+                    ((ZALRELIN.Device.IAsyncTaskEvents)hl).StepChanged += new QNK(this.ExceptionHandle);
                     bool res = hl.FE();
 
                     this.hl = null;
@@ -118,7 +118,7 @@ namespace A
         /// </summary>
         public override bool AB()
         {
-            base.HB = XTI.Z;
+            base.State = XTI.Z;
             YMH dmgr = IXI.I(hj.ZB);
             if (dmgr != null)
             {
@@ -145,7 +145,7 @@ namespace A
                 }
                 hl = null;
             }
-            base.HB = XTI.AB;
+            base.State = XTI.AB;
             if (hk.EB)
             {
                 return false;
@@ -719,7 +719,7 @@ namespace A
         /// </summary>
         private bool CopyContacts()
         {
-            base.HB = XTI.BB;
+            base.State = XTI.BB;
             BLH fCntrs = hi.ZB.PO;
             BLH tCntrs = hj.ZB.PO;
             CLH toAccFlags = hj.ZB.ZF;
@@ -749,20 +749,20 @@ namespace A
                     return false;
                 }
 
-                foreach (PTI ctIt in ((WTI)this).HB)
+                foreach (PTI ctIt in this.RunList)
                 {
                     // The loop stops when hk.EB is set or when BD is false on either side's AC.
                     if (hk.EB || !hj.AC.BD || !hi.AC.BD)
                     {
-                        base.HB = XTI.EB;
+                        base.State = XTI.EB;
                         return false;
                     }
 
-                    FLH fromSource = XYI.I(ctIt.Z);
+                    FLH fromSource = XYI.I(ctIt.Handle);
 
                     this.currentTask = ctIt;
-                    currentTask.Z = batchMode;
-                    currentTask.Z = QTI.AB;
+                    currentTask.RegisterError = batchMode;
+                    currentTask.State = QTI.AB;
                     FLH toSource = null;
                     try
                     {
@@ -820,7 +820,7 @@ namespace A
                         {
                             if (taskResult)
                             {
-                                base.HB(1, true);
+                                this.SetProgress(1, true);
                             }
                         }
 
@@ -830,12 +830,12 @@ namespace A
                         {
                             if (batchMode == false)
                             {
-                                currentTask.Z = QTI.FB;
+                                currentTask.State = QTI.FB;
                             }
                         }
                         else
                         {
-                            currentTask.Z = QTI.DB;
+                            currentTask.State = QTI.DB;
                         }
 
                         if (batchMode)
@@ -860,14 +860,14 @@ namespace A
                     }
                     catch (Exception)
                     {
-                        currentTask.Z = QTI.DB;
+                        currentTask.State = QTI.DB;
                     }
                 }
                 // The whole collection is saved in one LB call only outside batch mode and only
                 // when bit 1 is set.
                 if ((batchMode == false) && (((int)((UJK)tCntrs).OB & 1) == 1))
                 {
-                    hl = ((WJK)tCntrs).LB(new BKK(((WTI)this).HB), (DKK)null, null);
+                    hl = ((WJK)tCntrs).LB(new BKK(this.SetErrorInfo), (DKK)null, null);
                     if (hl != null)
                     {
                         bool flag = hl.FE();
@@ -875,7 +875,7 @@ namespace A
                     hl = null;
                 }
 
-                base.HB = XTI.DB;
+                base.State = XTI.DB;
                 return true;
 
             }
@@ -893,7 +893,7 @@ namespace A
                     }
                     else
                     {
-                        base.HB = XTI.CB;
+                        base.State = XTI.CB;
                         hl = patchDataMgr.DN(new BKK(OnCommitCompleted), null);
                         bool flag = hl.FE();
                         hl = null;
@@ -909,7 +909,7 @@ namespace A
         {
             if (A.IB == AKK.D)
             {
-                base.HB = XTI.DB;
+                base.State = XTI.DB;
             }
         }
 
@@ -928,7 +928,7 @@ namespace A
         /// </summary>
         private void OnContactSaveCompleted(object IA, CKK A)
         {
-            IB(new BKK(UpdateTaskState), IA, A);
+            this.Report(new BKK(UpdateTaskState), IA, A);
         }
 
         /// <summary>
@@ -944,13 +944,13 @@ namespace A
                 switch (A.IB)
                 {
                     case AKK.D:
-                        ct.Z = QTI.FB;
+                        ct.State = QTI.FB;
                         break;
                     case AKK.G:
-                        ct.Z = QTI.EB;
+                        ct.State = QTI.EB;
                         break;
                     default:
-                        ct.Z = QTI.DB;
+                        ct.State = QTI.DB;
                         break;
                 }
             }
@@ -958,13 +958,13 @@ namespace A
             {
                 if (A.IB == AKK.D)
                 {
-                    base.HB(1, true);
+                    this.SetProgress(1, true);
                     this.completedCount++;
                     // completedCount is never reset, so the comparison holds for a single run of
                     // this instance.
-                    if (this.completedCount == ((WTI)this).HB.Count)
+                    if (this.completedCount == this.RunList.Count)
                     {
-                        base.HB = XTI.DB;
+                        base.State = XTI.DB;
                     }
                 }
             }

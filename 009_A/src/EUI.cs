@@ -30,8 +30,8 @@ namespace A
 		/// </summary>
 		protected override void I()
 		{
-			((WTI)this).HB = AWM.I(KVI.I(17199), KVI.I(6804));
-			((WTI)this).HB = (hi.QB == null) ? 0 : hi.QB.PK;
+			((WTI)this).Text = AWM.I(KVI.I(17199), KVI.I(6804));
+			this.Total = (hi.QB == null) ? 0 : hi.QB.PK;
 			int nextIndex = hc + 1;
 			foreach (object folderRow in (IEnumerable)hi.QB.PS)
 			{
@@ -43,7 +43,7 @@ namespace A
 						RNH item = IAJ.I(itemRow);
 						AUI transferItem = new AUI(this, nextIndex++, SYI.I(((WIH)item).GC, '.', ((XIH)item).LC), hc, item);
 						hn += ((WIH)item).SC;
-						((ICollection<PTI>)((WTI)this).HB).Add((PTI)transferItem);
+						this.RunList.Add((PTI)transferItem);
 					}
 				}
 			}
@@ -55,7 +55,7 @@ namespace A
 		/// </summary>
 		public override void Z()
 		{
-			((WTI)this).HB = XTI.Z;
+			((WTI)this).State = XTI.Z;
 			YMH sync = IXI.I(hj.QB);
 			if (sync != null)
 			{
@@ -63,7 +63,7 @@ namespace A
 				hl = sync.CB(mode, (BKK)null, VVI.I);
 				if (hl != null)
 				{
-					((ZALRELIN.Device.IAsyncTaskEvents)hl).StepChanged += new QNK(((WTI)this).HB);
+					((ZALRELIN.Device.IAsyncTaskEvents)hl).StepChanged += new QNK(this.ExceptionHandle);
 					hl.FE();
 					hl = UVI.I;
 				}
@@ -92,7 +92,7 @@ namespace A
 					}
 				}
 			}
-			((WTI)this).HB = XTI.AB;
+			((WTI)this).State = XTI.AB;
 		}
 
 		/// <summary>
@@ -100,7 +100,7 @@ namespace A
 		/// </summary>
 		private void RefreshTarget()
 		{
-			((WTI)this).HB = XTI.Z;
+			((WTI)this).State = XTI.Z;
 			FUI.I(KVI.I(17232));
 			YMH sync = IXI.I(hj.QB);
 			if (sync != null)
@@ -113,7 +113,7 @@ namespace A
 				}
 				hl = UVI.I;
 			}
-			((WTI)this).HB = XTI.AB;
+			((WTI)this).State = XTI.AB;
 		}
 
 		public override bool AB()
@@ -130,7 +130,7 @@ namespace A
 		}
 
 		/// <summary>
-		/// Returns the created target item, or null when JB creates nothing or HB rejects the copy.
+		/// Returns the created target item, or null when JB creates nothing or DoTransferFile rejects the copy.
 		/// </summary>
 		private YIH TransferItem(YIH item, SNH folder, bool batched)
 		{
@@ -158,14 +158,14 @@ namespace A
 			YIH yih = folder.IT.JB(text, item.TK);
 			if (yih != null)
 			{
-				if (!HB((XIH)item, (XIH)yih, originalName, text, (IJH)hj.QB, flag4, batched))
+				if (!DoTransferFile((XIH)item, (XIH)yih, originalName, text, (IJH)hj.QB, flag4, batched))
 				{
 					return null;
 				}
 			}
 			else
 			{
-				((PTI)hp).Z = QTI.DB;
+				((PTI)hp).State = QTI.DB;
 			}
 			return yih;
 		}
@@ -176,7 +176,7 @@ namespace A
 		/// </summary>
 		private void TransferAll()
 		{
-			((WTI)this).HB = XTI.BB;
+			((WTI)this).State = XTI.BB;
 			QNH source = hi.QB;
 			QNH target = hj.QB;
 			string targetKey = CIH.I(hj.YB);
@@ -210,7 +210,7 @@ namespace A
 				batchActive = batch.AN();
 			}
 			int batchCount = 0;
-			int progressIndex = base.IB;
+			int progressIndex = this.MaxProgress;
 			try
 			{
 				foreach (object sourceRow in (IEnumerable)source.PS)
@@ -278,15 +278,15 @@ namespace A
 									{
 										return;
 									}
-									hp = HYI.I(((WTI)this).HB[base.IB]);
-									((PTI)hp).Z = QTI.DB;
+									hp = HYI.I(this.RunList[this.MaxProgress]);
+									((PTI)hp).State = QTI.DB;
 								}
 								break;
 							}
 						}
 						hl = UVI.I;
 					}
-					foreach (PTI entry in (IEnumerable<PTI>)((WTI)this).HB)
+					foreach (PTI entry in (IEnumerable<PTI>)this.RunList)
 					{
 						AUI current = HYI.I(entry);
 						if (hk.EB)
@@ -295,19 +295,19 @@ namespace A
 						}
 						// progressIndex persists across folders, so once it reaches Count no later
 						// folder copies anything.
-						if (progressIndex >= ((ICollection<PTI>)((WTI)this).HB).Count)
+						if (progressIndex >= this.RunList.Count)
 						{
 							break;
 						}
-						hp = HYI.I(((WTI)this).HB[progressIndex]);
-						((PTI)hp).Z = batchActive;
-						((PTI)hp).Z = QTI.AB;
-						YIH sourceItem = HAJ.I(((PTI)current).Z);
+						hp = HYI.I(this.RunList[progressIndex]);
+						((PTI)hp).RegisterError = batchActive;
+						((PTI)hp).State = QTI.AB;
+						YIH sourceItem = HAJ.I(((PTI)current).Handle);
 						YIH copied = TransferItem(sourceItem, targetFolder, batchActive);
 						// Progress advances only for copies made outside a batch.
 						if (!batchActive && copied != null)
 						{
-							((WTI)this).HB(1, true);
+							this.SetProgress(1, true);
 						}
 						batchCount++;
 						progressIndex++;
@@ -351,29 +351,29 @@ namespace A
 					// gives 5 & 3 = 1.
 					if (((int)((UJK)hj.QB).OB & 3) == 1)
 					{
-						MMK commit = ((WJK)hj.QB).LB(new BKK(((WTI)this).HB), (DKK)null, VVI.I);
+						MMK commit = ((WJK)hj.QB).LB(new BKK(this.SetErrorInfo), (DKK)null, VVI.I);
 						if (commit != null)
 						{
 							hl = commit;
 							if (commit.FE())
 							{
-								((WTI)this).HB = XTI.DB;
+								((WTI)this).State = XTI.DB;
 							}
 							hl = UVI.I;
 						}
 						else
 						{
-							((WTI)this).HB = XTI.DB;
+							((WTI)this).State = XTI.DB;
 						}
 					}
 					else
 					{
-						((WTI)this).HB = XTI.DB;
+						((WTI)this).State = XTI.DB;
 					}
 				}
 				// Any end state other than DB rejects pending changes on the target folder list
 				// and on every folder's items.
-				if (((WTI)this).HB != XTI.DB)
+				if (((WTI)this).State != XTI.DB)
 				{
 					RYI.I(hj.QB.PS).RejectChanges();
 					foreach (object row in (IEnumerable)hj.QB.PS)
