@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Diagnostics;
+using System.IO;
 using System.Threading;
 using MonoMac.Foundation;
 using MonoMac.AppKit;
@@ -42,6 +43,7 @@ namespace A
         private static int nextId;
         private bool paused;
         private bool restartPending;
+        private string sourcePath;
 
         private WTI checkedTask;
         public JRK gk;
@@ -126,7 +128,7 @@ namespace A
                 // example, 150000 ms gives 2 minutes. The int subtraction still gives the right
                 // difference across a TickCount wrap.
                 int minutes = (tickCount - startTick) / 1000 / 60;
-                GUI.Z(KVI.I(12478), WUI.I((long)minutes, 10L));
+                GUI.Z(KVI.I(12478), WUI.GetRangeText((long)minutes, 10L));
             }
             if (restartPending)
             {
@@ -266,16 +268,16 @@ namespace A
             {
                 // PTI.Z is a static event, so it holds this instance until Transfer removes the
                 // handler on either of its exit paths.
-                PTI.Z += new NTI(this.OnItemStatusChanged);
+                PTI.StateChanged += new NTI(this.OnItemStatusChanged);
                 WQI selection = content;
 
                 WTI wTI;
                 if (selection.I)
                 {
                     wTI = new ETI(nextId, sourceDevice, targetDevice, this, limit, this.IsLimited());
-                    totalCount += wTI.HB;
-                    nextId = nextId + wTI.HB + 1;
-                    wTI.HB += new ProgressChangedEventHandler(OnTaskProgress);
+                    totalCount += wTI.Total;
+                    nextId = nextId + wTI.Total + 1;
+                    wTI.ProgressChanged += new ProgressChangedEventHandler(OnTaskProgress);
                     tasks.Add(wTI);
                 }
                 // In limited mode only the first task is kept. The finally block still copies
@@ -292,35 +294,35 @@ namespace A
                 if (selection.AB)
                 {
                     WTI wTI3 = new DUI(nextId, sourceDevice, targetDevice, this);
-                    wTI3.HB += new ProgressChangedEventHandler(OnTaskProgress);
+                    wTI3.ProgressChanged += new ProgressChangedEventHandler(OnTaskProgress);
                     this.tasks.Add(wTI3);
-                    this.totalCount += wTI3.HB;
-                    nextId = nextId + wTI3.HB + 1;
+                    this.totalCount += wTI3.Total;
+                    nextId = nextId + wTI3.Total + 1;
                     movedTask = wTI3;
                     this.checkedTask = wTI3;
                 }
                 if (selection.Z)
                 {
                     WTI wTI4 = new CTI(nextId, sourceDevice, targetDevice, this);
-                    this.totalCount += wTI4.HB;
-                    nextId = nextId + wTI4.HB + 1;
-                    wTI4.HB += new ProgressChangedEventHandler(OnTaskProgress);
+                    this.totalCount += wTI4.Total;
+                    nextId = nextId + wTI4.Total + 1;
+                    wTI4.ProgressChanged += new ProgressChangedEventHandler(OnTaskProgress);
                     this.tasks.Add(wTI4);
                 }
                 if (selection.BB)
                 {
                     WTI wTI5 = new DTI(nextId, sourceDevice, targetDevice, this);
-                    this.totalCount += wTI5.HB;
-                    nextId = nextId + wTI5.HB + 1;
-                    wTI5.HB += new ProgressChangedEventHandler(OnTaskProgress);
+                    this.totalCount += wTI5.Total;
+                    nextId = nextId + wTI5.Total + 1;
+                    wTI5.ProgressChanged += new ProgressChangedEventHandler(OnTaskProgress);
                     this.tasks.Add(wTI5);
                 }
                 if (selection.CB)
                 {
                     WTI wTI6 = new ATI(nextId, sourceDevice, targetDevice, this);
-                    this.totalCount += wTI6.HB;
-                    nextId = nextId + wTI6.HB + 1;
-                    wTI6.HB += new ProgressChangedEventHandler(OnTaskProgress);
+                    this.totalCount += wTI6.Total;
+                    nextId = nextId + wTI6.Total + 1;
+                    wTI6.ProgressChanged += new ProgressChangedEventHandler(OnTaskProgress);
                     this.tasks.Add(wTI6);
                 }
                 // For a target of kind 1 with both DB and FB selected, the tasks run in the order
@@ -331,26 +333,26 @@ namespace A
                     if (selection.EB)
                     {
                         WTI wTI7 = new BTI(nextId, sourceDevice, targetDevice, this);
-                        this.totalCount += wTI7.HB;
-                        nextId = nextId + wTI7.HB + 1;
-                        wTI7.HB += new ProgressChangedEventHandler(OnTaskProgress);
+                        this.totalCount += wTI7.Total;
+                        nextId = nextId + wTI7.Total + 1;
+                        wTI7.ProgressChanged += new ProgressChangedEventHandler(OnTaskProgress);
                         this.tasks.Add(wTI7);
                     }
                     if (selection.FB)
                     {
                         WTI wTI8 = new EUI(nextId, sourceDevice, targetDevice, this);
-                        this.totalCount += wTI8.HB;
-                        nextId = nextId + wTI8.HB + 1;
-                        wTI8.HB += new ProgressChangedEventHandler(OnTaskProgress);
+                        this.totalCount += wTI8.Total;
+                        nextId = nextId + wTI8.Total + 1;
+                        wTI8.ProgressChanged += new ProgressChangedEventHandler(OnTaskProgress);
                         this.tasks.Add(wTI8);
                     }
                     if (selection.DB)
                     {
                         WTI wTI9 = new BUI(nextId, sourceDevice, targetDevice, this);
                         noteTask = wTI9;
-                        this.totalCount += wTI9.HB;
-                        nextId = nextId + wTI9.HB + 1;
-                        wTI9.HB += new ProgressChangedEventHandler(OnTaskProgress);
+                        this.totalCount += wTI9.Total;
+                        nextId = nextId + wTI9.Total + 1;
+                        wTI9.ProgressChanged += new ProgressChangedEventHandler(OnTaskProgress);
                         this.tasks.Add(wTI9);
                     }
                 }
@@ -360,25 +362,25 @@ namespace A
                     {
                         WTI wTI10 = new BUI(nextId, sourceDevice, targetDevice, this);
                         noteTask = wTI10;
-                        this.totalCount += wTI10.HB;
-                        nextId = nextId + wTI10.HB + 1;
-                        wTI10.HB += new ProgressChangedEventHandler(OnTaskProgress);
+                        this.totalCount += wTI10.Total;
+                        nextId = nextId + wTI10.Total + 1;
+                        wTI10.ProgressChanged += new ProgressChangedEventHandler(OnTaskProgress);
                         this.tasks.Add(wTI10);
                     }
                     if (selection.EB)
                     {
                         WTI wTI11 = new BTI(nextId, sourceDevice, targetDevice, this);
-                        this.totalCount += wTI11.HB;
-                        nextId = nextId + wTI11.HB + 1;
-                        wTI11.HB += new ProgressChangedEventHandler(OnTaskProgress);
+                        this.totalCount += wTI11.Total;
+                        nextId = nextId + wTI11.Total + 1;
+                        wTI11.ProgressChanged += new ProgressChangedEventHandler(OnTaskProgress);
                         this.tasks.Add(wTI11);
                     }
                     if (selection.FB)
                     {
                         WTI wTI12 = new EUI(nextId, sourceDevice, targetDevice, this);
-                        this.totalCount += wTI12.HB;
-                        nextId = nextId + wTI12.HB + 1;
-                        wTI12.HB += new ProgressChangedEventHandler(OnTaskProgress);
+                        this.totalCount += wTI12.Total;
+                        nextId = nextId + wTI12.Total + 1;
+                        wTI12.ProgressChanged += new ProgressChangedEventHandler(OnTaskProgress);
                         this.tasks.Add(wTI12);
                     }
                 }
@@ -412,10 +414,10 @@ namespace A
             controller.JD(gk);
             foreach (WTI current2 in this.tasks)
             {
-                controller.Z(current2.JB, current2.HB, current2.HB);
-                foreach (PTI current in current2.HB)
+                controller.Z(current2.JB, current2.Exception, current2.Total);
+                foreach (PTI current in current2.RunList)
                 {
-                    controller.AB(current.Z, current.CB, current2.JB);
+                    controller.AB(current.SerialNumber, current.Name, current2.JB);
                 }
                 controller.TC(current2.JB, (DRK)0);
             }
@@ -625,14 +627,14 @@ namespace A
                         continue;
                     }
                 }
-                current.HB = XTI.I;
+                current.State = XTI.I;
                 Console.WriteLine(String.Format(KVI.I(13588), EB, KB, userCancelled));
                 FUI.I(string.Format(KVI.I(13705), EB, KB));
-                foreach (PTI current2 in current.HB)
+                foreach (PTI current2 in current.RunList)
                 {
-                    if (current2.Z != QTI.FB)
+                    if (current2.State != QTI.FB)
                     {
-                        current2.Z = QTI.DB;
+                        current2.State = QTI.DB;
                     }
                 }
             }
@@ -649,10 +651,10 @@ namespace A
             {
                 MarkCancelled();
                 state = LTI.CB;
-                PTI.Z -= new NTI(this.OnItemStatusChanged);
+                PTI.StateChanged -= new NTI(this.OnItemStatusChanged);
                 foreach (WTI current3 in tasks)
                 {
-                    current3.HB = XTI.EB;
+                    current3.State = XTI.EB;
                 }
 
                 NotifyFinished(true);
@@ -703,7 +705,7 @@ namespace A
                             this.itemSucceeded = true;
                             try
                             {
-                                OUK.I(string.Format(KVI.I(13780), task.HB), (NUK)1);
+                                OUK.I(string.Format(KVI.I(13780), task.Text), (NUK)1);
 								Stopwatch stopwatch = Stopwatch.StartNew();
                                 // itemSucceeded can also be cleared on the main thread by
                                 // OnItemStatusChanged when an item fails.
@@ -711,15 +713,15 @@ namespace A
                                 stopwatch.Stop();
                                 // The second size argument is the task's BB divided through JUI.BB
                                 // with a divisor of 1024.
-                                OUK.I(string.Format(KVI.I(13817), task.HB, stopwatch.Elapsed.ToString(KVI.I(13908)), task.HB, JUI.BB(task.BB, 1024L)), (NUK)1);
+                                OUK.I(string.Format(KVI.I(13817), task.Text, stopwatch.Elapsed.ToString(KVI.I(13908)), task.Total, JUI.BB(task.BB, 1024L)), (NUK)1);
 
                                 if (itemSucceeded)
                                 {
-                                    task.HB = XTI.DB;
+                                    task.State = XTI.DB;
                                 }
                                 else
                                 {
-                                    task.HB = XTI.EB;
+                                    task.State = XTI.EB;
                                 }
                                 LogTaskResult(task, itemSucceeded);
 
@@ -732,8 +734,8 @@ namespace A
                             }
                             catch (Exception exception)
                             {
-                                task.HB = XTI.DB;
-                                GUI.AB(KVI.I(13929), QVI.I(task.HB, exception.Message));
+                                task.State = XTI.DB;
+                                GUI.AB(KVI.I(13929), QVI.I(task.Text, exception.Message));
                                 if (sourceDevice != null && targetDevice.NC != null && sourceDevice.NC != null && targetDevice.NC != null)
                                 {
                                     string str = string.Format(KVI.I(13964), WQK.Z(), WQK.AB(), WQK.I());
@@ -750,31 +752,31 @@ namespace A
                     {
                         if (this.KB)
                         {
-                            task.HB = XTI.EB;
+                            task.State = XTI.EB;
                         }
                         else
                         {
-                            if (this.EB && task.HB != XTI.DB)
+                            if (this.EB && task.State != XTI.DB)
                             {
-                                task.HB = XTI.EB;
+                                task.State = XTI.EB;
                             }
                             else
                             {
-                                task.HB = XTI.I;
+                                task.State = XTI.I;
                             }
                         }
                         Console.WriteLine(String.Format(KVI.I(13588), EB, KB, userCancelled));
                         FUI.I(string.Format(KVI.I(13705), EB, KB));
-                        foreach (PTI current2 in task.HB)
+                        foreach (PTI current2 in task.RunList)
                         {
-                            if (current2.Z != QTI.FB)
+                            if (current2.State != QTI.FB)
                             {
-                                if (current2.Z != QTI.DB)
+                                if (current2.State != QTI.DB)
                                 {
-                                    current2.Z = QTI.DB;
-                                    if (string.IsNullOrEmpty(current2.AB))
+                                    current2.State = QTI.DB;
+                                    if (string.IsNullOrEmpty(current2.ErrorMessage))
                                     {
-                                        current2.AB = KVI.I(14047);
+                                        current2.ErrorMessage = KVI.I(14047);
                                     }
                                 }
                             }
@@ -782,26 +784,26 @@ namespace A
                     }
                     else
                     {
-                        task.HB = XTI.DB;
+                        task.State = XTI.DB;
                     }
 
                     // When the user did not cancel, every item that did not reach QTI.FB ends as
                     // QTI.DB, so no item is left in a pending state.
                     if (!userCancelled)
                     {
-                        foreach (PTI current2 in task.HB)
+                        foreach (PTI current2 in task.RunList)
                         {
-                            if (current2.Z != QTI.FB)
+                            if (current2.State != QTI.FB)
                             {
-                                if (current2.Z != QTI.DB)
+                                if (current2.State != QTI.DB)
                                 {
-                                    current2.Z = QTI.DB;
+                                    current2.State = QTI.DB;
                                 }
                             }
                         }
                     }
                     // A task marked XTI.EB keeps the running row state.
-                    if (task.HB != XTI.EB)
+                    if (task.State != XTI.EB)
                     {
                         this.UpdateTaskState(task.JB, (DRK)2);
                     }
@@ -906,7 +908,7 @@ namespace A
             this.running = false;
             // Must match the subscription in BuildTasks, or the static event keeps this instance
             // alive.
-            PTI.Z -= new NTI(this.OnItemStatusChanged);
+            PTI.StateChanged -= new NTI(this.OnItemStatusChanged);
             this.NotifyFinished(true);
         }
         private void NotifyFinished(object finishState)
@@ -1040,40 +1042,40 @@ namespace A
         {
             BeginInvokeOnMainThread(() =>
             {
-                switch (e.I)
+                switch (e.State)
                 {
                     case QTI.I:
                     case QTI.Z:
-                        controller.ZC(e.I, (BRK)0);
+                        controller.ZC(e.Progress, (BRK)0);
                         break;
                     case QTI.AB:
-                        controller.ZC(e.I, (BRK)1);
+                        controller.ZC(e.Progress, (BRK)1);
                         break;
                     case QTI.BB:
                     case QTI.CB:
-                        controller.ZC(e.I, (BRK)1);
+                        controller.ZC(e.Progress, (BRK)1);
                         break;
                     case QTI.FB:
-                        controller.ZC(e.I, (BRK)3);
+                        controller.ZC(e.Progress, (BRK)3);
                         // ProgressFinished makes controller.I run only once per item, even if the
                         // finished status is raised again.
                         PTI item = WYI.I(sender);
                         if (!item.ProgressFinished)
                         {
                             item.ProgressFinished = true;
-                            controller.I(item.AB);
+                            controller.I(item.ErrorMessage);
                         }
                         break;
                     case QTI.DB:
                     case QTI.EB:
                         itemSucceeded = false;
-                        controller.ZC(e.I, (BRK)2);
+                        controller.ZC(e.Progress, (BRK)2);
                         PTI failedItem = WYI.I(sender);
-                        if (failedItem.AB != null)
+                        if (failedItem.ErrorMessage != null)
                         {
-                            if (NVI.I(failedItem.AB, string.Empty))
+                            if (NVI.I(failedItem.ErrorMessage, string.Empty))
                             {
-                                UpdateErrorInfo(failedItem.Z, failedItem.AB);
+                                UpdateErrorInfo(failedItem.SerialNumber, failedItem.ErrorMessage);
                             }
                         }
                         break;
@@ -1187,9 +1189,9 @@ namespace A
             BeginInvokeOnMainThread(() =>
             {
                 WTI task = XAJ.I(sender);
-                if (task.HB == (YQK)4 || task.HB == (YQK)2 || task.HB == (YQK)128)
+                if (task.Exception == (YQK)4 || task.Exception == (YQK)2 || task.Exception == (YQK)128)
                 {
-                    if (task.HB == (YQK)4)
+                    if (task.Exception == (YQK)4)
                     {
                         controller.I(task.JB);
                     }
@@ -1225,7 +1227,7 @@ namespace A
                     PTI item = WYI.I(e.UserState);
                     if (item != null)
                     {
-                        controller.YC(item.Z, e.ProgressPercentage / 100f);
+                        controller.YC(item.SerialNumber, e.ProgressPercentage / 100f);
                     }
                 }
             });
@@ -1324,7 +1326,7 @@ namespace A
                 long num2 = 0L;
                 foreach (WTI wTI in this.tasks)
                 {
-                    long num3 = wTI.HB;
+                    long num3 = wTI.BB;
                     num2 += num3;
                 }
 
@@ -1393,7 +1395,7 @@ namespace A
             long num2 = 0L;
             foreach (WTI wTI in this.tasks)
             {
-                num2 += wTI.HB;
+                num2 += wTI.BB;
             }
             if (num2 > this.freeSpace)
             {
@@ -1439,6 +1441,21 @@ namespace A
             get
             {
                 return this.clearTarget;
+            }
+        }
+        /// <summary>
+        /// The folder where the jobs copy a source's file out before they pack it for the
+        /// destination (AUI): one of this run's own in the temp folder, named on first use.
+        /// </summary>
+        public string BB
+        {
+            get
+            {
+                if (this.sourcePath == null)
+                {
+                    this.sourcePath = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+                }
+                return this.sourcePath;
             }
         }
         public string GB
