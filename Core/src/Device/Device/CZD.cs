@@ -5,5 +5,6 @@ namespace A
 	{
 		None = 0,
 		Reboot = 1,
+		Full = 2,
 	}
 }

@@ -8,7 +8,8 @@ namespace A
 	/// subclasses give the path, five empty names, their kind, two empty strings and false; which
 	/// name is which of IC (shown name), GU (id), LU (maker), MU (model) and JU (alias) follows their
 	/// order of use in 002_A's JZK. The last three no file reads; they are not kept. ZP frees what a
-	/// subclass holds.
+	/// subclass holds. 009_A's DeviceController reads how the phone is reached (Transport) and
+	/// listens for a change of the descriptor (Changed, which a subclass raises).
 	/// </summary>
 	public class FFE : IDisposable
 	{
@@ -36,6 +37,19 @@ namespace A
 		public string JU { get; }
 
 		public UFE DR { get; }
+
+		public TransportKind Transport { get; set; }
+
+		public event EventHandler Changed;
+
+		protected void OnChanged()
+		{
+			EventHandler changed = this.Changed;
+			if (changed != null)
+			{
+				changed(this, EventArgs.Empty);
+			}
+		}
 
 		public void Dispose()
 		{

@@ -4,7 +4,8 @@ namespace A
 {
 	/// <summary>
 	/// What a phone is: platform DR, OS version CR and the descriptive fields of 002_A's
-	/// DeviceInfoField (the base of its JZK).
+	/// DeviceInfoField (the base of its JZK), among them the carrier, screen size and root of
+	/// 009_A's DeviceController (002_A's RAL reads ScreenSize too).
 	/// </summary>
 	public interface HIH
 	{
@@ -23,5 +24,11 @@ namespace A
 		string IMEI { get; }
 
 		string OSVersion { get; }
+
+		string Carrier { get; }
+
+		System.Drawing.Size ScreenSize { get; }
+
+		bool HasRoot { get; }
 	}
 }

@@ -26,5 +26,8 @@ namespace A
 		Windows_Phone = WinPhone,
 		BackupFile = BackedUp,
 		YB = BackedUp,
+		IOS = iOS,
+		WindowsPhone = WinPhone,
+		ITunesBackup = BackedUp,
 	}
 }

@@ -10,6 +10,10 @@ namespace A
 		Disconnected = 0,
 		Connected = 1,
 		LockDown = 2,
+		Connecting = 3,
+		Authorized = 4,
+		Occupied = 5,
+		GuideRequired = 6,
 
 		HZ = Connected,
 		CK = Connected,
