@@ -2,6 +2,7 @@
  * Casts value to UQI and throws InvalidCastException when value holds another type.
  */
 using System.Security;
+using UQI = PhoneTransfer.DeviceController;
 namespace A
 {
     internal sealed class MXI

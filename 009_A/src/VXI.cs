@@ -2,6 +2,7 @@
  * Returns value as a UQI, or null when value is null or another type.
  */
 using System.Security;
+using UQI = PhoneTransfer.DeviceController;
 namespace A
 {
     internal sealed class VXI

@@ -1,5 +1,7 @@
 /*
  * Five members numbered 0 to 4 in declared order; default(ZQI) is I.
+ * The readable names are the device slot's (DeviceController's DeviceState): NoDevice,
+ * Connecting, Ready, Failed and BackupReady.
  */
 namespace A
 {
@@ -12,5 +14,10 @@ namespace A
         AB,
         BB,
         CB,
+        NoDevice = I,
+        Connecting = Z,
+        Ready = AB,
+        Failed = BB,
+        BackupReady = CB,
     }
 }

@@ -7,6 +7,30 @@ using System.Threading;
 using MonoMac.Foundation;
 using MonoMac.AppKit;
 
+// The program's classes under this file's names; DeviceNames gives their members these names.
+using A;
+using Analytics = A.GUI;
+using AnalyticsEvents = A.GUI;
+using ConnectionEventHandler = A.HZD;
+using ConnectionState = A.ZYD;
+using ConnectKind = A.CZD;
+using ConnectOptions = A.NZD;
+using Device = A.LMH;
+using DeviceConnectionBase = A.VYD;
+using DeviceInfo = A.HIH;
+using DevicePlatform = A.UFE;
+using DeviceState = A.ZQI;
+using DeviceStorage = A.EPH;
+using DeviceTask = A.MMK;
+using FlowType = A.MQI;
+using IDeviceController = A.YQI;
+using MainWindowController = A.UQK;
+using ModalManager = A.MUI;
+using ProgressTask = A.NMK;
+using PromptResult = A.VQI;
+using SyncableDeviceInfo = A.QJK;
+using SyncState = A.RJK;
+
 namespace PhoneTransfer
 {
 	public partial class DeviceController : NSObject, IDeviceController

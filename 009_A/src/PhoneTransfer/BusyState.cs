@@ -1,0 +1,9 @@
+namespace PhoneTransfer
+{
+	/// <summary>Whether the main window shows that an operation runs on the phone.</summary>
+	public enum BusyState
+	{
+		None,
+		Busy,
+	}
+}
