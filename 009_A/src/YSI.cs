@@ -596,7 +596,7 @@ namespace A
         /// </summary>
         private void asyncTasks_StepChanged(object sender, PNC e)
         {
-            step = e.Z;
+            step = e.DataType;
 
             if (isEsc)
             {
