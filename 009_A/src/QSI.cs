@@ -18,6 +18,8 @@ namespace A
 	using MonoMac.AppKit;
 	using MonoMac.Foundation;
 	using MonoMac.ObjCRuntime;
+	using PhoneTransfer;
+	using UQI = PhoneTransfer.DeviceController;
 
 	public partial class QSI : NSWindowDelegate, FRI
 	{
@@ -163,7 +165,7 @@ namespace A
 			this.packageManager = new JRI();
 			// This back reference makes the FRI callback methods below receive packageManager's
 			// progress and status.
-			this.packageManager.FB = this;
+			this.packageManager.Delegate = this;
 			this.sourcePanel.FB = MQI.I;
 			this.destinationPanel.l = MQI.Z;
 		}
@@ -206,7 +208,7 @@ namespace A
 
 		public void op(KRK platForm)
 		{
-			this.packageManager.FB = this.PB(platForm);
+			this.packageManager.Platform = this.PB(platForm);
 		}
 
 		public void QB(KRK platForm)
@@ -1528,7 +1530,7 @@ namespace A
 					{
 						return;
 					}
-					switch (this.packageManager.FB)
+					switch (this.packageManager.Platform)
 					{
 					case LRI.Z:
 						text = "Windows 32 bit";
@@ -1556,7 +1558,7 @@ namespace A
 					// For the Mac and ARM package platforms, a stored time accepted by NXI.I is
 					// bucketed by PB(DateTime, ...), then the current time is stored for the next
 					// transfer.
-					if (this.packageManager.FB == LRI.AB)
+					if (this.packageManager.Platform == LRI.AB)
 					{
 						if (NXI.I(VUI.I.Z.Z, new DateTime(1971, 1, 1)))
 						{
@@ -1569,7 +1571,7 @@ namespace A
 						}
 						VUI.I.Z.I = DateTime.Now;
 					}
-					else if (this.packageManager.FB == LRI.BB)
+					else if (this.packageManager.Platform == LRI.BB)
 					{
 						if (NXI.I(VUI.I.Z.I, new DateTime(1971, 1, 1)))
 						{
@@ -1744,7 +1746,7 @@ namespace A
 			HSI item = this.contentSelector.JB(sender.BB);
 			if (item != null)
 			{
-				item.I.FB = contactsCount;
+				item.I.Count = contactsCount;
 			}
 			this.view.UC(JUI.BB(totalTime, 1000L));
 		}

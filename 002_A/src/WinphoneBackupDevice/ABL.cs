@@ -7,17 +7,6 @@ using Newtonsoft.Json.Linq;
 
 namespace WinphoneBackupDevice
 {
-    #region Colleciton a DeviceModel data set
-    public interface ZAL
-    {
-        string OC
-        {
-            get;
-            set;
-        }
-    }
-    #endregion
-
     #region Devices interface
     public interface HAL
     {

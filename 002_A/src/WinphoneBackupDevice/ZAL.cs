@@ -1,0 +1,13 @@
+namespace WinphoneBackupDevice
+{
+    #region Colleciton a DeviceModel data set
+    public interface ZAL
+    {
+        string OC
+        {
+            get;
+            set;
+        }
+    }
+    #endregion
+}
