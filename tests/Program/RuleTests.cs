@@ -7,6 +7,7 @@ using Xunit;
 namespace Tests.Program
 {
     /// <summary>The rules the program's start rests on.</summary>
+    [Collection(DeviceTests.Collection)]
     public class RuleTests : IDisposable
     {
         private readonly string file = Path.Combine(Path.GetTempPath(), "pt-config-" + Guid.NewGuid().ToString("N"), "PhoneTransfer.ini");
