@@ -111,15 +111,6 @@ namespace A
             } 
         } 
     } 
-    /// <summary>
-    /// The string argument is not stored.
-    /// </summary>
-    internal class AssemblyInfoAttribute : System.Attribute
-    { 
-        public AssemblyInfoAttribute(string str) : base()
-        { 
-        } 
-    } 
     public partial class BCJ : A.KNC
     { 
         private A.UF device; 
@@ -268,7 +259,7 @@ namespace A
                                 int idleCount = 0; 
                                 A.MMK syncResult = A.EmptyOperation.Value; 
                                 string messageName = A.StringTable.Get(1); 
-                                this.device.PC.FB.I(messageName, monitor.OnMessage); 
+                                this.device.Hub.FB.I(messageName, monitor.OnMessage); 
                                 // Phase one waits for the ready message, or stops on an abort, on
                                 // cancellation, or when AC.BD turns false.
                                 while (!monitor.ready && (this.device.AC.BD && !monitor.aborted))

@@ -22,7 +22,9 @@ namespace A
 		private const int TrialDeviceLimit = 3;
 
 		private readonly NSWindow aboutWindow = new NSWindow { Title = "About" };
+		private readonly NSWindow pathPanel = new NSWindow { Title = "SelectPath" };
 		private int tipChoice;
+		private string chosenPath;
 
 		public UQK()
 		{
@@ -361,6 +363,27 @@ namespace A
 		}
 
 		// What the user does
+
+		/// <summary>
+		/// A folder the user chooses in the path panel (choosePath: PATH), or null when the panel is
+		/// closed without one (choosePath: alone); the transfer asks for it when a phone's step
+		/// needs a place on this computer (Notify.cs, WTI.OnExceptionHandle).
+		/// </summary>
+		public string SelectPath()
+		{
+			chosenPath = null;
+			NSApplication.SharedApplication.RunModalForWindow(pathPanel);
+			pathPanel.OrderOut(this);
+			return chosenPath;
+		}
+
+		[Action("choosePath:")]
+		public void ChoosePath(string path)
+		{
+			chosenPath = string.IsNullOrEmpty(path) ? null : path;
+			NSApplication.SharedApplication.StopModal();
+		}
+
 
 		/// <summary>"key=value" pairs, split at blanks.</summary>
 		private static NSDictionary Dictionary(string pairs)

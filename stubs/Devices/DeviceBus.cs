@@ -56,6 +56,27 @@ namespace Devices
 			}
 		}
 
+		/// <summary>
+		/// A shell command sent to the phone with this serial: a phone folder runs no commands, so
+		/// the command is written to its shell.log and the phone prints nothing. False when no phone
+		/// on the bus has the serial.
+		/// </summary>
+		public static bool Shell(string serial, string command, out string output)
+		{
+			output = null;
+			string folder = Environment.GetEnvironmentVariable(FolderVariable);
+			if (string.IsNullOrEmpty(folder) || !Directory.Exists(folder))
+				return false;
+			foreach (string phone in Directory.GetDirectories(folder)) {
+				if (File.Exists(Path.Combine(phone, BusDevice.InfoFile)) && BusDevice.Read(phone)["serial"] == serial) {
+					File.AppendAllText(Path.Combine(phone, "shell.log"), command + Environment.NewLine);
+					output = string.Empty;
+					return true;
+				}
+			}
+			return false;
+		}
+
 		void Look()
 		{
 			// A look that takes longer than the interval is not run twice at once.

@@ -12,9 +12,7 @@ namespace Tests.Program
     /// </summary>
     public class StartTests
     {
-        private const string WholeProgram = "PhoneTransfer.exe is built once 009_A compiles whole (README, Left out of the build)";
-
-        [Fact(Skip = WholeProgram)]
+        [Fact]
         public void TheStartRunsToTheWeekNumberOfTheUsageDataAndTheProgramQuitsAtTheEndOfInput()
         {
             using (var licenseServer = new LicenseServer())
@@ -32,7 +30,7 @@ namespace Tests.Program
             }
         }
 
-        [Fact(Skip = WholeProgram)]
+        [Fact]
         public void EachMenuItemDoesWhatItsCodeDoes()
         {
             using (var feed = new UpdateFeedServer("2.0"))
@@ -69,7 +67,7 @@ namespace Tests.Program
             }
         }
 
-        [Fact(Skip = WholeProgram)]
+        [Fact]
         public void ARegistrationIsRefusedAndTheProgramStaysUnregistered()
         {
             using (var licenseServer = new LicenseServer())

@@ -2,7 +2,10 @@ using System.IO;
 
 namespace A
 {
-	/// <summary>A file on this computer as the source of a copy in (ZYJ): PB opens it for reading.</summary>
+	/// <summary>
+	/// A file on this computer as the source of a copy in (ZYJ): PB opens it for reading, Length is
+	/// its size.
+	/// </summary>
 	public class LYJ : ZYJ
 	{
 		private readonly string path;
@@ -15,6 +18,11 @@ namespace A
 		public Stream PB(FileOptions options)
 		{
 			return new FileStream(this.path, FileMode.Open, FileAccess.Read, FileShare.Read, 4096, options);
+		}
+
+		public long Length
+		{
+			get { return new FileInfo(this.path).Length; }
 		}
 	}
 }

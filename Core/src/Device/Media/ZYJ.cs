@@ -4,13 +4,11 @@ namespace A
 {
 	/// <summary>
 	/// Where a copy in comes from (006_A's ISourceFileEntry): PB opens it for reading (OpenForRead
-	/// under 006_A's name), Length is the number of bytes it holds.
+	/// under 006_A's name, EntryStreams), Length is the number of bytes it holds.
 	/// </summary>
 	public interface ZYJ
 	{
 		Stream PB(FileOptions options);
-
-		Stream OpenForRead(FileOptions options);
 
 		long Length { get; }
 	}

@@ -1,0 +1,9 @@
+namespace A
+{
+   /// <summary>
+   /// The arguments of the event handler 009_A's helper PWI casts to; no file shows a member of them.
+   /// </summary>
+   internal class ARI : System.EventArgs
+   {
+   }
+}

@@ -1,0 +1,9 @@
+namespace A
+{
+   /// <summary>
+   /// Named only by 009_A's helpers WAJ and YVI (arrays of them); no file shows a member of it.
+   /// </summary>
+   internal interface JIG
+   {
+   }
+}
