@@ -17,8 +17,9 @@ namespace Tests.Program
         {
             using (var licenseServer = new LicenseServer())
             using (var run = new ProgramRun(new Dictionary<string, string> { { "PHONETRANSFER_LICENSE_SERVER", licenseServer.Url } })) {
-                // The usage data begin with the session and the time of the start...
-                for (int i = 0; i < 100 && !licenseServer.Events.Any(e => e.StartsWith("set #19640=")); i++)
+                // The usage data begin with the session and the time of the start (sent each on a
+                // worker, so in any order)...
+                for (int i = 0; i < 100 && !(licenseServer.Events.Any(e => e.StartsWith("set #19640=")) && licenseServer.Events.Any(e => e.StartsWith("start session="))); i++)
                     Thread.Sleep(100);
                 Assert.Contains(licenseServer.Events, e => e.StartsWith("start session="));
                 Assert.Contains("set #19640=#19655", licenseServer.Events);

@@ -34,7 +34,9 @@ namespace Tests.Program
 		{
 			string phone = Path.Combine(this.Bus, folder);
 			Directory.CreateDirectory(phone);
-			File.WriteAllText(Path.Combine(phone, "device.ini"), "platform=" + platformName + "\nname=" + folder + "\nmanufacturer=Maker\nmodel=Model\nserial=" + serial + "\nos=1.0\n");
+			// Written whole, then named device.ini, so the bus never reads it half written.
+			File.WriteAllText(Path.Combine(phone, "device.tmp"), "platform=" + platformName + "\nname=" + folder + "\nmanufacturer=Maker\nmodel=Model\nserial=" + serial + "\nos=1.0\n");
+			File.Move(Path.Combine(phone, "device.tmp"), Path.Combine(phone, "device.ini"));
 		}
 
 		public void Unplug(string folder)

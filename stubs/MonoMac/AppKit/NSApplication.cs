@@ -107,6 +107,8 @@ namespace MonoMac.AppKit
 			MainLoop.Run(() => app.terminated);
 			MainLoop.Idle = null;
 			MainLoop.End();
+			// As Cocoa's terminate: does, the process ends here, whatever its other threads do.
+			Environment.Exit(0);
 		}
 
 		/// <summary>The class with [Register(name)] among the loaded assemblies.</summary>
