@@ -9,8 +9,8 @@ using PhoneTransfer;
 namespace Tests.Program
 {
 	/// <summary>
-	/// The tests' plug-in: no plug-in part is in the build, so the device manager makes no device
-	/// of a phone; a test registers this entry for platforms, and the device manager makes a
+	/// The tests' plug-in: a test registers this entry for platforms (in place of their plug-in's own
+	/// entry, which comes back at the end), and the device manager makes a
 	/// TestDevice of each phone of them (none: the bus alone). The phones are folders of a bus folder that
 	/// PHONETRANSFER_DEVICES names, as DESIGN.md has them.
 	/// </summary>
@@ -18,14 +18,19 @@ namespace Tests.Program
 	{
 		public readonly string Bus = Path.Combine(Path.GetTempPath(), "pt-bus-" + Guid.NewGuid().ToString("N"));
 		private readonly UFE[] platforms;
+		private readonly Dictionary<UFE, Func<DGE, LMH>> replaced = new Dictionary<UFE, Func<DGE, LMH>>();
 
 		public TestPlugIn(params UFE[] platforms)
 		{
 			this.platforms = platforms;
 			Directory.CreateDirectory(this.Bus);
 			Environment.SetEnvironmentVariable("PHONETRANSFER_DEVICES", this.Bus);
-			foreach (UFE platform in platforms)
+			foreach (UFE platform in platforms) {
+				Func<DGE, LMH> entry;
+				if (DeviceManager.Entries.TryGetValue(platform, out entry))
+					this.replaced[platform] = entry;
 				DeviceManager.Entries[platform] = phone => new TestDevice(phone);
+			}
 			PHE.I.Start();
 		}
 
@@ -59,8 +64,11 @@ namespace Tests.Program
 		public void Dispose()
 		{
 			PHE.I.Stop();
+			// A plug-in's own entry comes back.
 			foreach (UFE platform in this.platforms)
 				DeviceManager.Entries.Remove(platform);
+			foreach (KeyValuePair<UFE, Func<DGE, LMH>> entry in this.replaced)
+				DeviceManager.Entries[entry.Key] = entry.Value;
 			Environment.SetEnvironmentVariable("PHONETRANSFER_DEVICES", null);
 			Directory.Delete(this.Bus, true);
 		}
