@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using A;
 
 namespace WUL.Tar
 {
@@ -37,7 +38,7 @@ namespace WUL.Tar
 
 			public TWB CreateEntry(string name)
 			{
-				return TWB.I(name);
+				return TWB.CreateTarEntry(name);
 			}
 
 			public TWB CreateEntryFromFile(string fileName)
@@ -112,7 +113,7 @@ namespace WUL.Tar
 		{
 			// The one-argument constructor passes a blocking factor of 20.
 			this.inputStream = inputStream;
-			tarBuffer = SWB.I(inputStream, blockFactor);
+			tarBuffer = SWB.CreateInputTarBuffer(inputStream, blockFactor);
 		}
 
 		#region Stream Overrides
@@ -350,7 +351,7 @@ namespace WUL.Tar
 
 			while (numToRead > 0)
 			{
-				byte[] rec = tarBuffer.pa();
+				byte[] rec = tarBuffer.ReadBlock();
 				// A null record while bytes are still owed throws TarException, with the missing
 				// count in the message.
 				if (rec == null)
@@ -393,7 +394,7 @@ namespace WUL.Tar
 		public override void Close()
 		{
 			// Closes through tarBuffer; inputStream is not closed here directly.
-			tarBuffer.oy();
+			tarBuffer.Close();
 		}
 
 		/// <summary>
@@ -423,7 +424,7 @@ namespace WUL.Tar
 		{
 			get
 			{
-				return tarBuffer.I;
+				return tarBuffer.RecordSize;
 			}
 		}
 
@@ -436,7 +437,7 @@ namespace WUL.Tar
 		[Obsolete("Use RecordSize property instead")]
 		public int GetRecordSize()
 		{
-			return tarBuffer.I;
+			return tarBuffer.RecordSize;
 		}
 
 		/// <summary>
@@ -555,14 +556,14 @@ namespace WUL.Tar
 				SkipToNextEntry();
 			}
 
-			byte[] headerBuf = tarBuffer.pa();
+			byte[] headerBuf = tarBuffer.ReadBlock();
 
 			// Either condition ends the archive, and no header is parsed then.
 			if (headerBuf == null)
 			{
 				hasHitEof = true;
 			}
-			else if (tarBuffer.I(headerBuf))
+			else if (SWB.IsEndOfArchiveBlock(headerBuf))
 			{
 				hasHitEof = true;
 			}
@@ -618,24 +619,24 @@ namespace WUL.Tar
 						SkipToNextEntry();
 
 						// Read next block status...
-						headerBuf = tarBuffer.pa();
+						headerBuf = tarBuffer.ReadBlock();
 					}
 					else if (hdr.TypeFlag == TarHeader.TypeGlobalExtendedHeader) 	// POSIX tar global header.
 					{
 						// Extended, global and volume headers have their data skipped and are
 						// replaced by the header after them. Their contents are not applied.
 						SkipToNextEntry();
-						headerBuf = tarBuffer.pa();
+						headerBuf = tarBuffer.ReadBlock();
 					}
 					else if (hdr.TypeFlag == TarHeader.TypeExtendedHeader) // POSIX tar extension header.
 					{
 						SkipToNextEntry();
-						headerBuf = tarBuffer.pa();
+						headerBuf = tarBuffer.ReadBlock();
 					}
 					else if (hdr.TypeFlag == TarHeader.TypeGnuVolumeHeader)
 					{
 						SkipToNextEntry();
-						headerBuf = tarBuffer.pa();
+						headerBuf = tarBuffer.ReadBlock();
 					}
 					else if (hdr.TypeFlag != TarHeader.TypeNormal &&
 							 hdr.TypeFlag != TarHeader.TypeOldNormal &&
@@ -645,7 +646,7 @@ namespace WUL.Tar
 						// same way. Only one such header is skipped per call; the header that
 						// follows is used as it stands.
 						SkipToNextEntry();
-						headerBuf = tarBuffer.pa();
+						headerBuf = tarBuffer.ReadBlock();
 					}
 
 					if (entryFactory == null)
@@ -656,7 +657,7 @@ namespace WUL.Tar
 						{
 							// nameBuffer is used only on this path. With a factory set, the
 							// collected long name is not passed on.
-							currentEntry.I = nameBuffer.ToString();
+							currentEntry.Name = nameBuffer.ToString();
 						}
 					}
 					else
@@ -667,7 +668,7 @@ namespace WUL.Tar
 					// Reset again from the entry actually returned, so Read is limited by it
 					// rather than by a skipped header.
 					entryOffset = 0;
-					entrySize = currentEntry.I;
+					entrySize = currentEntry.Size;
 				}
 				catch (InvalidHeaderException ex)
 				{
@@ -676,7 +677,7 @@ namespace WUL.Tar
 					entrySize = 0;
 					entryOffset = 0;
 					currentEntry = null;
-					string errorText = string.Format(QCC.I(3477), tarBuffer.EB, tarBuffer.CB, ex.Message);
+					string errorText = string.Format(QCC.I(3477), tarBuffer.CurrentBlock, tarBuffer.CurrentRecord, ex.Message);
 					throw new WUL.Tar.InvalidHeaderException(errorText);
 				}
 			}

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using A;
 
 namespace WUL.Tar
 {
@@ -78,7 +79,7 @@ namespace WUL.Tar
 			}
 
 			this.outputStream = outputStream;
-			tarBuffer = SWB.Z(outputStream, blockFactor);
+			tarBuffer = SWB.CreateOutputTarBuffer(outputStream, blockFactor);
 			// Both buffers are one 512-byte tar block, and Write and CloseEntry rely on that size.
 			assemblyBuffer = new byte[512];
 			blockBuffer = new byte[512];
@@ -215,7 +216,7 @@ namespace WUL.Tar
 			{
 				isClosed = true;
 				Finish();
-				tarBuffer.oy();
+				tarBuffer.Close();
 			}
 		}
 
@@ -231,7 +232,7 @@ namespace WUL.Tar
 		{
 			get
 			{
-				return tarBuffer.I;
+				return tarBuffer.RecordSize;
 			}
 		}
 
@@ -244,7 +245,7 @@ namespace WUL.Tar
 		[Obsolete("Use RecordSize property instead")]
 		public int GetRecordSize()
 		{
-			return tarBuffer.I;
+			return tarBuffer.RecordSize;
 		}
 
 		/// <summary>
@@ -293,7 +294,7 @@ namespace WUL.Tar
 			// A name of 100 or more characters does not fit the 100-byte field, which must keep
 			// room for a NUL. Such a name is sent first as a GNU long-name pseudo-entry whose size
 			// is the name length.
-			if (entry.I.Name.Length >= TarHeader.NameLength)
+			if (entry.TarHeader.Name.Length >= TarHeader.NameLength)
 			{
 				TarHeader header = new TarHeader();
 
@@ -304,32 +305,32 @@ namespace WUL.Tar
 				header.GroupName = string.Empty;
 				header.UserName = string.Empty;
 				header.LinkName = string.Empty;
-				header.Size = (long)entry.I.Name.Length;
+				header.Size = (long)entry.TarHeader.Name.Length;
 
 				header.WriteHeader(blockBuffer);
-				tarBuffer.oz(blockBuffer);
+				tarBuffer.WriteBlock(blockBuffer);
 
 				int offset = 0;
 
 				// The name follows in 512-byte blocks, each cleared first so the last one is
 				// zero-padded. Example: a 600-character name takes two blocks, copied from offsets
 				// 0 and 512.
-				while (offset < entry.I.Name.Length)
+				while (offset < entry.TarHeader.Name.Length)
 				{
 					Array.Clear(blockBuffer, 0, blockBuffer.Length);
-					TarHeader.GetAsciiBytes(entry.I.Name, offset, blockBuffer, 0, 512);
+					TarHeader.GetAsciiBytes(entry.TarHeader.Name, offset, blockBuffer, 0, 512);
 
 					offset += 512;
-					tarBuffer.oz(blockBuffer);
+					tarBuffer.WriteBlock(blockBuffer);
 				}
 			}
 
-			entry.I(blockBuffer);
-			tarBuffer.oz(blockBuffer);
+			entry.WriteEntryHeader(blockBuffer);
+			tarBuffer.WriteBlock(blockBuffer);
 
 			currBytes = 0;
 
-			currSize = (!entry.I ? entry.I : 0);
+			currSize = (!entry.IsDirectory ? entry.Size : 0);
 		}
 
 		/// <summary>
@@ -349,7 +350,7 @@ namespace WUL.Tar
 				// The partial block is padded with zeros to a full block before writing. currBytes
 				// grows only by the real bytes.
 				System.Array.Clear(assemblyBuffer, assemblyBufferLength, assemblyBuffer.Length - assemblyBufferLength);
-				tarBuffer.oz(assemblyBuffer);
+				tarBuffer.WriteBlock(assemblyBuffer);
 				currBytes += assemblyBufferLength;
 				assemblyBufferLength = 0;
 			}
@@ -438,7 +439,7 @@ namespace WUL.Tar
 					int bufferSpace = blockBuffer.Length - assemblyBufferLength;
 					Array.Copy(assemblyBuffer, 0, blockBuffer, 0, assemblyBufferLength);
 					Array.Copy(buffer, offset, blockBuffer, assemblyBufferLength, bufferSpace);
-					tarBuffer.oz(blockBuffer);
+					tarBuffer.WriteBlock(blockBuffer);
 
 					currBytes += blockBuffer.Length;
 					offset += bufferSpace;
@@ -467,7 +468,7 @@ namespace WUL.Tar
 
 				// Whole blocks go straight from the caller's array at offset, without being copied
 				// into blockBuffer.
-				tarBuffer.I(buffer, offset);
+				tarBuffer.WriteBlock(buffer, offset);
 
 				int numBytes = blockBuffer.Length;
 				currBytes += numBytes;
@@ -485,7 +486,7 @@ namespace WUL.Tar
 		{
 			// blockBuffer is reused, so it is cleared to produce the all-zero end block.
 			Array.Clear(blockBuffer, 0, blockBuffer.Length);
-			tarBuffer.oz(blockBuffer);
+			tarBuffer.WriteBlock(blockBuffer);
 		}
 	}
 }
