@@ -288,6 +288,19 @@ namespace A
             return contact;
         }
 
+        /// <summary>
+        /// A backup is not written to, so the list saves nothing, as the message lists do.
+        /// </summary>
+        public MMK LB(BKK callback, DKK operation, object state)
+        {
+            return null;
+        }
+
+        public MMK LB(BKK callback, object state)
+        {
+            return null;
+        }
+
         public VJK OB
         {
             get { return VJK.zC; }
@@ -396,6 +409,19 @@ namespace A
                 if (group.WC == id)
                     return group;
             }
+            return null;
+        }
+
+        /// <summary>
+        /// A backup is not written to, so the list saves nothing, as the message lists do.
+        /// </summary>
+        public MMK LB(BKK callback, DKK operation, object state)
+        {
+            return null;
+        }
+
+        public MMK LB(BKK callback, object state)
+        {
             return null;
         }
 

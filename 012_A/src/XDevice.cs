@@ -173,7 +173,7 @@ namespace A
         {
             foreach (OOH thread in this)
             {
-                if (thread.HO == numbers)
+                if (SUK.I(thread.HO, numbers))
                 {
                     return thread;
                 }
@@ -317,6 +317,11 @@ namespace A
         }
 
         public MMK KB(BKK callback, object state)
+        {
+            return null;
+        }
+
+        public MMK LB(BKK callback, DKK operation, object state)
         {
             return null;
         }

@@ -628,6 +628,16 @@ namespace A
         private DJH flags;
 
         /// <summary>
+        /// A folder of the device, new or read from it. Its items tell it of their changes.
+        /// </summary>
+        public EBC(UAC device, int index, Guid id, string title, QJH category) : base(new DBC(index, id, title, category, false))
+        {
+            this.device = device;
+            items = new FBC(this);
+            items.OT += OnItemsChanged;
+        }
+
+        /// <summary>
         /// Same rule as the album entry list: only clear, remove and insert call XT, and only while
         /// BU is Syncable.
         /// </summary>
@@ -920,10 +930,10 @@ namespace A
         /// </summary>
         internal void TD(UAC.TAC info)
         {
-            AQ.Index = info.I;
-            AQ.AddedTime = info.I;
+            AQ.Index = info.Index;
+            AQ.AddedTime = info.AddedTime;
             AQ.Extension = Path.GetExtension(info.Z).TrimStart(new char[] { '.' });
-            AQ.Title = info.I;
+            AQ.Title = info.Title;
             AQ.FileName = Path.GetFileName(info.Z);
             AQ.StoreMedium = (CJH)1;
             // An empty path leaves any FilePath already in the record unchanged.
@@ -931,8 +941,8 @@ namespace A
             {
                 AQ.FilePath = info.Z;
             }
-            AQ.MediaType = info.I;
-            AQ.Size = info.I;
+            AQ.MediaType = info.MediaType;
+            AQ.Size = info.Size;
             AQ.MimeType = RUK.Z(AQ.Extension);
         }
 

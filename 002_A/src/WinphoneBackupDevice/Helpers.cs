@@ -84,23 +84,9 @@ namespace WinphoneBackupDevice
         internal static XYK I(object value) { return (XYK)value; }
     }
 
-    internal sealed class HBL
-    {
-        /// <summary>
-        /// String + treats null operands as empty, so the result is never null. IBL and MDL behave
-        /// the same way.
-        /// </summary>
-        internal static string I(string first, string second, string third) { return first + second + third; }
-    }
-
     internal sealed class HCL
     {
         internal static RLH I(object value) { return value as RLH; }
-    }
-
-    internal sealed class IBL
-    {
-        internal static string I(string first, string second) { return first + second; }
     }
 
     internal sealed class ICL
@@ -114,15 +100,6 @@ namespace WinphoneBackupDevice
     internal sealed class IDL
     {
         internal static DAL I(object value) { return (DAL)value; }
-    }
-
-    internal sealed class JBL
-    {
-        /// <summary>
-        /// DateTime comparison uses only ticks and ignores Kind, so a UTC value and a local value
-        /// with the same ticks count as equal. LCL behaves the same way.
-        /// </summary>
-        internal static bool I(DateTime left, DateTime right) { return left != right; }
     }
 
     internal sealed class JCL

@@ -7,7 +7,7 @@ namespace A
     /// <summary>
     ///     SmsThreadRecordVector
     /// </summary>
-    internal class JIC : AHC<MIC, OOH>, NOH, ICollection, IEnumerable, WJK, UJK, QJK, TJK
+    internal class JIC : KXK<MIC, OOH>, NOH, ICollection, IEnumerable, WJK, UJK, QJK, TJK
     {
         private IIC owner;
         private int lastThreadId;
@@ -108,6 +108,19 @@ namespace A
             thread.WC = ++lastThreadId;
             this.Add(thread);
             return thread;
+        }
+
+        /// <summary>
+        /// Threads are not saved to the device, as a thread's own save (MIC.LB) reports.
+        /// </summary>
+        public MMK LB(BKK callback, DKK itemCallback, object state)
+        {
+            return new GMK(false, callback, state);
+        }
+
+        public MMK LB(BKK callback, object state)
+        {
+            return new GMK(false, callback, state);
         }
 
         public VJK OB

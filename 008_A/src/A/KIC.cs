@@ -4,7 +4,7 @@ namespace A
     using System.Collections;
     using System.Collections.Generic;
 
-    internal class KIC : BHC<LIC, ROH>, MOH, ICollection, IEnumerable, WJK, UJK, QJK, TJK
+    internal class KIC : LXK<LIC, ROH>, MOH, ICollection, IEnumerable, WJK, UJK, QJK, TJK
     {
         private MIC thread;
         private int lastMessageId;
@@ -83,7 +83,7 @@ namespace A
             message.VN = type;
             message.SN = number;
             message.UN = content;
-            message.WN = EHC.I(DateTime.Now);
+            message.WN = OXK.I(DateTime.Now);
             // New messages start as Unsent.
             message.XN = WOH.Unsent;
             return message;

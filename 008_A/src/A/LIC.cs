@@ -81,10 +81,10 @@ namespace A
         /// </summary>
         public DateTime WN
         {
-            // Time is passed through EHC.Z on read and EHC.I on write, so AQ.Time never holds the
+            // Time is passed through OXK.Z on read and OXK.I on write, so AQ.Time never holds the
             // raw value given to the setter.
-            get { return EHC.Z(AQ.Time); }
-            set { AQ.Time = EHC.I(value); }
+            get { return OXK.Z(AQ.Time); }
+            set { AQ.Time = OXK.I(value); }
         }
 
         /// <summary>
@@ -141,6 +141,8 @@ namespace A
         public string TN
         {
             get { return string.Empty; }
+            // The record keeps no subject, so a subject given is not kept.
+            set { }
         }
     }
 }

@@ -31,7 +31,7 @@ namespace A
             messages = new KIC(this);
             AQ.Id = id;
             AQ.Numbers = numbers;
-            AQ.Time = EHC.I(time);
+            AQ.Time = OXK.I(time);
         }
 
         internal MIC(IIC owner, int id, string number, int contactId, string contactName, string snippet, DateTime time)
@@ -50,7 +50,7 @@ namespace A
             messages = new KIC(this);
             AQ.Id = id;
             AQ.Snippet = snippet;
-            AQ.Time = EHC.I(time);
+            AQ.Time = OXK.I(time);
 
             string name = contactName;
             if (string.IsNullOrEmpty(name))
@@ -127,8 +127,8 @@ namespace A
 
         public DateTime WN
         {
-            get { return EHC.Z(AQ.Time); }
-            set { AQ.Time = EHC.I(value); }
+            get { return OXK.Z(AQ.Time); }
+            set { AQ.Time = OXK.I(value); }
         }
 
         public bool GO

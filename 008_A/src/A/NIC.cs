@@ -65,10 +65,10 @@ namespace A
                 , state);
 
             // Sub-loads are queued as accounts, labels, then contacts, each with no own callback
-            // and NKC.I.
-            loader.UF(((YGC<RLH>)accounts).GZ((BKK)null, NKC.I));
-            loader.UF(((YGC<YKH>)labels).GZ((BKK)null, NKC.I));
-            loader.UF(((AHC<JJC, FLH>)contacts).GZ((BKK)null, NKC.I));
+            // and GBL.I.
+            loader.UF(((IXK<RLH>)accounts).GZ((BKK)null, GBL.I));
+            loader.UF(((IXK<YKH>)labels).GZ((BKK)null, GBL.I));
+            loader.UF(((KXK<XYB, FLH>)contacts).GZ((BKK)null, GBL.I));
 
             // FB is called only after all three sub-loads are queued.
             loader.FB();

@@ -6,7 +6,8 @@ namespace A
 	/// <summary>
 	/// Media types of files: AB gives the file extension, without its dot, of a content type (XIH.DD,
 	/// such as "audio/mpeg"), or an empty string for a type it does not know. 009_A's DUI names a
-	/// track without an extension by it.
+	/// track without an extension by it. Z gives the content type of an extension (012_A's media
+	/// items), the first the table pairs with it.
 	/// </summary>
 	public static class RUK
 	{
@@ -46,6 +47,18 @@ namespace A
 			string type = (parameters < 0 ? contentType : contentType.Substring(0, parameters)).Trim();
 			string extension;
 			return extensions.TryGetValue(type, out extension) ? extension : string.Empty;
+		}
+
+		public static string Z(string extension)
+		{
+			foreach (KeyValuePair<string, string> pair in extensions)
+			{
+				if (string.Equals(pair.Value, extension, StringComparison.OrdinalIgnoreCase))
+				{
+					return pair.Key;
+				}
+			}
+			return string.Empty;
 		}
 	}
 }

@@ -29,10 +29,24 @@ namespace ZALRELIN.Device
 			get { return this.items.Count; }
 		}
 
+		/// <summary>The item at the index; one set in its place is a remove and an insert.</summary>
 		[IndexerName("VL")]
 		public I this[int index]
 		{
-			get { return this.items[index]; }
+			get
+			{
+				return this.items[index];
+			}
+			set
+			{
+				T old = this.items[index];
+				T added = (T)value;
+				this.items[index] = added;
+				this.Drop(old);
+				this.RJ(new DWD(ZVD.ListRemove, old));
+				this.RJ(new DWD(ZVD.ListInsert, added));
+				this.Move();
+			}
 		}
 
 		/// <summary>The history index: it moves on every change of the list.</summary>

@@ -1,6 +1,7 @@
 #define TRACE
 
 using System;
+using A;
 
 namespace WUL.BlackBerryBackup
 {
@@ -10,7 +11,7 @@ namespace WUL.BlackBerryBackup
 	/// </summary>
 	/// </summary>
 
-	internal class BackupExchangeManager : HWB, CKH, UJK, QJK, TJK
+	internal class BackupExchangeManager : MXK, CKH, UJK, QJK, TJK
 	{
 		#region Instance Variables
 
@@ -98,6 +99,10 @@ namespace WUL.BlackBerryBackup
 			return null;
 		}
 
+		// UJK's and TJK's names for the members above.
+		VJK UJK.OB => Protocol;
+		MMK TJK.LB(BKK request, object state) => StartOperation(request, state);
+
 		/// <summary>
 		/// ¤<summary>
 		/// 	Load the device's applications and update methods.
@@ -123,16 +128,16 @@ namespace WUL.BlackBerryBackup
 				applications.Clear();
 				updateMethods.Clear();
 
-				// Called before both loops enumerate from the same ReadKind object.
-				this.device.ReadKind.I();
+				// Called before both loops enumerate the backup's lists.
+				this.device.Backup.Load();
 
-				foreach (PXB application in this.device.ReadKind.I)
+				foreach (PXB application in this.device.Backup.Applications)
 				{
 					CXB item = new CXB(this, application);
 					applications.Add(item);
 				}
 
-				foreach (SXB updateMethod in this.device.ReadKind.I)
+				foreach (SXB updateMethod in this.device.Backup.UpdateMethods)
 				{
 					FXB item = new FXB(this, updateMethod);
 					updateMethods.Add(item);

@@ -1,4 +1,5 @@
 using System;
+using A;
 using System.IO;
 
 namespace WUL.BlackBerryBackup
@@ -60,5 +61,10 @@ namespace WUL.BlackBerryBackup
 		{
 			get { return File.GetLastWriteTime(FilePath); }
 		}
+
+		// IIH's names for the members above.
+		string IIH.NC { get => FilePath; set => FilePath = value; }
+		DateTime IIH.PC => CreationTime;
+		DateTime IIH.BD => LastWriteTime;
 	}
 }

@@ -1,4 +1,5 @@
 using System;
+using A;
 
 namespace WUL.BlackBerryBackup
 {
@@ -8,7 +9,7 @@ namespace WUL.BlackBerryBackup
 	/// </summary>
 	/// </summary>
 
-	internal class BackupMobileDevice : LMH, IDisposable
+	internal class BackupMobileDevice : LMH, AXB, KHC, IDisposable
 	{
 		#region Instance Variables
 
@@ -451,6 +452,14 @@ namespace WUL.BlackBerryBackup
 			get { return backup.FB; }
 		}
 
+		/// <summary>
+		/// 	Gets the backup this device is from</summary>
+
+		internal JWB Backup
+		{
+			get { return backup; }
+		}
+
 		// LMH's names for the members above.
 		RJH LMH.LB => Information;
 		CKH LMH.SB => DataExchange;
@@ -464,6 +473,12 @@ namespace WUL.BlackBerryBackup
 		JOH LMH.NB => VoiceNotes;
 		EPH LMH.YB => JavaVirtualMachine;
 		QNH LMH.QB => BackupRestore;
+
+		// The names of the address book and the message store (AXB) and of 008_A's (KHC).
+		bool AXB.PC => IsValid;
+		JWB AXB.QC => Backup;
+		JWB KHC.MC => Backup;
+		VKH KHC.ZB => WifiSync;
 
 		#endregion IMobileDevice Implementation
 	}

@@ -6,7 +6,7 @@ namespace ZALRELIN.Device.BlackBerry.Serialization
     /// Account record. Name and Type pair up like AccountName and AccountType on contacts and
     /// groups.
     /// </summary>
-    internal class ContactAccountRecord : WVD
+    public class ContactAccountRecord : WVD
     {
         public string Name;
         public string Type;

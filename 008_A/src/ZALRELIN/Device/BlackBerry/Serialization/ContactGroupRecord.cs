@@ -5,7 +5,7 @@ namespace ZALRELIN.Device.BlackBerry.Serialization
     /// <summary>
     /// Contact group record, tied to an account through AccountName and AccountType.
     /// </summary>
-    internal class ContactGroupRecord : WVD
+    public class ContactGroupRecord : WVD
     {
         public int Id;
         public string Name;

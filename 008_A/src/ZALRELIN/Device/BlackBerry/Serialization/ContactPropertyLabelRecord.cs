@@ -5,7 +5,7 @@ namespace ZALRELIN.Device.BlackBerry.Serialization
     /// <summary>
     /// Label record. Name and LabelName mirror the fields of the same names on contact properties.
     /// </summary>
-    internal class ContactPropertyLabelRecord : WVD
+    public class ContactPropertyLabelRecord : WVD
     {
         public int Id;
         public string Name;

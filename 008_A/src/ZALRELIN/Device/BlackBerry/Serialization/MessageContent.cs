@@ -3,7 +3,7 @@ namespace ZALRELIN.Device.BlackBerry.Serialization
     using System;
     using A;
 
-    internal class MessageContent
+    public class MessageContent
     {
         public MsgThreadRecord[] Threads;
     }
@@ -11,7 +11,7 @@ namespace ZALRELIN.Device.BlackBerry.Serialization
     /// Conversation record. MessageCount and UnReadCount are stored values, not computed from Items
     /// here.
     /// </summary>
-    internal class MsgThreadRecord : WVD
+    public class MsgThreadRecord : WVD
     {
         public int Id;
         public int MessageCount;
@@ -26,10 +26,14 @@ namespace ZALRELIN.Device.BlackBerry.Serialization
         /// </summary>
         public MsgItemRecord[] Items;
     }
-    internal class MsgItemRecord : WVD
+    public class MsgItemRecord : WVD
     {
         public int Id;
         public string Content;
+        /// <summary>
+        /// The subject of a message that has one (012_A's LBC.TN).
+        /// </summary>
+        public string Subject;
         public string Number;
         public SOH SmsType;
         public DateTime Time;
@@ -47,7 +51,7 @@ namespace ZALRELIN.Device.BlackBerry.Serialization
     /// Extends FileMediaRecord, so an attachment also carries file name, path, MIME type and
     /// thumbnail.
     /// </summary>
-    internal class SmsAttachmentRecord : FileMediaRecord
+    public class SmsAttachmentRecord : FileMediaRecord
     {
         public long Id;
         public string Type;

@@ -1,0 +1,9 @@
+namespace A
+{
+	/// <summary>
+	/// Named only by 012_A's helper WEC (a cast); no file shows a member of it.
+	/// </summary>
+	internal interface FZB
+	{
+	}
+}

@@ -1,0 +1,9 @@
+namespace A
+{
+	/// <summary>
+	/// Named only by 012_A's helper GEC (a cast); no file shows a member of it.
+	/// </summary>
+	internal interface JXB
+	{
+	}
+}

@@ -1,0 +1,7 @@
+namespace A
+{
+	/// <summary>Named only by 012_A's helper EEC (a cast); no file shows a member of it.</summary>
+	internal interface LKH
+	{
+	}
+}
