@@ -11,16 +11,17 @@ namespace A
 {
 	/// <summary>
 	/// A BlackBerry 10 phone's backup file (BackupMobileDevice's source; backup.tar in the phone's
-	/// folder, which Open makes a device of): a tar archive, read whole
-	/// with the part's TarInputStream. Its records are XML files at its root, written with the
-	/// serializer of the record classes: contacts.xml, groups.xml, accounts.xml, labels.xml,
-	/// messages.xml, calllog.xml (008_A's records) and apps.xml (the app list, PXB[]). Its other
-	/// files are put in a folder of their own: media/FOLDER/FILE are the phone's media folders,
-	/// files/APP/FILE an app's files, packages/FILE the app packages; a message attachment's Path
-	/// names its file in the archive. The phone the backup is of (name MB, serial I, maker and
-	/// model) is the folder's descriptor. FB tells whether the archive was read: a damaged one (a
-	/// header that does not check, an entry cut short) is not, and nothing is loaded from it.
-	/// The obfuscator gave the serial, the app list's load and its two lists one name, I; here the
+	/// folder, which Open makes a device of): a tar archive, read whole with the part's
+	/// TarInputStream. Its records are XML files at its root, written with the serializer of the
+	/// record classes: contacts.xml, groups.xml, accounts.xml, labels.xml, messages.xml,
+	/// calllog.xml (008_A's records) and apps.xml (the app list, PXB[]). Its other files:
+	/// media/FOLDER/FILE are the phone's media folders, files/APP/FILE an app's files,
+	/// packages/FILE the app packages; a message attachment's Path names its file in the archive.
+	/// They are put in a folder beside the backup file, named after it (backup/), made anew each
+	/// time the backup is read. The phone the backup is of (name MB, serial I, maker and model) is
+	/// the folder's descriptor. FB tells whether the archive was read: a damaged one (a header that
+	/// does not check, an entry cut short) is not, and nothing is loaded from it. The obfuscator
+	/// gave the serial, the app list's load and its two lists one name, I; here the load and the
 	/// lists have their own.
 	/// </summary>
 	internal class JWB
@@ -64,8 +65,7 @@ namespace A
 		{
 			this.path = path;
 			this.phone = phone;
-			string full = Path.GetFullPath(path);
-			this.folder = Path.Combine(Path.Combine(Path.GetTempPath(), "PhoneTransfer"), Path.GetFileName(Path.GetDirectoryName(full)) + "-" + full.GetHashCode().ToString("x"));
+			this.folder = Path.Combine(Path.GetDirectoryName(Path.GetFullPath(path)), Path.GetFileNameWithoutExtension(path));
 			try
 			{
 				if (Directory.Exists(this.folder))
