@@ -4,8 +4,10 @@ namespace A
 {
 	/// <summary>
 	/// The load of a backup's message store (JBC.KB): the threads of its messages.xml, each with its
-	/// messages, into the thread list, and every message into the store's own list too. Both lists
-	/// are then marked Syncing, as LBC marks its attachments once read: IBC.TM counts by it.
+	/// messages, into the thread list, and every message into the store's own list too. A thread's
+	/// messages are then loaded (a reader goes on without loading them again, which their list,
+	/// KBC.KB, does not do); the two lists are marked Syncing, as LBC marks its attachments once
+	/// read: IBC.TM counts by it.
 	/// </summary>
 	internal class DCC : RLK
 	{
@@ -34,6 +36,7 @@ namespace A
 					this.owner.messages.ListAdd(message);
 				}
 				thread.YQ();
+				thread.IT.SyncState = RJK.Completed;
 			}
 			this.owner.messages.AcceptChanges();
 			this.owner.threads.SyncState = RJK.Syncing;

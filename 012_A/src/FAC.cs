@@ -7,9 +7,9 @@ namespace A
 	/// <summary>
 	/// The app packages of a backup device (BackupMobileDevice.Packages, LMH.PB): each file of its
 	/// backup under packages/ (GAC), read when it is made. An app's files (LCC) name the package of
-	/// their app as their source.
+	/// their app as their source. Packages make no playlists (SI).
 	/// </summary>
-	internal class FAC : VNH
+	internal class FAC : VNH, FJH
 	{
 		private readonly BackupMobileDevice device;
 		private readonly Packages packages = new Packages();
@@ -37,6 +37,11 @@ namespace A
 		public WNH KL
 		{
 			get { return this.packages; }
+		}
+
+		public LNH SI
+		{
+			get { return null; }
 		}
 
 		/// <summary>The package of an app, by its name; null when the backup holds none.</summary>

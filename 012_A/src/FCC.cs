@@ -7,15 +7,40 @@ namespace A
 	/// The storage of a backup device (BackupMobileDevice.JavaVirtualMachine, LMH.YB): one volume,
 	/// the folder its backup's files are in, as large as they are and with no room left (a backup
 	/// is not written to). It stands for the phone's memory (VC), its media card (XO) and its
-	/// accounts' store (YO).
+	/// accounts' store (YO). Its figures are taken when asked, so its load (which the transfer
+	/// asks of its source) ends at once.
 	/// </summary>
-	internal class FCC : EPH
+	internal class FCC : EPH, QJK
 	{
 		private readonly Volume volume;
+		private RJK syncState;
+		private int syncVersion;
 
 		public FCC(BackupMobileDevice device)
 		{
 			this.volume = new Volume(device.Backup);
+		}
+
+		public MMK KB(BKK callback, object state)
+		{
+			this.syncState = RJK.Completed;
+			this.syncVersion++;
+			return new GMK(true, callback, state);
+		}
+
+		public RJK SyncState
+		{
+			get { return this.syncState; }
+		}
+
+		public int SyncVersion
+		{
+			get { return this.syncVersion; }
+		}
+
+		public SJK PB
+		{
+			get { return SJK.ReadOnly; }
 		}
 
 		public FPH VC

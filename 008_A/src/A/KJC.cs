@@ -42,12 +42,12 @@ namespace A
             return contact;
         }
 
-        public FLH JB(string first, string middle, string last)
+        public FLH JB(string first, string second, string third)
         {
             FLH contact = this.JB();
             contact.KF = first;
-            contact.LF = middle;
-            contact.MF = last;
+            contact.LF = second;
+            contact.MF = third;
             return contact;
         }
 
