@@ -167,13 +167,13 @@ namespace A
 								{
 									// Files are grouped by parent path. The first file from a new
 									// path creates a folder with type None.
-									var folder = _list.UD( item.I.I );
+									var folder = _list.UD( item.Parent.I );
 
 									if ( folder == null )
 									{
 								        var type = QJH.None;
 
-										folder = (DAL) _list.GetFolder( item.I.I, type );
+										folder = (DAL) _list.GetFolder( item.Parent.I, type );
 									}
 
 									var file = item as KSH;

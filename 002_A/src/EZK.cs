@@ -5,7 +5,7 @@
  */
 using System.Collections.Generic;
 
-using ZALRELIN.Device.WinPhone.Serialization;
+using ZALRELIN.Device.BlackBerry.Serialization;
 
 namespace A {
     internal class EZK {

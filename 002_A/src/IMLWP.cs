@@ -1,8 +1,8 @@
 /*
- * Parses a file record from a binary buffer into a new IZK on every DB call and writes any
+ * Parses a file record from a binary buffer into a new IZK on every Parse call and writes any
  * embedded file body to disk. After the base parser consumes the header, DB walks
- * length-type-payload blocks, counting bytes against this.Z. The blocks carry the path, the size,
- * the path type and, in type 7, either the body size or the body itself. EB returns the last
+ * length-type-payload blocks, counting bytes against this.RecordSize. The blocks carry the path, the size,
+ * the path type and, in type 7, either the body size or the body itself. Record returns the last
  * record built.
  */
 using System;
@@ -11,23 +11,23 @@ using System.IO;
 using System.Diagnostics;
 
 namespace A {
-    internal class HZK<T0> : ZYK<T0> where T0 : class {
+    internal class HZK<T0> : ZALRELIN.WindowsPhone.SyncServices.RecordParser<T0> where T0 : class {
         IZK record;
 
         public HZK(string name)
             : base(name) {
         }
 
-        public override int DB(byte[] buffer, int offset) {
+        public override int Parse(byte[] buffer, int offset) {
             try {
-                offset = base.DB(buffer, offset);
-                // Counts bytes against this.Z starting at 7; each block adds 3 header bytes plus
+                offset = base.Parse(buffer, offset);
+                // Counts bytes against this.RecordSize starting at 7; each block adds 3 header bytes plus
                 // its payload.
                 int parsedLength = 7;
                 int blockLength;
                 long fileSize = 0;
                 this.record = new IZK();
-                while (parsedLength < this.Z) {
+                while (parsedLength < this.RecordSize) {
                     blockLength = BitConverter.ToInt16(buffer, offset);
                     offset += 2;
                     byte blockType = buffer[offset];
@@ -62,7 +62,7 @@ namespace A {
                                 if (!string.IsNullOrEmpty(this.record.Path)) {
                                     // Each body goes into a new GUID-named folder, so files with
                                     // the same name from different records do not collide.
-                                    string folder = YTK.I(LRC.Z.Z.AB, EBL.I(1946), Guid.NewGuid().ToString().Replace(EBL.I(1975), string.Empty));
+                                    string folder = YTK.I(LRC.Z, EBL.I(1946), Guid.NewGuid().ToString().Replace(EBL.I(1975), string.Empty));
                                     if (!Directory.Exists(folder)) {
                                         Directory.CreateDirectory(folder);
                                     }
@@ -94,8 +94,8 @@ namespace A {
                     }
                     else if (blockType == 7) {
                         parsedLength += 3 + (int)fileSize;
-                        offset += (int)fileSize + (this.Z - parsedLength);
-                        parsedLength = this.Z;
+                        offset += (int)fileSize + (this.RecordSize - parsedLength);
+                        parsedLength = this.RecordSize;
                     }
                 }
                 return offset;
@@ -107,7 +107,7 @@ namespace A {
             }
         }
 
-        internal override T0 EB {
+        internal override T0 Record {
             get {
                 return this.record as T0;
             }

@@ -7,7 +7,7 @@
  * immediate GMK without doing any work.
  */
 using System;
-using ZALRELIN.Device.WinPhone.Serialization;
+using ZALRELIN.Device.BlackBerry.Serialization;
 
 namespace A
 {

@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using MYJ = A.LYJ;
+using UYJ = A.TYJ;
 
 namespace A {
     internal class NZK : HMH {

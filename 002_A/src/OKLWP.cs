@@ -48,7 +48,7 @@ namespace A {
             bool flag = false;
             string extension = System.IO.Path.GetExtension(path);
             foreach (string current in this.extensions) {
-                if (string.Compare(extension, $"*{current}", true) == 0) {
+                if (string.Compare(extension, current, true) == 0) {
                     flag = true;
                     break;
                 }
@@ -213,6 +213,15 @@ namespace A {
         public VJK OB {
             get { return VJK.Music; }
         }
+
+        // A save of the library is that of its playlists: files are copied in and out at once.
+        public MMK LB(BKK callback, object state) {
+            return this.groups.LB(callback, state);
+        }
+
+        public MMK LB(BKK callback, DKK itemHandler, object state) {
+            return this.groups.LB(callback, itemHandler, state);
+        }
     }
 }
 
@@ -272,7 +281,7 @@ namespace A {
 
         public XNH JB(string path) {
             string text = System.IO.Path.GetFileName(path);
-            text = YAL.PC(text, '_');
+            text = YAL.EncodeXml(text, '_');
 
             string arg ;
             // While YB is not Synced, the folder comes from the first device entry plus a fixed

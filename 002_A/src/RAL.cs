@@ -3,7 +3,7 @@
  * list. KB wraps SyncApps in an RLK response and calls FB on it before returning. Under a lock,
  * SyncApps clears the list, adds a collection for the first location, and walks every file that
  * PC.I() returns. It keeps the files whose extension matches one of six suffixes, each prefixed by
- * EBL.I(2109), and files each one into a collection keyed by file.I.I, creating that collection on
+ * EBL.I(2109), and files each one into a collection keyed by its parent path, creating that collection on
  * first use. For the backup categories, BB reuses the last result when the state is OK and
  * re-syncs otherwise.
  */
@@ -230,13 +230,13 @@ namespace A
                   {
                      if (this.IsBackupFile(file.BB))
                      {
-                        // Files sharing the same file.I.I value are gathered into one collection,
+                        // Files sharing the same parent path are gathered into one collection,
                         // found by case-insensitive path lookup and created only when that lookup
                         // fails.
-                        UAL undoColl = (UAL)this._mediaCollecionList.UD(file.I.I);
+                        UAL undoColl = (UAL)this._mediaCollecionList.UD(file.Parent.I);
                         if (null == undoColl)
                         {
-                           undoColl = (UAL)this._mediaCollecionList.GZ(file.I.I, QJH.None);
+                           undoColl = (UAL)this._mediaCollecionList.GZ(file.Parent.I, QJH.None);
                         }
                         // When VCL.I returns null, no item is added, but the collection is still
                         // accepted and committed.

@@ -3,7 +3,7 @@ namespace A
     using System;
     using System.Collections;
     using System.Collections.Generic;
-    using ZALRELIN.Device.WinPhone.Serialization;
+    using ZALRELIN.Device.BlackBerry.Serialization;
 
     /// <summary>
     /// Call history list; items are stored as TXK and exposed as QKH.
@@ -28,7 +28,7 @@ namespace A
         protected override bool CP(RLK operation, object state)
         {
             base.ListClear();
-            CalllogRecord[] records = LBL.I;
+            CalllogRecord[] records = this.owner.GZ.PC.I<CalllogRecord>();
             if (records != null)
             {
                 int length = MBL.I(records);

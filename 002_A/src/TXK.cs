@@ -1,5 +1,5 @@
 using System;
-using ZALRELIN.Device.WinPhone.Serialization;
+using ZALRELIN.Device.BlackBerry.Serialization;
 
 namespace A
 {

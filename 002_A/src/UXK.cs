@@ -1,5 +1,5 @@
 using ZALRELIN.Device;
-using ZALRELIN.Device.WinPhone.Serialization;
+using ZALRELIN.Device.BlackBerry.Serialization;
 
 namespace A
 {

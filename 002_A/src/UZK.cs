@@ -154,7 +154,7 @@ namespace A
 
                     foreach ( KQH file in files )
                     {
-                        if (file.I == LQH.Playlist)
+                        if (file.Kind == LQH.Playlist)
                         {
                             Trace.WriteLine(string.Concat("### Playlist ", file.BB, ": ", file.I));
 

@@ -51,7 +51,7 @@ namespace A
         public RNH JB(string pathname)
         {
             string name = Path.GetFileName(pathname);
-            name = YAL.PC(name, '_');
+            name = YAL.EncodeXml(name, '_');
             // Builds the item without a backing entity, so JC's setter stores the path, title and
             // type only in the record.
             XAL folder = new XAL(this._messageCollection, (KSH)null, string.Empty);

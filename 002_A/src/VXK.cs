@@ -1,6 +1,10 @@
 namespace A
 {
     using System;
+    using RYK = ZALRELIN.WindowsPhone.SyncServices.ContactList;
+    using SYK = ZALRELIN.WindowsPhone.SyncServices.ContactGroupList;
+    using UYK = ZALRELIN.WindowsPhone.SyncServices.ContactLabelList;
+    using WYK = ZALRELIN.WindowsPhone.SyncServices.AccountList;
 
     /// <summary>
     /// Source owning four lists. KB syncs only xqItems and poItems; AB clears all four.

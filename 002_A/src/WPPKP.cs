@@ -1,8 +1,8 @@
 /*
  * Parses binary message records into a GZK holder, exposes phone device details through JZK, and
- * declares the plain property bag that JZK inherits. FZK.DB first lets the base parser consume the
+ * declares the plain property bag that JZK inherits. FZK.Parse first lets the base parser consume the
  * record header. It then reads the timestamp and state bytes at fixed offsets from the record
- * start, and walks length-type-payload blocks until the declared size this.Z is reached. JZK fills
+ * start, and walks length-type-payload blocks until the declared size this.RecordSize is reached. JZK fills
  * its names in the constructor and again on refresh: KB builds a task around Refresh through GZ
  * and starts it, and Refresh updates the fields before raising ER.
  */
@@ -12,13 +12,13 @@ using System.Diagnostics;
 using System.Drawing;
 
 using ZALRELIN.Device.WinPhone;
-using ZALRELIN.Device.WinPhone.Serialization;
+using ZALRELIN.Device.BlackBerry.Serialization;
 
 namespace A {
-    internal class FZK<T0> : ZYK<T0>
+    internal class FZK<T0> : ZALRELIN.WindowsPhone.SyncServices.RecordParser<T0>
          where T0 : class {
         /// <summary>
-        /// Created once per parser; every DB call writes into this same holder, and EB hands it
+        /// Created once per parser; every Parse call writes into this same holder, and Record hands it
         /// out.
         /// </summary>
         GZK item;
@@ -31,25 +31,25 @@ namespace A {
         /// Returns the offset just past the blocks it consumed; on a short buffer or any exception
         /// it returns the offset reached so far instead of throwing.
         /// </summary>
-        public override int DB(byte[] buffer, int offset) {
+        public override int Parse(byte[] buffer, int offset) {
             try {
-                offset = base.DB(buffer, offset);
-                // A record with no declared body (this.Z zero or less) keeps only what the base
+                offset = base.Parse(buffer, offset);
+                // A record with no declared body (this.RecordSize zero or less) keeps only what the base
                 // parsed.
-                if (this.Z > 0) {
+                if (this.RecordSize > 0) {
                     if (offset + 16 > buffer.Length) {
                         return offset;
                     }
-                    // Bytes counted so far against this.Z, starting at 7; each block below adds
+                    // Bytes counted so far against this.RecordSize, starting at 7; each block below adds
                     // its 3-byte header (2-byte length, 1-byte type) plus its payload.
                     int parsedLength = 7;
                     int recordStart = offset;
                     // Milliseconds since 1970, read 16 bytes into the record. It is applied only
-                    // when positive and not above the base's FB value; otherwise the epoch itself
+                    // when positive and not above the base's MaxTimestamp; otherwise the epoch itself
                     // is kept. For example 86400000 gives 2 January 1970 before conversion.
                     long timestamp = BitConverter.ToInt64(buffer, recordStart + 16);
                     DateTime time = new DateTime(1970, 1, 1, 0, 0, 0);
-                    if (this.FB >= timestamp && timestamp > 0)
+                    if (this.MaxTimestamp >= timestamp && timestamp > 0)
                         time = time.AddMilliseconds(timestamp);
                     // The DateTime has Unspecified kind, so ToLocalTime treats it as UTC and
                     // shifts it to the machine's time zone.
@@ -108,7 +108,7 @@ namespace A {
                     }
 
                     // The loop stops when a block would run past the buffer, or once parsedLength
-                    // reaches this.Z. Example: with this.Z 30 and two 10-byte blocks, parsedLength
+                    // reaches this.RecordSize. Example: with this.RecordSize 30 and two 10-byte blocks, parsedLength
                     // goes 7, 20, 33 and the loop exits after the second block.
                     while (parsedLength > 0) {
 
@@ -170,9 +170,9 @@ namespace A {
                             }
                             offset += blockLength;
                             // Only non-empty blocks move offset past a payload, and parsedLength
-                            // is compared to this.Z after each one.
+                            // is compared to this.RecordSize after each one.
                             parsedLength += 3 + blockLength;
-                            if (parsedLength >= this.Z) {
+                            if (parsedLength >= this.RecordSize) {
                                 break;
                             }
                         }
@@ -196,7 +196,7 @@ namespace A {
             }
         }
 
-        internal override T0 EB {
+        internal override T0 Record {
             get {
                 // Yields null when T0 is not a type GZK converts to, because of the as cast.
                 return this.item as T0;

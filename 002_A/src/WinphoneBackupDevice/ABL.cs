@@ -1,6 +1,5 @@
 using System;
-using WPConnection;
-using DeviceInfo;
+using A;
 using System.Net;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;

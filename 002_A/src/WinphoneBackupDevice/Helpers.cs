@@ -2,7 +2,9 @@ using System;
 using System.Drawing;
 using System.IO;
 using Newtonsoft.Json.Linq;
-using ZALRELIN.Device.WinPhone.Serialization;
+using A;
+using XYK = ZALRELIN.WindowsPhone.SyncServices.Account;
+using ZALRELIN.Device.BlackBerry.Serialization;
 
 namespace WinphoneBackupDevice
 {

@@ -5,12 +5,7 @@ using System.Drawing;
 
 using System.Diagnostics;
 
-using WPConnection;
-using DeviceInfo;
-using Utility;
-using ZALRELIN.Device.Core;
-using MobileDevice;
-using DeviceConnection;
+using A;
 
 namespace WinphoneBackupDevice
 {
@@ -93,10 +88,10 @@ namespace WinphoneBackupDevice
         /// <summary>
         /// XML 编码 , 过滤异常字符
         /// </summary>
-        public static string PC(string strSource, char chrDest)
+        public static string EncodeXml(string strSource, char chrDest)
         {
             // Null input yields an empty string. Listed characters are replaced one for one, not
-            // escaped, so the output is as long as the input: PC("a<b&c", '_') gives "a_b_c".
+            // escaped, so the output is as long as the input: EncodeXml("a<b&c", '_') gives "a_b_c".
             if (strSource == null) return string.Empty;
             StringBuilder stringBuilder = new StringBuilder(strSource.Length);
             for (int iIndex = 0; iIndex < strSource.Length; iIndex++)
@@ -216,12 +211,17 @@ namespace WinphoneBackupDevice
                 // Blocks for up to 10 seconds until DeviceChanged has tried to open the
                 // connection, and can still return null after the timeout. Every call made while
                 // the connection is null waits again. After the parameterless constructor it
-                // returns at once.
+                // returns at once, opening the connection with the id the plug-in's entry (ABL.I)
+                // gave as OC.
                 if (apc_mtp == null)
                 {
                     if (!bIsRunAtPOBRA)
                     {
                         handle.WaitOne(10000);//wait 10 seconds
+                    }
+                    else if (!string.IsNullOrEmpty(identifier_serail))
+                    {
+                        apc_mtp = IQH.I(identifier_serail, GDL.I);
                     }
                 }
 

@@ -2,7 +2,10 @@ using System.IO;
 
 namespace A
 {
-	/// <summary>File names (009_A's twin: PathHelper): I puts the character given in place of each one a file name cannot hold.</summary>
+	/// <summary>
+	/// File names (009_A's twin: PathHelper): I puts the character given in place of each one a file
+	/// name cannot hold; I(folder, parts...) is the path of the parts under the folder.
+	/// </summary>
 	public static class YTK
 	{
 		public static string I(string name, char replacement)
@@ -16,6 +19,11 @@ namespace A
 				name = name.Replace(invalid, replacement);
 			}
 			return name;
+		}
+
+		public static string I(params string[] parts)
+		{
+			return Path.Combine(parts);
 		}
 	}
 }

@@ -4,7 +4,8 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Text;
-using ZALRELIN.Device.WinPhone.Serialization;
+using A;
+using ZALRELIN.Device.BlackBerry.Serialization;
 
 namespace ZALRELIN.WindowsPhone
 {
@@ -50,7 +51,7 @@ namespace ZALRELIN.WindowsPhone
                 {
                     Console.WriteLine(EBL.I(411) + ex);
                 }
-                c = RJK.Loaded;
+                syncState = RJK.Loaded;
                 return true;
             }
 

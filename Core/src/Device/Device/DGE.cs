@@ -12,7 +12,11 @@ namespace A
 		public DGE(string path, string name, string id, string manufacturer, string model, UFE platform)
 			: base(path, name, id, manufacturer, model, platform)
 		{
+			this.XU = new UsbDescriptor(name, id);
 		}
+
+		/// <summary>The phone's USB descriptor as the bus reports it.</summary>
+		public UsbDescriptor XU { get; }
 
 		public int AV { get; set; }
 

@@ -7,7 +7,7 @@ namespace ZALRELIN.Device.BlackBerry.Serialization
     /// <summary>
     /// Root element holding every call log record.
     /// </summary>
-    internal class CalllogContent
+    public class CalllogContent
     {
         public CalllogRecord[] Calllog;
     }
@@ -15,7 +15,7 @@ namespace ZALRELIN.Device.BlackBerry.Serialization
     /// <summary>
     /// One call log entry. Public fields become XML elements named after the fields.
     /// </summary>
-    internal class CalllogRecord : WVD
+    public class CalllogRecord : WVD
     {
         public int Id;
         public string Number;
