@@ -3,7 +3,8 @@
  * texts map onto the record's fields, and each field list (phones, other numbers, e-mails,
  * messengers, web addresses, dates, postal addresses, workplaces, notes, nicknames, group
  * memberships) is a view over one of the record's arrays, adding to it. RT opens an edit and TT
- * ends it, marking the contact modified; a field's edit is its contact's.
+ * ends it, marking the contact modified; a field's edit is its contact's. The lists are
+ * enumerated as their item interfaces too, as ContactList.XE and ContactGroup.JH read them.
  */
 using System;
 using System.Collections;
@@ -122,7 +123,7 @@ namespace A
         /// A field list of the contact: the record's array of that name, read anew at each use, and
         /// JB adds a record of the array's kind to it.
         /// </summary>
-        internal sealed class Fields : KLH, LLH, OLH, PLH, NLH, MLH, TLH
+        internal sealed class Fields : KLH, LLH, OLH, PLH, NLH, MLH, TLH, IEnumerable<XLH>, IEnumerable<WLH>
         {
             private readonly QYK contact;
             private readonly FieldInfo array;
@@ -148,12 +149,27 @@ namespace A
                 get { return new Field(contact, (ContactRecord.PropertyRecord)Records.GetValue(index)); }
             }
 
-            public IEnumerator GetEnumerator()
+            private IEnumerable<Field> Items()
             {
                 foreach (ContactRecord.PropertyRecord record in Records)
                 {
                     yield return new Field(contact, record);
                 }
+            }
+
+            public IEnumerator GetEnumerator()
+            {
+                return Items().GetEnumerator();
+            }
+
+            IEnumerator<XLH> IEnumerable<XLH>.GetEnumerator()
+            {
+                return Items().GetEnumerator();
+            }
+
+            IEnumerator<WLH> IEnumerable<WLH>.GetEnumerator()
+            {
+                return Items().GetEnumerator();
             }
 
             private Field Add(string label)

@@ -219,17 +219,19 @@ namespace A
 		}
 
 		/// <summary>
-		/// Waits for the end and tells whether the task succeeded. A task never started has nothing
-		/// to wait for: false. Called from the task's own callbacks, it does not wait.
+		/// Waits for the end and tells whether the task succeeded. A task never started is run here,
+		/// on the calling thread: a maker that hands a task back unstarted (002_A's KB and EC) leaves
+		/// it to whoever waits for it, as 009_A's storage check and copies out do. Called from the
+		/// task's own callbacks, it does not wait.
 		/// </summary>
 		public bool FE(int milliseconds)
 		{
+			if (this.Begin())
+			{
+				this.Run();
+			}
 			lock (this.sync)
 			{
-				if (!this.started)
-				{
-					return false;
-				}
 				if (!this.done && this.finishing != Thread.CurrentThread)
 				{
 					int deadline = Environment.TickCount + milliseconds;
