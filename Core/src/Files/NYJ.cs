@@ -4,13 +4,13 @@ using System.IO;
 namespace A
 {
 	/// <summary>
-	/// The copies between a source (ZYJ) and a target (VYJ): I makes the task that copies a file of
-	/// this computer to a target (not started), reporting its progress; Dispose frees a source that
+	/// The copies between a source (ZYJ) and a target (VYJ): I makes the task that copies the one into
+	/// the other (not started), reporting its progress; Dispose frees a source that
 	/// holds something.
 	/// </summary>
 	public static class NYJ
 	{
-		public static RLK I(LYJ source, VYJ target, BKK callback, object state)
+		public static RLK I(ZYJ source, VYJ target, BKK callback, object state)
 		{
 			return new RLK(delegate(RLK task, object unused)
 			{
