@@ -30,7 +30,7 @@ internal class AGK : EPH, QJK
 
 	private bool Sync(RLK task, object state)
 	{
-		UEK storage = SIK.I(device.MC);
+		UEK storage = UEKCast.From(device.MC);
 		IntPtr intPtr = storage.VB();
 		try
 		{
@@ -78,14 +78,14 @@ internal class AGK : EPH, QJK
 		}
 		XBK xBK;
 		ACK aCK = default(ACK);
-		IntPtr intPtr = Marshal.AllocCoTaskMem(Marshal.SizeOf(Type.GetTypeFromHandle(TIK.I())));
+		IntPtr intPtr = Marshal.AllocCoTaskMem(Marshal.SizeOf(Type.GetTypeFromHandle(XBKTypeHandle.Get())));
 		try
 		{
 			while ((num2 = HCK.Z(ppItem, intPtr)) >= 0)
 			{
-				xBK = (XBK)Marshal.PtrToStructure(intPtr, Type.GetTypeFromHandle(VIK.I()));
+				xBK = (XBK)Marshal.PtrToStructure(intPtr, Type.GetTypeFromHandle(XBKTypeHandle.Get()));
 				// The MGK.I(4106) separator is inserted only when root differs from MGK.I(4224).
-				string text = NIK.I(root, (!EHK.I(root, MGK.I(4224))) ? MGK.I(4106) : string.Empty, xBK.I);
+				string text = ThreeStringConcat.Join(root, (!StringEquality.AreEqual(root, MGK.I(4224))) ? MGK.I(4106) : string.Empty, xBK.I);
 				int num3 = 2;
 				WIK.I(ref aCK);
 				aCK.I = Marshal.SizeOf(Type.GetTypeFromHandle(UIK.I()));
@@ -96,11 +96,11 @@ internal class AGK : EPH, QJK
 				// but stored nowhere.
 				if (string.Equals(xBK.AB, primaryVolume.FB, StringComparison.CurrentCultureIgnoreCase))
 				{
-					primaryVolume.CB = NIK.I(root, xBK.I, MGK.I(4106));
+					primaryVolume.CB = ThreeStringConcat.Join(root, xBK.I, MGK.I(4106));
 				}
 				else if (string.Equals(xBK.AB, secondaryVolume.FB, StringComparison.CurrentCultureIgnoreCase))
 				{
-					secondaryVolume.CB = NIK.I(root, xBK.I, MGK.I(4106));
+					secondaryVolume.CB = ThreeStringConcat.Join(root, xBK.I, MGK.I(4106));
 				}
 				if (num2 == 0)
 				{

@@ -64,7 +64,7 @@ namespace A
 			get {
                 FFK ffk = GZ();
 				if (ffk == null) {
-					string title = this.owner.OD.VB.YB.XO.CB + MGK.I(4567);
+					string title = this.owner.OD.Device.YB.XO.CB + MGK.I(4567);
 					ffk = new FFK(MGK.I(4594), title, QJH.I);
 					Add(ffk);
 					ffk.YQ();

@@ -34,7 +34,7 @@ internal class DGK : QNH, VMH, WJK, UJK, QJK, TJK, IJH
 			int num = 0;
 			foreach (SNH item in (IEnumerable<SNH>)folders)
 			{
-				GGK folder = NJK.I(item);
+				SymbianAlbum folder = SymbianAlbumCast.From(item);
 				num += folder.IT.Count;
 			}
 			return num;
@@ -57,6 +57,20 @@ internal class DGK : QNH, VMH, WJK, UJK, QJK, TJK, IJH
 
 	public INH GZ => null;
 
+	/// <summary>
+	/// The folders are read off the phone and never written back, as CFK's albums: saving them is
+	/// not supported.
+	/// </summary>
+	public MMK LB(BKK I, object Z)
+	{
+		throw new NotSupportedException();
+	}
+
+	public MMK LB(BKK I, DKK Z, object AB)
+	{
+		throw new NotSupportedException();
+	}
+
 	public DGK(UEK I)
 	{
 		storage = I;
@@ -66,7 +80,7 @@ internal class DGK : QNH, VMH, WJK, UJK, QJK, TJK, IJH
 
 	static DGK()
 	{
-		string[] array = GHK.I(14);
+		string[] array = StringArrayFactory.Create(14);
 		array[0] = MGK.I(4735);
 		array[1] = MGK.I(4742);
 		array[2] = MGK.I(4749);
@@ -109,7 +123,7 @@ internal class DGK : QNH, VMH, WJK, UJK, QJK, TJK, IJH
 			IntPtr intPtr = storage.VB();
 			try
 			{
-				if (FHK.I(intPtr, IntPtr.Zero))
+				if (PointerInequality.AreDifferent(intPtr, IntPtr.Zero))
 				{
 					Scan(str, intPtr);
 					syncState = RJK.Completed;
@@ -154,9 +168,9 @@ internal class DGK : QNH, VMH, WJK, UJK, QJK, TJK, IJH
 					string[] parts = folderPath.Split(new char[] { '\\' }, StringSplitOptions.RemoveEmptyEntries);
 					// Paths with more than three parts are cut to their first three, so a path
 					// with parts a, b, c, d and e yields a folder built from a, b and c.
-					if (RGK.I(parts) > 3)
+					if (StringArrayLength.Of(parts) > 3)
 					{
-						folderPath = SGK.I(MGK.I(4224), string.Join(MGK.I(4106), parts, 0, 3));
+						folderPath = TwoStringConcat.Join(MGK.I(4224), string.Join(MGK.I(4106), parts, 0, 3));
 					}
 					folder = folders.GZ(Path.GetFileName(folderPath), folderPath, category);
 				}
@@ -173,8 +187,8 @@ internal class DGK : QNH, VMH, WJK, UJK, QJK, TJK, IJH
 				// zero and its extension is supported.
 				if (!entry.EB && ((int)entry.BB & 1) == 1 && entry.AB > 0L && IsSupported(entry.I))
 				{
-					Trace.WriteLine(SGK.I(MGK.I(4652), entry.Z));
-					RNH item = NJK.I(folder).IT.GZ(entry, storage);
+					Trace.WriteLine(TwoStringConcat.Join(MGK.I(4652), entry.Z));
+					RNH item = SymbianAlbumCast.From(folder).IT.GZ(entry, storage);
 					item.YQ();
 				}
 			}
@@ -195,7 +209,7 @@ internal class DGK : QNH, VMH, WJK, UJK, QJK, TJK, IJH
 		// The extension loses its leading dots and is lower-cased before it is matched against the
 		// table.
 		string extension = Path.GetExtension(path).TrimStart('.').ToLower();
-		return Array.Exists(extensions, candidate => EHK.I(candidate, extension));
+		return Array.Exists(extensions, candidate => StringEquality.AreEqual(candidate, extension));
 	}
 
 	private QJH GetCategory(string path)

@@ -2,12 +2,13 @@
  * The folder list used by DGK, with lookups by path and a single shared NamedCache folder that is
  * created on demand.
  */
+using System;
 using System.Collections;
 using System.Collections.Generic;
 
 namespace A;
 
-internal class EGK : ZALRELIN.Device.DataItemList<GGK, SNH>, UNH, ICollection, IEnumerable
+internal class EGK : ZALRELIN.Device.DataItemList<SymbianAlbum, SNH>, UNH, ICollection, IEnumerable
 {
 	private DGK owner;
 
@@ -23,7 +24,7 @@ internal class EGK : ZALRELIN.Device.DataItemList<GGK, SNH>, UNH, ICollection, I
 		SNH folder = UD(entry.Z);
 		if (folder == null)
 		{
-			folder = new GGK(entry, category);
+			folder = new SymbianAlbum(entry, category);
 			Add(folder);
 		}
 		return folder;
@@ -31,16 +32,24 @@ internal class EGK : ZALRELIN.Device.DataItemList<GGK, SNH>, UNH, ICollection, I
 
 	public SNH GZ(string name, string path, QJH category)
 	{
-		SNH item = new GGK(name, path, category);
+		SNH item = new SymbianAlbum(name, path, category);
 		Add(item);
 		return item;
 	}
 
-	public GGK GZ()
+	/// <summary>
+	/// A folder is made only by the scan, as DFK's albums: making one by name is not supported.
+	/// </summary>
+	public SNH JB(string I, QJH Z)
+	{
+		throw new NotSupportedException();
+	}
+
+	public SymbianAlbum GZ()
 	{
 		foreach (SNH item in (IEnumerable<SNH>)this)
 		{
-			GGK folder = NJK.I(item);
+			SymbianAlbum folder = SymbianAlbumCast.From(item);
 			if (folder.Category == QJH.NamedCache)
 			{
 				return folder;
@@ -49,17 +58,17 @@ internal class EGK : ZALRELIN.Device.DataItemList<GGK, SNH>, UNH, ICollection, I
 		return null;
 	}
 
-	public GGK JT
+	public SymbianAlbum JT
 	{
 		get
 		{
-			GGK folder = GZ();
+			SymbianAlbum folder = GZ();
 			if (folder == null)
 			{
 				// When no NamedCache folder exists, JT builds one from the owner's storage path
 				// chain, adds it and calls YQ.
-				string text = KGK.I(owner.OD.VB.YB.XO.CB, MGK.I(4567));
-				folder = new GGK(MGK.I(4594), text, QJH.NamedCache);
+				string text = TwoStringConcat.Join(owner.OD.Device.YB.XO.CB, MGK.I(4567));
+				folder = new SymbianAlbum(MGK.I(4594), text, QJH.NamedCache);
 				Add(folder);
 				folder.YQ();
 			}
@@ -74,11 +83,11 @@ internal class EGK : ZALRELIN.Device.DataItemList<GGK, SNH>, UNH, ICollection, I
 		return UD(I);
 	}
 
-	public GGK UD(string I)
+	public SymbianAlbum UD(string I)
 	{
 		foreach (SNH item in (IEnumerable<SNH>)this)
 		{
-			GGK folder = NJK.I(item);
+			SymbianAlbum folder = SymbianAlbumCast.From(item);
 			// Paths compare ignoring case, and the first match wins.
 			if (string.Compare(folder.NC, I, ignoreCase: true) == 0)
 			{

@@ -47,7 +47,7 @@ namespace A
         {
             foreach (QLH item in this)
             {
-                VDK group = BIK.I(item);
+                VDK group = VDKCast.From(item);
                 if (string.Compare(group.GE, name, true) == 0)
                 {
                     return group;
@@ -67,7 +67,7 @@ namespace A
         {
             foreach (QLH item in this)
             {
-                VDK group = BIK.I(item);
+                VDK group = VDKCast.From(item);
                 if (group.WC == id)
                 {
                     return group;

@@ -94,7 +94,7 @@ namespace A {
 			this.ListClear();
 			{
 				try {
-					EEK eek = new EEK(this.owner.GZ, SOH.I);
+					EEK eek = new EEK(this.owner.Owner, SOH.I);
 					((CEK)eek).AB = new ZDK(task.LC);
 					// Two reads run before the one whose list is used: SOH.I first, then a switch
 					// to SOH.Z. Only the list from the last read is added. Progress reaches 50
@@ -134,7 +134,7 @@ namespace A {
 			this.ListClear();
 			{
 				try {
-					EEK eek = new EEK(this.owner.GZ, SOH.I);
+					EEK eek = new EEK(this.owner.Owner, SOH.I);
 					((CEK)eek).AB = new ZDK(task.LC);
 					eek.AB(0, 25);
 					eek.AB(SOH.Z);

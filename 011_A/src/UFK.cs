@@ -21,7 +21,7 @@ internal class UFK : VVD<UFK.TFK>, ROH, GEK, QOH, XVD, ANH, YJK
 	internal UFK(ZAK record, GBK details)
 	{
 		ReadAddresses(record.aq, (int)record.ap);
-		MMSData = OHK.I(record.AB);
+		MMSData = ByteArrayFactory.Create(record.AB);
 		// Marshal.Copy needs the buffer from OHK.I to hold at least record.AB bytes, and copies
 		// exactly that many from record.at.
 		Marshal.Copy(record.at, MMSData, 0, record.AB);
@@ -53,7 +53,7 @@ internal class UFK : VVD<UFK.TFK>, ROH, GEK, QOH, XVD, ANH, YJK
 		VN = SOH.Mms;
 		CS = details.Z;
 		EZ = details.AB;
-		FZ = OHK.I(details.BB);
+		FZ = ByteArrayFactory.Create(details.BB);
 		Marshal.Copy(details.bn, FZ, 0, details.BB);
 	}
 
@@ -62,7 +62,7 @@ internal class UFK : VVD<UFK.TFK>, ROH, GEK, QOH, XVD, ANH, YJK
 		ReadAddresses(record.am, (int)record.al);
 		// The body is read only when record.AB is positive, PAK.I gives 1 and the pointer check
 		// passes; otherwise UN stays unset.
-		if (record.AB > 0 && PAK.I(record.Z) == 1 && FHK.I(record.ak, IntPtr.Zero))
+		if (record.AB > 0 && PAK.I(record.Z) == 1 && PointerInequality.AreDifferent(record.ak, IntPtr.Zero))
 		{
 			// PtrToStringUni counts two-byte characters, so record.AB is halved: a value of 10
 			// reads 5 characters.
@@ -97,7 +97,7 @@ internal class UFK : VVD<UFK.TFK>, ROH, GEK, QOH, XVD, ANH, YJK
 		VN = SOH.Sms;
 		CS = details.Z;
 		EZ = details.AB;
-		FZ = OHK.I(details.BB);
+		FZ = ByteArrayFactory.Create(details.BB);
 		Marshal.Copy(details.bn, FZ, 0, details.BB);
 	}
 
@@ -127,10 +127,10 @@ internal class UFK : VVD<UFK.TFK>, ROH, GEK, QOH, XVD, ANH, YJK
 	/// </summary>
 	private unsafe void ReadAddresses(IntPtr list, int count)
 	{
-		if (FHK.I(list, IntPtr.Zero))
+		if (PointerInequality.AreDifferent(list, IntPtr.Zero))
 		{
 			StringBuilder stringBuilder = new StringBuilder();
-			RAK* ptr = (RAK*)BHK.I(list);
+			RAK* ptr = (RAK*)PointerToVoid.Convert(list);
 			for (int i = 0; i < count; i++)
 			{
 				stringBuilder.Append(Marshal.PtrToStringAuto((*ptr).r));
@@ -172,6 +172,20 @@ internal class UFK : VVD<UFK.TFK>, ROH, GEK, QOH, XVD, ANH, YJK
 		return rLK;
 	}
 
+	/// <summary>
+	/// Saves the message to the phone as GZ does; the item callback hears of it when it has ended.
+	/// </summary>
+	public MMK LB(DKK callback, object state)
+	{
+		RLK rLK = new RLK(new DLK(Pull), null, null, state);
+		if (callback != null)
+		{
+			rLK.AF += (sender, e) => callback(this, new EKK(state, this, e.IB, 100, rLK.CB, FKK.I));
+		}
+		rLK.FB();
+		return rLK;
+	}
+
 	private bool Pull(RLK task, object state)
 	{
 		task.LC(0);
@@ -181,7 +195,7 @@ internal class UFK : VVD<UFK.TFK>, ROH, GEK, QOH, XVD, ANH, YJK
 		using (CEK query = new CEK(folder.Owner.GZ.AC.ZD.GU, 4))
 		{
 			query.DB(0, 20);
-			entries = query.AB;
+			entries = query.Folders;
 		}
 		using (List<FEK>.Enumerator enumerator = entries.GetEnumerator())
 		{
@@ -190,7 +204,7 @@ internal class UFK : VVD<UFK.TFK>, ROH, GEK, QOH, XVD, ANH, YJK
 				FEK current = enumerator.Current;
 				// The first entry whose Name matches MGK.I(4613) supplies CS; with no match CS
 				// keeps its earlier value.
-				if (EHK.I(current.Name, MGK.I(4613)))
+				if (StringEquality.AreEqual(current.Name, MGK.I(4613)))
 				{
 					CS = current.Id;
 					break;

@@ -18,7 +18,7 @@ namespace A
         /// </summary>
         public virtual object HF()
         {
-            WDK copy = DIK.I(this.MemberwiseClone());
+            WDK copy = WDKCast.From(this.MemberwiseClone());
             return copy;
         }
         public string GE

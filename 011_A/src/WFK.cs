@@ -30,7 +30,7 @@ internal partial class WFK : VVD<WFK.VFK>, OOH, XVD, ANH, YJK
 		messages = new SFK(this);
 		AQ.I = id;
 		// The single-name constructor stores a one-element array, so SN returns that name.
-		string[] names = GHK.I(1);
+		string[] names = StringArrayFactory.Create(1);
 		names[0] = name;
 		AQ.lk = names;
 	}
@@ -42,7 +42,7 @@ internal partial class WFK : VVD<WFK.VFK>, OOH, XVD, ANH, YJK
 		if (!string.IsNullOrEmpty(recipients) && !string.IsNullOrEmpty(body))
 		{
 			UFK uFK = IT.JB(messageType, recipients, body);
-			operation = uFK.GZ(callback, EIK.I);
+			operation = uFK.GZ(callback, SyncLock.Root);
 			return uFK;
 		}
 		operation = null;
@@ -71,11 +71,11 @@ internal partial class WFK : VVD<WFK.VFK>, OOH, XVD, ANH, YJK
 		{
 			// LoadAddresses runs whenever the cached list is null or empty, so a folder with no
 			// addresses retries on every read.
-			if (AQ.ll == null || KJK.I(AQ.ll) == 0)
+			if (AQ.ll == null || VOHArrayLength.Of(AQ.ll) == 0)
 			{
 				LoadAddresses();
 			}
-			if (AQ.ll != null && KJK.I(AQ.ll) > 0)
+			if (AQ.ll != null && VOHArrayLength.Of(AQ.ll) > 0)
 			{
 				return AQ.ll[0].Z;
 			}
@@ -87,7 +87,7 @@ internal partial class WFK : VVD<WFK.VFK>, OOH, XVD, ANH, YJK
 	{
 		get
 		{
-			if (AQ.ll == null || KJK.I(AQ.ll) == 0)
+			if (AQ.ll == null || VOHArrayLength.Of(AQ.ll) == 0)
 			{
 				LoadAddresses();
 			}
@@ -121,7 +121,7 @@ internal partial class WFK : VVD<WFK.VFK>, OOH, XVD, ANH, YJK
 	{
 		get
 		{
-			if (RGK.I(AQ.lk) > 0)
+			if (StringArrayLength.Of(AQ.lk) > 0)
 			{
 				return AQ.lk[0];
 			}

@@ -48,7 +48,7 @@ namespace A
             DEK current = this.session;
             if (current != null)
             {
-                this.session = FIK.I;
+                this.session = DeviceHolder.Current;
                 current.Dispose();
             }
         }
@@ -145,7 +145,7 @@ namespace A
                 }
                 else
                 {
-                    this.DN(null, EIK.I);
+                    this.DN(null, SyncLock.Root);
                 }
                 return this.session.BB();
             }
@@ -166,7 +166,7 @@ namespace A
         }
         public MMK DN()
         {
-            return this.DN(null, EIK.I);
+            return this.DN(null, SyncLock.Root);
         }
         /// <summary>
         /// Without a session this completes with success and leaves the sync state alone. With one,

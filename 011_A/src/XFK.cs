@@ -26,7 +26,7 @@ internal class XFK : JOH
 		if (!string.IsNullOrEmpty(recipients) && !string.IsNullOrEmpty(body))
 		{
 			UFK uFK = rootFolder.IT.JB(messageType, recipients, body);
-			operation = uFK.GZ(callback, EIK.I);
+			operation = uFK.GZ(callback, SyncLock.Root);
 			return uFK;
 		}
 		operation = null;
@@ -67,7 +67,7 @@ internal class XFK : JOH
 			int num = 0;
 			foreach (OOH item in (IEnumerable<OOH>)folders)
 			{
-				WFK folder = IJK.I(item);
+				WFK folder = WFKCast.From(item);
 				num += folder.IT.Count;
 			}
 			return num;

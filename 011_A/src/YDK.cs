@@ -49,7 +49,7 @@ namespace A
         {
             foreach (FLH item in this)
             {
-                ODK contact = HIK.I(item);
+                ODK contact = ODKCast.From(item);
                 foreach (XLH field in contact.BG)
                 {
                     if (string.Compare(field.SG, value, true) == 0)
@@ -71,7 +71,7 @@ namespace A
         {
             foreach (FLH item in this)
             {
-                ODK contact = HIK.I(item);
+                ODK contact = ODKCast.From(item);
                 if (contact.WC == id)
                 {
                     return contact;
@@ -137,13 +137,13 @@ namespace A
                 // WT is called on every contact before the save batch collects the changes.
                 foreach (FLH item in this)
                 {
-                    HIK.I(item).WT();
+                    ODKCast.From(item).WT();
                 }
-                MMK saveTask = this.LB(null, EIK.I);
+                MMK saveTask = this.LB(null, SyncLock.Root);
                 saveTask.FE();
                 // The list is cleared only after FE has been called on the save task.
                 base.ListClear();
-                this.device.DN(null, EIK.I);
+                this.device.DN(null, SyncLock.Root);
             }
             catch (Exception ex)
             {
@@ -187,7 +187,7 @@ namespace A
             catch (Exception ex)
             {
                 this.syncState = RJK.None;
-                System.Diagnostics.Trace.WriteLine(SGK.I(MGK.I(2382), ex.Message));
+                System.Diagnostics.Trace.WriteLine(TwoStringConcat.Join(MGK.I(2382), ex.Message));
             }
             return this.syncState == RJK.Recieved;
         }
@@ -204,10 +204,10 @@ namespace A
             this.syncState = RJK.WaitingFromServer;
             GNK batch = new GNK(new BKK(this.OnSaveCompleted), callback, options, state);
             ODK[] changes = this.GetChanges();
-            for (int i = 0; i < GIK.I(changes); i++)
+            for (int i = 0; i < (int)ODKArrayLength.Of(changes); i++)
             {
                 ODK contact = changes[i];
-                RLK saveTask = contact.GZ(options, EIK.I);
+                RLK saveTask = contact.GZ(options, SyncLock.Root);
                 batch.UF(saveTask);
             }
             batch.FB();

@@ -18,7 +18,7 @@ internal class YFK : BPH, QJK
 	internal YFK(JEK I)
 	{
 		device = I;
-		storage = SIK.I(I.MC);
+		storage = UEKCast.From(I.MC);
 		poCounter = new ZFK();
 		qoCounter = new ZFK();
 		roCounter = new ZFK();
@@ -82,7 +82,7 @@ internal class YFK : BPH, QJK
 		IntPtr intPtr = storage.VB();
 		try
 		{
-			if (FHK.I(intPtr, IntPtr.Zero))
+			if (PointerInequality.AreDifferent(intPtr, IntPtr.Zero))
 			{
 				CountFiles(I, intPtr);
 				syncState = RJK.Completed;

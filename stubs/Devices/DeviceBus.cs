@@ -64,17 +64,25 @@ namespace Devices
 		public static bool Shell(string serial, string command, out string output)
 		{
 			output = null;
+			string phone = Find(serial);
+			if (phone == null)
+				return false;
+			File.AppendAllText(Path.Combine(phone, "shell.log"), command + Environment.NewLine);
+			output = string.Empty;
+			return true;
+		}
+
+		/// <summary>The folder of the phone on the bus with this serial, or null.</summary>
+		public static string Find(string serial)
+		{
 			string folder = Environment.GetEnvironmentVariable(FolderVariable);
 			if (string.IsNullOrEmpty(folder) || !Directory.Exists(folder))
-				return false;
+				return null;
 			foreach (string phone in Directory.GetDirectories(folder)) {
-				if (File.Exists(Path.Combine(phone, BusDevice.InfoFile)) && BusDevice.Read(phone)["serial"] == serial) {
-					File.AppendAllText(Path.Combine(phone, "shell.log"), command + Environment.NewLine);
-					output = string.Empty;
-					return true;
-				}
+				if (File.Exists(Path.Combine(phone, BusDevice.InfoFile)) && BusDevice.Read(phone)["serial"] == serial)
+					return phone;
 			}
-			return false;
+			return null;
 		}
 
 		void Look()

@@ -6,7 +6,8 @@ namespace A
 	/// <summary>
 	/// Media types of files: AB gives the file extension, without its dot, of a content type (XIH.DD,
 	/// such as "audio/mpeg"), or an empty string for a type it does not know. 009_A's DUI names a
-	/// track without an extension by it.
+	/// track without an extension by it. IsAudio tells whether an extension is an audio type's
+	/// (011_A counts music files by it).
 	/// </summary>
 	public static class RUK
 	{
@@ -46,6 +47,18 @@ namespace A
 			string type = (parameters < 0 ? contentType : contentType.Substring(0, parameters)).Trim();
 			string extension;
 			return extensions.TryGetValue(type, out extension) ? extension : string.Empty;
+		}
+
+		public static bool IsAudio(string extension)
+		{
+			foreach (KeyValuePair<string, string> type in extensions)
+			{
+				if (type.Key.StartsWith("audio/", StringComparison.OrdinalIgnoreCase) && string.Equals(type.Value, extension, StringComparison.OrdinalIgnoreCase))
+				{
+					return true;
+				}
+			}
+			return false;
 		}
 	}
 }

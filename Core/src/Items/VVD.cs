@@ -6,13 +6,15 @@ namespace A
 	/// A data item over a record (006_A's twin: DataItemBase). A new item is added; YQ accepts it
 	/// (a deleted one leaves: detached) and keeps a copy of its record; XT marks an unchanged item
 	/// modified; WT deletes it (a never accepted one leaves at once); VT rejects: the record goes back
-	/// to the copy and the item to unchanged, or leaves if it was new.
+	/// to the copy and the item to unchanged, or leaves if it was new. RT opens an edit and TT ends
+	/// it: an unchanged item is then modified.
 	/// </summary>
 	public abstract class VVD<T> : XVD where T : class, ICloneable, new()
 	{
 		private T data;
 		private T accepted;
 		private YVD state = YVD.Added;
+		private bool editing;
 
 		protected VVD()
 		{
@@ -76,6 +78,20 @@ namespace A
 				this.data = (T)this.accepted.Clone();
 			}
 			this.state = YVD.Unchanged;
+		}
+
+		public void RT()
+		{
+			this.editing = true;
+		}
+
+		public void TT()
+		{
+			if (this.editing)
+			{
+				this.editing = false;
+				this.XT();
+			}
 		}
 	}
 }

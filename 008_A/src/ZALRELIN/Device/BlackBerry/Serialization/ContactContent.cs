@@ -25,7 +25,7 @@ namespace ZALRELIN.Device.BlackBerry.Serialization
     /// <summary>
     /// Root element for contacts.
     /// </summary>
-    internal class ContactContent
+    public class ContactContent
     {
         public ContactRecord[] Contacts;
     }
@@ -33,7 +33,7 @@ namespace ZALRELIN.Device.BlackBerry.Serialization
     /// One contact. XmlSerializer writes each public field as an element of the same name, so
     /// renaming a field changes the stored XML.
     /// </summary>
-    internal class ContactRecord : WVD
+    public class ContactRecord : WVD
     {
         public int Id;
         public string AccountName;
@@ -82,24 +82,24 @@ namespace ZALRELIN.Device.BlackBerry.Serialization
         /// Base of the per-property records. Every property carries an Id, and the derived types
         /// add fields on top of it.
         /// </summary>
-        internal class PropertyRecord : WVD
+        public class PropertyRecord : WVD
         {
             public int Id;
         }
-        internal class GroupPropertyRecord : PropertyRecord
+        public class GroupPropertyRecord : PropertyRecord
         {
             public int GroupId;
         }
-        internal class StringPropertyRecord : PropertyRecord
+        public class StringPropertyRecord : PropertyRecord
         {
             public string Value;
         }
 
-        internal class NamedPropertyRecord : PropertyRecord
+        public class NamedPropertyRecord : PropertyRecord
         {
             public string Name;
         }
-        internal class NormalPropertyRecord : NamedPropertyRecord
+        public class NormalPropertyRecord : NamedPropertyRecord
         {
             public string LabelName;
             public string Value;
@@ -108,11 +108,11 @@ namespace ZALRELIN.Device.BlackBerry.Serialization
             /// </summary>
             public int Primary;
         }
-        internal class IMAddressPropertyRecord : NormalPropertyRecord
+        public class IMAddressPropertyRecord : NormalPropertyRecord
         {
             public string ServiceProvider;
         }
-        internal class AddressPropertyRecord : NormalPropertyRecord
+        public class AddressPropertyRecord : NormalPropertyRecord
         {
             public string Country;
             public string Province;
@@ -123,7 +123,7 @@ namespace ZALRELIN.Device.BlackBerry.Serialization
             public string POBox;
             public string ExtendedData;
         }
-        internal class OrganizationPropertyRecord : NormalPropertyRecord
+        public class OrganizationPropertyRecord : NormalPropertyRecord
         {
             public string Company;
             public string Department;
@@ -136,7 +136,7 @@ namespace ZALRELIN.Device.BlackBerry.Serialization
         /// <summary>
         /// Derives from NamedPropertyRecord, so it has a Name but no LabelName or Primary.
         /// </summary>
-        internal class DatePropertyRecord : NamedPropertyRecord
+        public class DatePropertyRecord : NamedPropertyRecord
         {
             public DateTime Value;
         }

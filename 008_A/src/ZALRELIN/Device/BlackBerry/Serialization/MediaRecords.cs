@@ -7,7 +7,7 @@ namespace ZALRELIN.Device.BlackBerry.Serialization
     /// <summary>
     /// 音频视频文件记录
     /// </summary>
-    internal class BaseMediaRecord : WVD
+    public class BaseMediaRecord : WVD
     {
         /// <summary>
         /// Attributes below is marked XmlIgnore, so it is neither written nor read back and must be
@@ -32,7 +32,7 @@ namespace ZALRELIN.Device.BlackBerry.Serialization
     /// <summary>
     /// 文件句柄
     /// </summary>
-    internal class FileMediaRecord : BaseMediaRecord
+    public class FileMediaRecord : BaseMediaRecord
     {
         public string FileName;
         public string Extension;

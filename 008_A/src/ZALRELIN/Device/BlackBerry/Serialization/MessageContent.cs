@@ -3,7 +3,7 @@ namespace ZALRELIN.Device.BlackBerry.Serialization
     using System;
     using A;
 
-    internal class MessageContent
+    public class MessageContent
     {
         public MsgThreadRecord[] Threads;
     }
@@ -11,7 +11,7 @@ namespace ZALRELIN.Device.BlackBerry.Serialization
     /// Conversation record. MessageCount and UnReadCount are stored values, not computed from Items
     /// here.
     /// </summary>
-    internal class MsgThreadRecord : WVD
+    public class MsgThreadRecord : WVD
     {
         public int Id;
         public int MessageCount;
@@ -26,7 +26,7 @@ namespace ZALRELIN.Device.BlackBerry.Serialization
         /// </summary>
         public MsgItemRecord[] Items;
     }
-    internal class MsgItemRecord : WVD
+    public class MsgItemRecord : WVD
     {
         public int Id;
         public string Content;
@@ -47,7 +47,7 @@ namespace ZALRELIN.Device.BlackBerry.Serialization
     /// Extends FileMediaRecord, so an attachment also carries file name, path, MIME type and
     /// thumbnail.
     /// </summary>
-    internal class SmsAttachmentRecord : FileMediaRecord
+    public class SmsAttachmentRecord : FileMediaRecord
     {
         public long Id;
         public string Type;
