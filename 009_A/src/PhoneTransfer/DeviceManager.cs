@@ -22,6 +22,7 @@ namespace PhoneTransfer
 		{
 			{ UFE.BackedUp, JWB.Open },
 			{ UFE.WinPhone, phone => new WinphoneBackupDevice.ABL().I(phone.GU) },
+			{ UFE.Symbian, phone => new JEK(phone) },
 		};
 
 		private static readonly DeviceManager instance = new DeviceManager();
