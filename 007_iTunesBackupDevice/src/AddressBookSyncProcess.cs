@@ -8,6 +8,10 @@ using WUL.Localization;
 
 namespace iTunesBackupDevice
 {
+    using AccountKind = A.SLH;
+    using AWM = A.AWM;
+    using ListStatus = A.RJK;
+
     /// <summary>
     /// Reads the address book of an iOS backup into the device lists
     /// </summary>

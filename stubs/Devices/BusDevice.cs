@@ -29,7 +29,7 @@ namespace Devices
 			}
 		}
 
-		internal static BusDevice Read(string path)
+		public static BusDevice Read(string path)
 		{
 			var values = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
 			foreach (string line in File.ReadAllLines(System.IO.Path.Combine(path, InfoFile))) {

@@ -16,9 +16,13 @@ namespace PhoneTransfer
 	{
 		/// <summary>
 		/// Each plug-in's entry: it makes the device of its platform from the phone's descriptor
-		/// (WinPhone: 002_A's ABL.I with the phone's id). No plug-in is in the build yet.
+		/// (WinPhone: 002_A's ABL.I with the phone's id). An entry gives null for a phone it makes no
+		/// device of.
 		/// </summary>
-		internal static readonly Dictionary<UFE, Func<DGE, LMH>> Entries = new Dictionary<UFE, Func<DGE, LMH>>();
+		internal static readonly Dictionary<UFE, Func<DGE, LMH>> Entries = new Dictionary<UFE, Func<DGE, LMH>>
+		{
+			{ UFE.BackedUp, iTunesBackupDevice.BackupDevice.Open },
+		};
 
 		private static readonly DeviceManager instance = new DeviceManager();
 
