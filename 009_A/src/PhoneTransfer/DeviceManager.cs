@@ -16,11 +16,12 @@ namespace PhoneTransfer
 	{
 		/// <summary>
 		/// Each plug-in's entry: it makes the device of its platform from the phone's descriptor
-		/// (WinPhone: 002_A's ABL.I with the phone's id, its serial).
+		/// (WinPhone: 002_A's ABL.I with the phone's id, its serial). An entry gives null for a phone it
+		/// makes no device of; a backup folder is 012_A's when it holds its tar, else 007's.
 		/// </summary>
 		internal static readonly Dictionary<UFE, Func<DGE, LMH>> Entries = new Dictionary<UFE, Func<DGE, LMH>>
 		{
-			{ UFE.BackedUp, JWB.Open },
+			{ UFE.BackedUp, phone => JWB.Open(phone) ?? iTunesBackupDevice.BackupDevice.Open(phone) },
 			{ UFE.WinPhone, phone => new WinphoneBackupDevice.ABL().I(phone.GU) },
 			{ UFE.Symbian, phone => new JEK(phone) },
 		};
