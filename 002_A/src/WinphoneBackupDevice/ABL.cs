@@ -44,7 +44,8 @@ namespace WinphoneBackupDevice
 
     public class ABL
     {
-        static string serverUrl = "http://update.example";
+        /// <summary>The server's address: the setting PHONETRANSFER_DEVICE_PACKAGES, read once.</summary>
+        static string serverUrl = Environment.GetEnvironmentVariable("PHONETRANSFER_DEVICE_PACKAGES") ?? "http://update.example";
 
         static string UID = "WPDT.Net-plugin-1.0.0.0";
 
