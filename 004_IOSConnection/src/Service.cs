@@ -33,6 +33,17 @@ namespace IOSConnection
 
         private string amwsServiceName;
 
+        /// <summary>
+        /// The connection object of the phone the host hands in: its mode comes from the USB node,
+        /// its device handle from the driver library, whose connection changes it follows.
+        /// </summary>
+        public Service(MobileConnectionData connectionData) : base(connectionData)
+        {
+            this.GetAMDConnectionData(connectionData);
+            this.mobileDevice = new MobileDevice(connectionData.WC);
+            this.mobileDevice.ConnectionChanged += this.OnConnectionChanged;
+        }
+
         protected override void Dispose(bool disposing)
         {
             if (disposing)

@@ -17,7 +17,13 @@ namespace IOSConnection
                 byte[] nameBytes = Convert.FromBase64String(resourceName);
                 resourceName = Encoding.UTF8.GetString(nameBytes, 0, nameBytes.Length);
                 Stream stream = Assembly.GetExecutingAssembly().GetManifestResourceStream(resourceName);
-                data = ResourceDecoder.Decode(97L, stream);
+                // The resource is not shipped: without it data stays null and Get gives the marker.
+                if (stream == null)
+                {
+                    return;
+                }
+                // The decoder of this table is 005_A's QNC, the same routine.
+                data = A.QNC.ReadResource(97L, stream);
             }
         }
 
@@ -28,6 +34,10 @@ namespace IOSConnection
         /// </summary>
         internal static string Get(int offset)
         {
+            if (data == null)
+            {
+                return "#" + offset;
+            }
             int length = 0;
             if ((data[offset] & 128) == 0)
             {

@@ -14,6 +14,13 @@ namespace A
 		Authorized = 4,
 		Occupied = 5,
 		GuideRequired = 6,
+		Pairing = 7,
+		PairingRefused = 8,
+		PasscodeLocked = 9,
+		ReconnectFailed = 10,
+		TrustRequired = 11,
+		UnsupportedMode = 12,
+		DriverRestartBlocked = 13,
 
 		HZ = Connected,
 		CK = Connected,
