@@ -17,6 +17,19 @@ namespace A {
         private IDG queue;
 
         /// <summary>
+        /// The storage of the device, refreshed on the queue given. Until a refresh has read the
+        /// device, its system, media and other storage hold nothing.
+        /// </summary>
+        public BDG(LYF connection, IDG queue)
+        {
+            this.connection = connection;
+            this.queue = queue;
+            this.systemStorage = new CDG(0L, 0L, 0L, string.Empty, CJH.I, GPH.AB);
+            this.mediaStorage = new CDG(0L, 0L, 0L, string.Empty, CJH.AB, GPH.AB);
+            this.otherStorage = new CDG(0L, 0L, 0L, string.Empty, CJH.Other, GPH.AB);
+        }
+
+        /// <summary>
         /// Sets args.I to true whenever the connection's ED is anything other than ZYD.HZ; it never
         /// sets it back to false.
         /// </summary>

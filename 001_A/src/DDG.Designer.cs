@@ -7,7 +7,7 @@ namespace A {
 
         static DDG()
         {
-            I = LRC.Z.Z.BB;
+            I = LRC.Z;
             if (!Directory.Exists(I))
             {
                 Directory.CreateDirectory(I);

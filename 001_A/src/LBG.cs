@@ -259,7 +259,7 @@ namespace A
             QBG[] changes = this.items.GetChanges();
             foreach (QBG item in changes)
             {
-                task.UF(item.GZ(options, state));
+                task.UF(item.CreateSaveTask(options, state));
             }
             return task;
         }
@@ -533,6 +533,16 @@ namespace A
             return true;
         }
 
+        /// <summary>
+        /// Ends a batch that AN opened without a save of its own: the database's group is closed, which
+        /// writes what was changed in it (the database keeps no other way to end it).
+        /// </summary>
+        public void BN()
+        {
+            CloseTask task = new CloseTask(this, KFG.I, BFG.I);
+            this.ot.BB(task);
+        }
+
         private class OpenTask : TWF
         {
             private LBG owner;
@@ -592,9 +602,9 @@ namespace A
             {
                 LYF device = this.owner.oq;
                 // With no entries nothing is scanned, but NC still runs at the end.
-                if (device.AC.ZD.XU.EC.Length > 0)
+                if (device.NC.XU.EC.Length > 0)
                 {
-                    string root = device.AC.ZD.XU.EC[0].RootDirectory.Name;
+                    string root = device.NC.XU.EC[0].RootDirectory.Name;
                     // The folder name is a fixed string combined with the entry's root directory
                     // name.
                     string path = Path.Combine(root, WDG.I(9983));
@@ -709,7 +719,7 @@ namespace A
                 base.RC = AKK.I;
                 // When database.BB is true, the items stay as they are and SyncState becomes
                 // RJK.GB without any records being read.
-                if (database.BB)
+                if (database.HasPendingCommits)
                 {
                     this.owner.syncState = RJK.GB;
                     base.NC();
@@ -734,7 +744,7 @@ namespace A
                 }
                 try
                 {
-                    object syncRoot = this.owner.items.SyncRoot;
+                    object syncRoot = ((System.Collections.ICollection) this.owner.items).SyncRoot;
                     // Holding SyncRoot for the whole rebuild keeps code that also locks it from
                     // seeing the list between the clear and the refill.
                     lock (syncRoot)

@@ -15,6 +15,17 @@ namespace PureMP
         MusicVideo = 0x20,
         TVShow = 0x40,
         ITunesU = 0x200000,
-        ITunesUVideo = 0x200002
+        ITunesUVideo = 0x200002,
+
+        // The library's names (ZXF: the kind VXF gives a track from its category and class).
+        Z = Audio,
+        AB = Video,
+        BB = Podcast,
+        CB = VideoPodcast,
+        DB = Audiobook,
+        EB = MusicVideo,
+        FB = TVShow,
+        GB = ITunesU,
+        HB = ITunesUVideo
     }
 }

@@ -29,7 +29,7 @@ namespace A {
             // Reaches the database through owner.GZ, which MCG.RJ assigns when the playlist is
             // added to an MCG.
             long id;
-            ((CBG) this.owner.GZ).GZ.NB(out id, LBG.GZ(category));
+            ((CBG) this.owner.Library).GZ.NB(out id, LBG.GZ(category));
             LCG entry = new LCG(id, path, category, DateTime.Now);
             base.Add(entry);
             return entry;

@@ -7,6 +7,10 @@ using Syromex.DataBase;
 using Syromex.Multimedia;
 using Syromex.Multimedia.MediaInfo;
 using Syromex.Multimedia.MetaTags;
+using Logger = A.OUK;
+using LogLevel = A.NUK;
+using IMediaInfo = Syromex.Multimedia.MediaInfo.IMediaInfo;
+using Utility = Syromex.Multimedia.MediaInfo.Utility;
 
 namespace A
 {
@@ -39,7 +43,7 @@ namespace A
 
             // The service is consulted only when tags are missing or describe video, so tagged
             // audio is handled from tags alone.
-            if (metaFile == null || ((metaFile.Properties.MediaTypes & TagLib.Properties.MediaTypes.Video) == TagLib.Properties.MediaTypes.Video))
+            if (metaFile == null || ((metaFile.Properties.MediaTypes & TagLib.MediaTypes.Video) == TagLib.MediaTypes.Video))
             {
                 IRemoteMediaInfo remoteInfo = null;
                 try
@@ -121,7 +125,7 @@ namespace A
             {
                 if (metaFile.Tag.Pictures.Length > 0)
                 {
-                    IPicture picture = metaFile.Tag.Pictures[0];
+                    TagLib.IPicture picture = metaFile.Tag.Pictures[0];
                     byte[] data = picture.Data.Data;
                     if (data != null && data.Length > 0)
                     {
@@ -370,7 +374,7 @@ namespace A
                         }
                     }
 
-                    ((AZF)item).GZ = metaFile.Tag.Comment;
+                    item.Comment = metaFile.Tag.Comment;
                     item.CW = 0;
                     item.NW = metaFile.Tag.FirstComposer;
                     item.JZ = metaFile.Tag.FirstComposerSort;
@@ -414,12 +418,12 @@ namespace A
                     // AD is rebuilt from the tag's media types: YYF.I, plus the AB bit for video
                     // and the Z bit for audio.
                     item.AD = YYF.I;
-                    if ((metaFile.Properties.MediaTypes & TagLib.Properties.MediaTypes.Video) == TagLib.Properties.MediaTypes.Video)
+                    if ((metaFile.Properties.MediaTypes & TagLib.MediaTypes.Video) == TagLib.MediaTypes.Video)
                     {
                         item.AD |= YYF.AB;
                     }
 
-                    if ((metaFile.Properties.MediaTypes & TagLib.Properties.MediaTypes.Audio) == TagLib.Properties.MediaTypes.Audio)
+                    if ((metaFile.Properties.MediaTypes & TagLib.MediaTypes.Audio) == TagLib.MediaTypes.Audio)
                     {
                         item.AD |= YYF.Z;
                     }
@@ -497,7 +501,7 @@ namespace A
 
                 // Runs last because it needs the final AD. Invalid combinations throw into the
                 // catch below.
-                item.GZ = VXF.GetMediaKind(category, item.AD);
+                item.MediaType = (int)VXF.GetMediaKind(category, item.AD);
             }
             catch (Exception ex)
             {

@@ -461,7 +461,7 @@ namespace A {
                         {
                             if (!database.KB(this.item.WC, this))
                             {
-                                base.UF = WDG.I(69184);
+                                base.ErrorMessage = WDG.I(69184);
                                 base.UF = AKK.GZ;
                             }
                         }
@@ -473,7 +473,7 @@ namespace A {
                         {
                             if (!database.JB(this.item.AQ.EB(this.item.BU), this))
                             {
-                                base.UF = WDG.I(69184);
+                                base.ErrorMessage = WDG.I(69184);
                                 base.UF = AKK.GZ;
                             }
                             break;
@@ -513,7 +513,7 @@ namespace A {
                 // it.
                 if (this.callback != null)
                 {
-                    this.callback(this, new EKK(base.AsyncState, this, base.UF, 0, base.UF, this.result));
+                    this.callback(this, new EKK(base.AsyncState, this, base.UF, 0, base.ErrorMessage, this.result));
                 }
                 base.SC(e);
             }

@@ -40,6 +40,23 @@ namespace IOSConnection
 			return result;
 		}
 
+		/// <summary>
+		/// The values of a domain of the device (its device.ini lines "domain/key=value"; the lines
+		/// without a domain for none): null when it is not there.
+		/// </summary>
+		public PropertyDictionary GetValues(string domain)
+		{
+			if (!phone.IsPresent)
+				return null;
+			var values = new PropertyDictionary();
+			string prefix = string.IsNullOrEmpty(domain) ? null : domain + "/";
+			foreach (System.Collections.Generic.KeyValuePair<string, string> line in phone.Values) {
+				if (prefix == null ? line.Key.IndexOf('/') < 0 : line.Key.StartsWith(prefix, StringComparison.Ordinal))
+					values.Add(prefix == null ? line.Key : line.Key.Substring(prefix.Length), line.Value);
+			}
+			return values;
+		}
+
 		/// <summary>Puts the device into recovery mode.</summary>
 		public ErrorCode EnterRecovery()
 		{

@@ -42,6 +42,21 @@ namespace IOSConnection
 			}
 		}
 
+		/// <summary>All the values of the phone's device.ini (none when it is gone).</summary>
+		internal IEnumerable<KeyValuePair<string, string>> Values {
+			get {
+				var values = new List<KeyValuePair<string, string>>();
+				if (!IsPresent)
+					return values;
+				foreach (string line in File.ReadAllLines(System.IO.Path.Combine(path, BusDevice.InfoFile))) {
+					int equals = line.IndexOf('=');
+					if (equals > 0)
+						values.Add(new KeyValuePair<string, string>(line.Substring(0, equals).Trim(), line.Substring(equals + 1).Trim()));
+				}
+				return values;
+			}
+		}
+
 		internal bool Is(string key, string value)
 		{
 			return string.Equals(this[key], value, StringComparison.OrdinalIgnoreCase);

@@ -85,6 +85,10 @@ namespace IOSConnection
 			return entries.TryGetValue(key, out value) ? value : null;
 		}
 
+		public IEnumerable<string> Keys {
+			get { return entries.Keys; }
+		}
+
 		internal IEnumerable<KeyValuePair<string, string>> Entries {
 			get { return entries; }
 		}

@@ -7,6 +7,9 @@ using System.Threading;
 
 using Syromex.Multimedia.MediaInfo;
 using Syromex.Multimedia.MetaTags;
+using A;
+using StringTable = A.WDG;
+using Utility = Syromex.Multimedia.MediaInfo.Utility;
 
 namespace PureMP
 {
@@ -1048,7 +1051,7 @@ namespace PureMP
 
         private static AbstractMetaFile OpenMetaFile(string name, Stream stream)
         {
-            StreamFileAbstraction file = new StreamFileAbstraction(name, stream);
+            Syromex.PhoneCare.VirtualFileAbstraction file = new Syromex.PhoneCare.VirtualFileAbstraction(name, stream);
             try
             {
                 // Unreadable files give null after the error is logged.
@@ -1069,7 +1072,7 @@ namespace PureMP
                 if (metaFile.Tag.Pictures.Length > 0)
                 {
                     // Only the first embedded picture is used.
-                    IPicture picture = metaFile.Tag.Pictures[0];
+                    TagLib.IPicture picture = metaFile.Tag.Pictures[0];
                     byte[] data = picture.Data.Data;
                     if (data != null)
                     {
@@ -1094,7 +1097,7 @@ namespace PureMP
                 }
             }
 
-            IThumbnail thumbnail = null;
+            IThumbnailPhoto thumbnail = null;
             IRemoteMediaInfo mediaInfo = null;
             // The caller's stream position is saved here and restored in finally. Both COM objects
             // are also released there, even if thumbnail extraction throws.
@@ -1102,19 +1105,19 @@ namespace PureMP
             try
             {
                 stream.Position = 0L;
-                mediaInfo = MediaInfoFactory.CreateRemote();
+                mediaInfo = ServiceHelper.Create();
                 // A video frame is only taken when the tag holds no picture: the frame at 3
                 // seconds, requested at 480 x 240. The caller owns the returned bitmap, which is
                 // null when neither source gives one.
                 if (bitmap == null && mediaClass == MediaClass.Video)
                 {
                     double seconds = 3d;
-                    thumbnail = mediaInfo.GetThumbnail(fileName, new MediaStreamAdapter(stream, fileName, false), 480, 240, ThumbnailFormat.Bitmap, ref seconds);
-                    using (Image image = ThumbnailHelper.ToImage(thumbnail))
+                    thumbnail = mediaInfo.GetThumbnail(fileName, new StreamAccess(stream, fileName, false), 480, 240, ThumbnailFormat.Bitmap, ref seconds);
+                    using (Image image = UHM.I(thumbnail))
                     {
                         bitmap = new System.Drawing.Bitmap(image);
                     }
-                    ComHelper.Release(thumbnail);
+                    Utility.C(thumbnail);
                 }
             }
             catch (Exception ex)
@@ -1124,7 +1127,7 @@ namespace PureMP
             finally
             {
                 stream.Position = position;
-                ComHelper.Release(mediaInfo);
+                Utility.C(mediaInfo);
             }
             return bitmap;
         }
@@ -1807,7 +1810,7 @@ namespace PureMP
                 using (Stream stream = source.OpenRead(FileOptions.RandomAccess))
                 {
                     List<string> paths = new List<string>();
-                    if (!MediaTagReader.ReadTrack(track, fileName, stream, kind, deviceContext.RootPath, paths, out thumbnail))
+                    if (!VXF.I(track, fileName, stream, kind, deviceContext.RootPath, paths, out thumbnail))
                     {
                         context.Status = OperationStatus.Failed;
                         context.Complete();

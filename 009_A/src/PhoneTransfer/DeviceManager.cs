@@ -16,9 +16,12 @@ namespace PhoneTransfer
 	{
 		/// <summary>
 		/// Each plug-in's entry: it makes the device of its platform from the phone's descriptor
-		/// (WinPhone: 002_A's ABL.I with the phone's id). No plug-in is in the build yet.
+		/// (WinPhone: 002_A's ABL.I with the phone's id).
 		/// </summary>
-		internal static readonly Dictionary<UFE, Func<DGE, LMH>> Entries = new Dictionary<UFE, Func<DGE, LMH>>();
+		internal static readonly Dictionary<UFE, Func<DGE, LMH>> Entries = new Dictionary<UFE, Func<DGE, LMH>>
+		{
+			{ UFE.iOS, phone => new LYF(phone) },
+		};
 
 		private static readonly DeviceManager instance = new DeviceManager();
 

@@ -27,6 +27,12 @@ namespace A
 			Write(NUK.Info.ToString(), message + Environment.NewLine + exception);
 		}
 
+		/// <summary>An exception the caller goes on after (001_A's tag reader).</summary>
+		public static void I(Exception exception)
+		{
+			Write(NUK.Error.ToString(), exception.ToString());
+		}
+
 		/// <summary>An error, with its exception.</summary>
 		public static void Z(string message, Exception exception)
 		{

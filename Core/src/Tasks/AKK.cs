@@ -4,7 +4,8 @@ namespace A
 	/// How a task ended (CKK.IB). Success is 1: 009_A's CTI compares with (AKK)1. Notify.cs switches
 	/// over Success, Stopped, Failed and Error, so those four differ; Error is the end of a work that
 	/// threw. The parts name the same values differently: I, Complete (008), Done (011), Update
-	/// (002 UAL/XAL), AB (001 SCG/XCG/BDG), D (009 ETI) and Succeeded (006) are Success; C and GZ are Failed; G
+	/// (002 UAL/XAL), AB (001 SCG/XCG/BDG), D (009 ETI), Succeeded (006) and Completed (001's player database, whose OperationStatus it is) are
+	/// Success; Cancelled (the same) is Stopped; C and GZ are Failed; G
 	/// (009 ETI) is Stopped; BB (001 LBG's failed load) is Error.
 	/// D is settled this way: 009 ETI reads D as success; 002 JXK/LXK wrote D for a cancelled run,
 	/// and now write Stopped (the twin in 006_A calls it Cancelled).
@@ -27,6 +28,8 @@ namespace A
 		AB = Success,
 		D = Success,
 		Succeeded = Success,
+		Completed = Success,
+		Cancelled = Stopped,
 		C = Failed,
 		GZ = Failed,
 		G = Stopped,

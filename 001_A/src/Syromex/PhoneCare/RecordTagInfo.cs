@@ -4,6 +4,7 @@ namespace Syromex.PhoneCare
     using System.Collections.Generic;
     using System.Diagnostics;
     using System.IO;
+    using Syromex.Multimedia.MetaTags;
 
     /// <summary>
     /// One track's record on the player. Sort names are kept in the inherited tag table, while ids,

@@ -1,0 +1,20 @@
+namespace A
+{
+    // Types that only the part's static slots (Shared*.cs) name; no file shows a member of them.
+
+    internal class GWD
+    {
+    }
+
+    internal class QZF
+    {
+    }
+
+    internal class TZF
+    {
+    }
+
+    internal class YLM
+    {
+    }
+}
