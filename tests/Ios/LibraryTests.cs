@@ -70,6 +70,20 @@ namespace Tests.Ios
 		}
 
 		[Fact]
+		public void AChangedTrackIsSavedToThePhonesDatabase()
+		{
+			using (var phone = new IosPhone()) {
+				SCG music = Loaded(phone);
+				XCG one = music.KL.Cast<XCG>().First();
+				one.GC = "Won";
+				one.XT();
+				Assert.True(music.LB(null, null).FE(20000));
+				Assert.Contains("Title=Won", File.ReadAllText(Path.Combine(phone.Folder, "#16648")));
+				Assert.Equal(YVD.Unchanged, one.BU);
+			}
+		}
+
+		[Fact]
 		public void APlaylistMadeIsSavedWithItsTrack()
 		{
 			using (var phone = new IosPhone()) {
