@@ -443,7 +443,8 @@ namespace A {
 
             /// <summary>
             /// BU chooses the action. YVD.AB adds the file through OB with source. YVD.DB calls KB
-            /// for a non-zero id and reports FKK.HZ. YVD.HZ writes the record back through JB. A
+            /// for a non-zero id and reports FKK.HZ. YVD.HZ writes the record back through JB and
+            /// reports FKK.GZ. A
             /// failed KB or JB sets a looked-up message and AKK.GZ. Any other state completes at
             /// once with NC.
             /// </summary>
@@ -469,6 +470,7 @@ namespace A {
                         break;
 
                     case YVD.HZ:
+                        this.result = FKK.GZ;
                         if (this.item.WC != 0L)
                         {
                             if (!database.JB(this.item.AQ.EB(this.item.BU), this))
@@ -478,7 +480,6 @@ namespace A {
                             }
                             break;
                         }
-                        this.result = FKK.GZ;
                         break;
 
                     default:

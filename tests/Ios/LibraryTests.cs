@@ -99,6 +99,21 @@ namespace Tests.Ios
 		}
 
 		[Fact]
+		public void TheOtherMediaLibraryLoadsTheTracksOfTheKindsItTakesAndCountsThem()
+		{
+			using (var phone = new IosPhone()) {
+				Assert.True(phone.Connect());
+				LBG media = phone.Device.Media;
+				Assert.True(media.KB(null, null).FE(20000));
+				Assert.Equal(RJK.Completed, media.SyncState);
+				Assert.Equal(3, ((System.Collections.ICollection)media.OI).Count);
+				Assert.True(media.UY(null).FE(20000));
+				Assert.Equal(3, media.GN.Z);
+				Assert.Equal(3000L, media.GN.I);
+			}
+		}
+
+		[Fact]
 		public void TheStorageIsReadFromThePhonesValues()
 		{
 			using (var phone = new IosPhone("#11681/#11835=64000\n#11681/#11794=16000\n#11681/#11722=48000\n#11681/#11757=8000\n")) {
