@@ -443,7 +443,8 @@ namespace A {
 
             /// <summary>
             /// BU chooses the action. YVD.AB adds the file through OB with source. YVD.DB calls KB
-            /// for a non-zero id and reports FKK.HZ. YVD.HZ writes the record back through JB. A
+            /// for a non-zero id and reports FKK.HZ. YVD.HZ writes the record back through JB and
+            /// reports FKK.GZ. A
             /// failed KB or JB sets a looked-up message and AKK.GZ. Any other state completes at
             /// once with NC.
             /// </summary>
@@ -461,7 +462,7 @@ namespace A {
                         {
                             if (!database.KB(this.item.WC, this))
                             {
-                                base.UF = WDG.I(69184);
+                                base.ErrorMessage = WDG.I(69184);
                                 base.UF = AKK.GZ;
                             }
                         }
@@ -469,16 +470,16 @@ namespace A {
                         break;
 
                     case YVD.HZ:
+                        this.result = FKK.GZ;
                         if (this.item.WC != 0L)
                         {
                             if (!database.JB(this.item.AQ.EB(this.item.BU), this))
                             {
-                                base.UF = WDG.I(69184);
+                                base.ErrorMessage = WDG.I(69184);
                                 base.UF = AKK.GZ;
                             }
                             break;
                         }
-                        this.result = FKK.GZ;
                         break;
 
                     default:
@@ -513,7 +514,7 @@ namespace A {
                 // it.
                 if (this.callback != null)
                 {
-                    this.callback(this, new EKK(base.AsyncState, this, base.UF, 0, base.UF, this.result));
+                    this.callback(this, new EKK(base.AsyncState, this, base.UF, 0, base.ErrorMessage, this.result));
                 }
                 base.SC(e);
             }

@@ -24,6 +24,7 @@ namespace PhoneTransfer
 			{ UFE.BackedUp, phone => JWB.Open(phone) ?? iTunesBackupDevice.BackupDevice.Open(phone) },
 			{ UFE.WinPhone, phone => new WinphoneBackupDevice.ABL().I(phone.GU) },
 			{ UFE.Symbian, phone => new JEK(phone) },
+			{ UFE.iOS, phone => new LYF(phone) },
 		};
 
 		private static readonly DeviceManager instance = new DeviceManager();

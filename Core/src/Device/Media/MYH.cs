@@ -1,11 +1,11 @@
 using System.Drawing;
-using ZALRELIN.Device;
+using MediaType = ZALRELIN.Device.MediaType;
 
 namespace A
 {
 	/// <summary>
 	/// The file format a phone takes a kind of media in (IJH.HB): AB(platform) that of its music
-	/// library, AB(screen, type, platform) that of a media type (sound .mp3, video .mp4, picture .jpg;
+	/// library (001_A's, 002_A's), AB(screen, type, platform) that of a media type (sound .mp3, video .mp4, picture .jpg;
 	/// no extension for other kinds). The platform and screen do not change it here.
 	/// </summary>
 	public static class MYH
