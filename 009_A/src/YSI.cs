@@ -614,14 +614,14 @@ namespace A
         /// SecondCategory under ds RSI.AB, SecondStep starts ThirdCategory under RSI.BB, and
         /// ThirdStep starts FinishCategory under RSI.CB on Android or FinalActionCategory under
         /// RSI.EB on iOS. A failed stage is reported but does not stop the chain. The progress
-        /// handler is detached before AsyncTaskA is replaced, because it is attached to the old
-        /// task.
+        /// handler is detached from the finished task, the sender, which may end before AsyncTaskA
+        /// holds it.
         /// </summary>
         private void wipeAsyncTasks_Completed(object sender, CKK e)
         {
             try
             {
-                ((NMK)AsyncTaskA).ZE -= new ProgressChangedEventHandler(asyncTasks_ProgressChanged);
+                ((NMK)sender).ZE -= new ProgressChangedEventHandler(asyncTasks_ProgressChanged);
                 AsyncTaskA = null;
 
                 if (isEsc)
@@ -702,13 +702,13 @@ namespace A
         }
 
         /// <summary>
-        /// This is the last Android stage. A null AsyncTaskA means the task was already released,
-        /// so only a failure is still reported. Success sets EndStep, after which BB and Z() treat
-        /// a disconnect as expected.
+        /// This is the last Android stage. A stopped run (isEsc) has already released the task, so
+        /// only a failure is still reported. Success sets EndStep, after which BB and Z() treat a
+        /// disconnect as expected. The task is the sender: it may end before AsyncTaskA holds it.
         /// </summary>
         private void Handle_WipeSDCardTaskCompleteEvent(object sender, CKK e)
         {
-            if (AsyncTaskA == null)
+            if (isEsc)
             {
                 if (e.IB != AKK.Success)
                 {
@@ -718,7 +718,7 @@ namespace A
                 return;
             }
 
-            ((NMK)AsyncTaskA).ZE -= new ProgressChangedEventHandler(asyncTasks_ProgressChanged);
+            ((NMK)sender).ZE -= new ProgressChangedEventHandler(asyncTasks_ProgressChanged);
             AsyncTaskA = null;
 
             if (e.IB == AKK.Success)

@@ -24,7 +24,7 @@ namespace A
 	/// gave the serial, the app list's load and its two lists one name, I; here the load and the
 	/// lists have their own.
 	/// </summary>
-	internal class JWB
+	internal class JWB : IRecordSource
 	{
 		/// <summary>Each kind of record, the file that holds them, and that file's root element.</summary>
 		private static readonly Dictionary<Type, KeyValuePair<string, Type>> Records = new Dictionary<Type, KeyValuePair<string, Type>>
@@ -180,24 +180,11 @@ namespace A
 		/// </summary>
 		public T[] XB<T>()
 		{
-			KeyValuePair<string, Type> file;
-			byte[] data;
-			if (!Records.TryGetValue(typeof(T), out file) || !this.records.TryGetValue(file.Key, out data))
+			T[] found = Read<T>(name =>
 			{
-				return null;
-			}
-			object content = new XmlSerializer(file.Value).Deserialize(new MemoryStream(data));
-			T[] found = content as T[];
-			if (found == null)
-			{
-				foreach (FieldInfo field in file.Value.GetFields())
-				{
-					if (field.FieldType == typeof(T[]))
-					{
-						found = (T[])field.GetValue(content);
-					}
-				}
-			}
+				byte[] data;
+				return this.records.TryGetValue(name, out data) ? new MemoryStream(data) : null;
+			});
 			foreach (MsgThreadRecord thread in (found as MsgThreadRecord[]) ?? new MsgThreadRecord[0])
 			{
 				foreach (MsgItemRecord message in thread.Items ?? new MsgItemRecord[0])
@@ -208,6 +195,37 @@ namespace A
 						{
 							attachment.Path = this.GetFile(attachment.Path);
 						}
+					}
+				}
+			}
+			return found;
+		}
+
+		/// <summary>
+		/// The records of a kind from the file that holds them, as a phone keeps them (open gives that
+		/// file by its name, or null when there is none): null without it.
+		/// </summary>
+		internal static T[] Read<T>(Func<string, Stream> open)
+		{
+			KeyValuePair<string, Type> file;
+			Stream data;
+			if (!Records.TryGetValue(typeof(T), out file) || (data = open(file.Key)) == null)
+			{
+				return null;
+			}
+			object content;
+			using (data)
+			{
+				content = new XmlSerializer(file.Value).Deserialize(data);
+			}
+			T[] found = content as T[];
+			if (found == null)
+			{
+				foreach (FieldInfo field in file.Value.GetFields())
+				{
+					if (field.FieldType == typeof(T[]))
+					{
+						found = (T[])field.GetValue(content);
 					}
 				}
 			}

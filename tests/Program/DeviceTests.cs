@@ -25,9 +25,9 @@ namespace Tests.Program
 				PHE.I.DeviceRemoved += onRemoved;
 				try {
 					plugIn.Plug("first", "iOS", "S1");
-					plugIn.Plug("second", "Android", "S2");
+					plugIn.Plug("second", "LockDown", "S2");
 					Assert.True(TestPlugIn.Until(() => IHE.I.Count() == 2));
-					// The Android phone is seen on the bus, but no plug-in makes a device of it.
+					// The phone waiting to be trusted is seen on the bus, but no plug-in makes a device of it.
 					Assert.True(TestPlugIn.Until(() => PHE.I.Count == 1));
 					LMH device = PHE.I.GetDevices().Single();
 					Assert.Equal("S1", device.NC.SerialNumber);
@@ -36,7 +36,7 @@ namespace Tests.Program
 					Assert.True(TestPlugIn.Until(() => removed.Count == 1));
 					Assert.Same(device, removed.Single());
 					Assert.Equal(0, PHE.I.Count);
-					Assert.Equal(UFE.Android, IHE.I.Single().DR);
+					Assert.Equal(UFE.LockDown, IHE.I.Single().DR);
 				} finally {
 					PHE.I.DeviceRemoved -= onRemoved;
 				}

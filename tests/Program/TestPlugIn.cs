@@ -34,13 +34,13 @@ namespace Tests.Program
 			PHE.I.Start();
 		}
 
-		/// <summary>Plugs a phone in: its folder and device.ini (the serial also serves as its IMEI).</summary>
-		public void Plug(string folder, string platformName, string serial)
+		/// <summary>Plugs a phone in: its folder and device.ini (the serial also serves as its IMEI), with the extra lines given.</summary>
+		public void Plug(string folder, string platformName, string serial, string extra = "")
 		{
 			string phone = Path.Combine(this.Bus, folder);
 			Directory.CreateDirectory(phone);
 			// Written whole, then named device.ini, so the bus never reads it half written.
-			File.WriteAllText(Path.Combine(phone, "device.tmp"), "platform=" + platformName + "\nname=" + folder + "\nmanufacturer=Maker\nmodel=Model\nserial=" + serial + "\nos=1.0\n");
+			File.WriteAllText(Path.Combine(phone, "device.tmp"), "platform=" + platformName + "\nname=" + folder + "\nmanufacturer=Maker\nmodel=Model\nserial=" + serial + "\nos=1.0\n" + extra);
 			File.Move(Path.Combine(phone, "device.tmp"), Path.Combine(phone, "device.ini"));
 		}
 

@@ -25,6 +25,7 @@ namespace PhoneTransfer
 			{ UFE.WinPhone, phone => new WinphoneBackupDevice.ABL().I(phone.GU) },
 			{ UFE.Symbian, phone => new JEK(phone) },
 			{ UFE.iOS, phone => new LYF(phone) },
+			{ UFE.Android, phone => new Android.AndroidPhone(phone) },
 		};
 
 		private static readonly DeviceManager instance = new DeviceManager();

@@ -23,6 +23,12 @@ namespace MonoMac.Foundation
 		}
 
 		/// <summary>As Cocoa describes an array, on one line.</summary>
+		/// <summary>The elements of an array, as objects of the type asked for (those of another type are null).</summary>
+		public static T[] FromArray<T>(NSArray weakArray) where T : NSObject
+		{
+			return weakArray == null ? null : weakArray.Items.ConvertAll(item => item as T).ToArray();
+		}
+
 		public override string ToString()
 		{
 			return "(" + string.Join(", ", Items) + ")";

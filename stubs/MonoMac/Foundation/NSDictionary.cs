@@ -51,6 +51,10 @@ namespace MonoMac.Foundation
 			throw new ArgumentException("cannot box a " + (obj == null ? "null" : obj.GetType().Name));
 		}
 
+		public NSObject[] Keys {
+			get { return Entries.Keys.ToArray(); }
+		}
+
 		public NSObject ObjectForKey(NSObject key)
 		{
 			NSObject value;

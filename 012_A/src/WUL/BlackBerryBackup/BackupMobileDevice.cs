@@ -477,7 +477,7 @@ namespace WUL.BlackBerryBackup
 		// The names of the address book and the message store (AXB) and of 008_A's (KHC).
 		bool AXB.PC => IsValid;
 		JWB AXB.QC => Backup;
-		JWB KHC.MC => Backup;
+		IRecordSource KHC.MC => Backup;
 		VKH KHC.ZB => WifiSync;
 
 		#endregion IMobileDevice Implementation
