@@ -3,10 +3,10 @@
 // (DESIGN.md, "Devices"). It is compiled into the program, as it implements the program's device
 // model. What the phone holds is served by what the program has for a phone folder: its file
 // system is 006_A's MobileFileSystem, its contacts and messages are 008_A's contact manager (NIC)
-// and message store (IIC) over the folder's records (contacts.xml, messages.xml, groups.xml,
-// accounts.xml, labels.xml, calllog.xml, read as 012_A's backup reads its own), its apps are the
-// packages in data/app (user apps) and system/app (system apps). Its device.ini is read anew at
-// each look, so the phone can change while it is plugged in:
+// and message store (IIC) over the folder's records (contacts.xml, accounts.xml, labels.xml and
+// messages.xml, read as 012_A's backup reads its own), its apps are the packages in data/app
+// (user apps) and system/app (system apps); it has no call log, data exchange or media folders.
+// Its device.ini is read anew at each look, so the phone can change while it is plugged in:
 // - usbdebugging=off, authorized=no: the connect waits for USB debugging, then for the phone to
 //   authorize the computer (AndroidConnection);
 // - activationlocked=yes, screenlocked=yes and hy=yes: its lock states (WMF: SY, NY and the third,
