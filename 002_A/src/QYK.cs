@@ -258,9 +258,10 @@ namespace A
         /// address; SG its value, TG its primary mark, UG its label), a date, a postal address (VG to
         /// CH: country, province, city, street, address, postal code, PO box, extra), a workplace (EH
         /// its label, GC company, DH department, FH job, GH title, HH symbol, IH office), a note or a
-        /// group membership (RG the group, GE its name among the phone's groups).
+        /// group membership (RG the group, GE its name among the phone's groups); a field made with a
+        /// label has it as its ULH.GE.
         /// </summary>
-        internal sealed class Field : XLH, YLH, VLH, ZLH, AMH, BMH, WLH
+        internal sealed class Field : XLH, YLH, VLH, ZLH, AMH, BMH, WLH, ULH
         {
             private readonly QYK contact;
             internal readonly ContactRecord.PropertyRecord Record;
@@ -332,6 +333,8 @@ namespace A
             public string IH { get { return Work.OfficeLocation; } set { Work.OfficeLocation = value; } }
 
             public int RG { get { return ((ContactRecord.GroupPropertyRecord)Record).GroupId; } }
+
+            string ULH.GE { get { return ((ContactRecord.NamedPropertyRecord)Record).Name; } set { ((ContactRecord.NamedPropertyRecord)Record).Name = value; } }
 
             public string GE
             {

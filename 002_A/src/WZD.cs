@@ -1,7 +1,7 @@
 /*
  * The connections the plug-in runs itself (QXK, over a backup's path), as the program sees a
- * connection (RYD): the descriptor ZD and pairing GD they are made with, and their state ED, which
- * a subclass sets as its requests end. A device command (UB), session request (VB) and connector
+ * connection (RYD, and its events VYD): the descriptor ZD and pairing GD they are made with, and
+ * their state ED, which a subclass sets as its requests end. A device command (UB), session request (VB) and connector
  * request (ZB) each run on a task started here, through the subclass's LB, DB and EB; the task is
  * the parent of the sub-tasks they run.
  */
@@ -9,7 +9,7 @@ using System;
 
 namespace A
 {
-    internal abstract class WZD : RYD
+    internal abstract class WZD : RYD, VYD
     {
         private readonly FFE descriptor;
         private readonly YYD pairing;
@@ -48,6 +48,11 @@ namespace A
         }
 
         public PromptPhase Phase { get; set; }
+
+        public event HZD RD, StateChanged, Connecting;
+        public event EventHandler WD, PD, Lost, Initialized;
+        public event EZD QD;
+        public event ConnectionStepEventHandler StepChanged;
 
         /// <summary>A connection the plug-in runs has no search for a phone to stop.</summary>
         public void CancelDetect()

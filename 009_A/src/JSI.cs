@@ -7,8 +7,8 @@ namespace A
 	/// The content selector of the connect window: the source (I) and destination (Z) whose
 	/// contents are shown, and the categories the user checked, as the bits of YQK: contacts 1,
 	/// music 2, photos 4, apps 8, then 16, 32 and 64, and messages 128. AB tells that the contents
-	/// of both phones are shown, BB that a category is checked, CB that the source's are shown; DB
-	/// tells of each change. Clearing with EB(true) drops the checks too.
+	/// of both phones are shown (FB loads the source's), BB that a category is checked, CB that the
+	/// source's are shown; DB tells of each change. Clearing with EB(true) drops the checks too.
 	/// </summary>
 	internal sealed class JSI : XQI
 	{
@@ -51,8 +51,25 @@ namespace A
 			this.OnChanged();
 		}
 
+		/// <summary>
+		/// Shows the source's contents for the destination item: each data set of the source that
+		/// the copy counts is loaded when it is not yet, or anew when flag forces the show (a backup
+		/// password given, a phone reconnected).
+		/// </summary>
 		public void FB(LMH item, bool flag)
 		{
+			LMH source = this.I;
+			if (source != null)
+			{
+				foreach (object set in new object[] { source.ZB, source.NB?.ET, source.SB, source.TB?.LE, source.LB?.AP, source.PB, source.QB, source.OB })
+				{
+					QJK list = set as QJK;
+					if (list != null && (flag || list.SyncState != RJK.Synced))
+					{
+						list.KB(null, VVI.I)?.FE();
+					}
+				}
+			}
 			this.sourceShown = this.I != null;
 			this.destinationShown = item != null;
 			this.OnChanged();

@@ -237,8 +237,8 @@ namespace A
 		}
 
 		/// <summary>
-		/// Compares extensions without the dot. The wildcard pattern accepts any extension, and an
-		/// empty pattern array gives false.
+		/// Compares extensions without the dot, on either side (002_A's lists give theirs with it).
+		/// The wildcard pattern accepts any extension, and an empty pattern array gives false.
 		/// </summary>
 		public static bool I(string[] I, string Z)
 		{
@@ -252,7 +252,7 @@ namespace A
 			{
 				return true;
 			}
-			return string.Equals(pattern, extension, StringComparison.CurrentCultureIgnoreCase);
+			return string.Equals(pattern.TrimStart('.'), extension, StringComparison.CurrentCultureIgnoreCase);
 		}
 
 		/// <summary>

@@ -12,7 +12,7 @@ namespace A
 	/// descriptor: connected until its phone leaves the bus. It has no apps, data exchange, call
 	/// log or media library, and takes no device commands.
 	/// </summary>
-	internal class JEK : LMH, RYD, HIH
+	internal class JEK : LMH, RYD, VYD, HIH
 	{
 		private DGE phone;
 		private bool connected = true;
@@ -173,6 +173,11 @@ namespace A
 		}
 
 		public PromptPhase Phase { get; set; }
+
+		public event HZD RD, StateChanged, Connecting;
+		public event EventHandler WD, PD, Lost, Initialized;
+		public event EZD QD;
+		public event ConnectionStepEventHandler StepChanged;
 
 		/// <summary>The device is made of a phone already found: there is no search to stop.</summary>
 		public void CancelDetect()

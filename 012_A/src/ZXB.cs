@@ -8,7 +8,7 @@ namespace A
 	/// connected while it is there, described by its BackupFileItem. A backup takes no command:
 	/// a request ends at once, as not done.
 	/// </summary>
-	internal class ZXB : RYD
+	internal class ZXB : RYD, VYD
 	{
 		private readonly BackupMobileDevice device;
 		private readonly BackupFileItem file;
@@ -55,6 +55,11 @@ namespace A
 		}
 
 		public PromptPhase Phase { get; set; }
+
+		public event HZD RD, StateChanged, Connecting;
+		public event EventHandler WD, PD, Lost, Initialized;
+		public event EZD QD;
+		public event ConnectionStepEventHandler StepChanged;
 
 		public MMK UB(CZD command, IntPtr argument, NZD options, BKK callback, object state)
 		{
