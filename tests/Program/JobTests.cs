@@ -27,17 +27,22 @@ namespace Tests.Program
 		private readonly string config = Path.Combine(Path.GetTempPath(), "pt-jobs-" + Guid.NewGuid().ToString("N"), "PhoneTransfer.ini");
 		private readonly TextWriter console = Console.Out;
 		private readonly StringWriter output = new StringWriter();
+		private readonly TextWriter synced;
 		private readonly TestPlugIn bus = new TestPlugIn();
 		private readonly UQK view = new UQK();
+		private QSI slots;
 
 		public JobTests()
 		{
 			VUI.I = new VUI(this.config);
-			Console.SetOut(TextWriter.Synchronized(this.output));
+			this.synced = TextWriter.Synchronized(this.output);
+			Console.SetOut(this.synced);
 		}
 
 		public void Dispose()
 		{
+			// A copy still in its sheet (a test that failed) ends with its window.
+			this.view.TransferWindow.Close();
 			this.bus.Dispose();
 			Console.SetOut(this.console);
 			if (Directory.Exists(Path.GetDirectoryName(this.config)))
@@ -48,13 +53,21 @@ namespace Tests.Program
 		private void Start(JRK mode)
 		{
 			NSApplication.SharedApplication.Delegate = new FVI();
-			var slots = new QSI();
-			this.view.Delegate = new CVI(slots);
-			slots.PB(this.view);
+			this.slots = new QSI();
+			this.view.Delegate = new CVI(this.slots);
+			this.slots.PB(this.view);
 			this.view.SwitchMode(mode, KRK.MacX86);
 		}
 
-		private string Shown => this.output.ToString();
+		/// <summary>What was shown so far (the synchronized writer locks itself while it writes).</summary>
+		private string Shown
+		{
+			get
+			{
+				lock (this.synced)
+					return this.output.ToString();
+			}
+		}
 
 		private int Count(string line) => Regex.Matches(this.Shown, "^" + Regex.Escape(line) + "\r?$", RegexOptions.Multiline).Count;
 
@@ -90,26 +103,48 @@ namespace Tests.Program
 		}
 
 		/// <summary>An iOS phone with a song in its library, and free space (the domain's values the storage reads).</summary>
-		private LMH Ios(string name)
+		private LMH Ios(string name, bool free = true)
 		{
 			string folder = Path.Combine(this.bus.Bus, name);
 			Directory.CreateDirectory(Path.Combine(folder, "Music"));
 			IosPhone.Song(Path.Combine(folder, "Music", "one.mp3"), "One", "Ann");
 			File.WriteAllText(Path.Combine(folder, "#16648"), "[track]\nId=1\nTitle=One\nArtist=Ann\nLocation=Music:one.mp3\nMediaType=1\nSize=1000\n[playlist]\nId=100\nName=Phone\nMaster=1\nItems=1\n");
 			this.bus.Plug(name, "iOS", name);
-			File.AppendAllText(Path.Combine(folder, "device.ini"), "os=9.0\n#11681/#11722=200000000\n#11681/#11757=100000000\n");
+			if (free)
+				File.AppendAllText(Path.Combine(folder, "device.ini"), "#11681/#11722=200000000\n#11681/#11757=100000000\n");
 			Assert.True(TestPlugIn.Until(() => PHE.I.GetDevices().Any(d => d.AC.ZD.GU == name)));
 			return PHE.I.GetDevices().Single(d => d.AC.ZD.GU == name);
 		}
 
 		private readonly System.Collections.Generic.Dictionary<string, LMH> devices = new System.Collections.Generic.Dictionary<string, LMH>();
 
+		/// <summary>
+		/// A Symbian phone of one volume with room, its contacts as given, plugged in as the
+		/// destination; then the WinPhone source and the program's start.
+		/// </summary>
+		private LMH Symbian(Action<string> contacts)
+		{
+			string folder = Path.Combine(this.bus.Bus, "n95");
+			Directory.CreateDirectory(Path.Combine(folder, "files", "#4224", "C:"));
+			File.WriteAllText(Path.Combine(folder, "volumes.ini"), "#4638=#4224/C:,100000000\n");
+			contacts(folder);
+			this.bus.Plug("n95", "Symbian", "354000000000001");
+			Assert.True(TestPlugIn.Until(() => PHE.I.Count == 1));
+			LMH destination = PHE.I.GetDevices()[0];
+			WinPhone("source");
+			Start(JRK.IOS);
+			Expect("view\tpanelState\tI\tReady");
+			return destination;
+		}
+
 		private LMH Device(string name) => this.devices[name];
 
 		/// <summary>A full copy (no trial limit) as QSI's copy button makes it for a registered program.</summary>
 		private Thread Copy(LMH destination, LMH source, WQI selection, Action<int> done)
 		{
-			var run = new Thread(() => done(new JTI(destination, source, selection, int.MaxValue, this.view).pb()));
+			var copy = new JTI(destination, source, selection, int.MaxValue, this.view);
+			typeof(QSI).GetField("transferTask", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(this.slots, copy);
+			var run = new Thread(() => done(copy.pb()));
 			run.Start();
 			return run;
 		}
@@ -131,6 +166,12 @@ namespace Tests.Program
 			// Both phones are in the slots, so none is left to pick.
 			this.view.PickDevice(null);
 			Expect("view\tdevices\t()");
+			// A password for the source's backup is coded (by the crypto the start sets) and kept
+			// by the backup, and its contents are shown again.
+			YUI.I(new BVI());
+			this.view.BackupPassword(new NSString("secret"));
+			Assert.NotNull(YUI.Encore("secret"));
+			Assert.Equal(YUI.Encore("secret"), ((WinphoneBackupDevice.ZAL)Device("lumia")).OC);
 			this.view.FlipDevices(null);
 			Assert.True(TestPlugIn.Until(() => this.view.Delegate.HB(XQK.Source) == FRK.iOS));
 			Assert.Equal(FRK.None, this.view.Delegate.HB(XQK.Destination));
@@ -155,9 +196,7 @@ namespace Tests.Program
 			Assert.Equal(0, Regex.Matches(this.Shown, "^view\ttaskRow\t\\d+\t32", RegexOptions.Multiline).Count);
 			Assert.Equal(10, Count("view\titemDone\t"));
 			Assert.Equal(10, Device("dest").ZB.PO.Count);
-			this.view.CancelTransfer(null);
-			Assert.True(run.Join(10000));
-			Expect("closed\tTransferWindow");
+			End(run);
 		}
 
 		[Fact]
@@ -181,6 +220,148 @@ namespace Tests.Program
 			this.view.TransferWindow.Close();
 			Assert.True(run.Join(10000));
 			Assert.Equal(1, result);
+		}
+
+		[Fact]
+		public void TheOptionToClearTheDestinationAsksWhenCategoriesAreCheckedAndTheCopyClearsFirst()
+		{
+			string destination = WinPhone("dest");
+			WinPhone("source");
+			Start(JRK.IOS);
+			Expect("view\tpanelState\tI\tReady");
+			// With no category checked it is turned on without asking; off, always at once.
+			int off = Count("view\tappsAndDocs\tFalse");
+			this.view.IncludeAppsAndDocs(true);
+			Expect("view\tappsAndDocs\tTrue");
+			this.view.IncludeAppsAndDocs(false);
+			Expect("view\tappsAndDocs\tFalse", off + 1);
+			Assert.Equal(0, Count("alert\tUnsupportedCategories\t: (Need_Select_AtLeast_One_Category)"));
+			// With one checked, the sheet names it and its answer turns the option on.
+			this.view.SelectCategory((YQK)32, true);
+			this.view.IncludeAppsAndDocs(true);
+			Expect("alert\tUnsupportedCategories\t: (Need_Select_AtLeast_One_Category)");
+			Expect("view\tappsAndDocs\tTrue", 2);
+			// QSI's selection then has the copy clear the destination first: the WinPhone media
+			// list takes that request as a refresh (its clear gives no task), so the destination's
+			// song stays and the copied one takes a name of its own.
+			Thread run = Copy(Device("dest"), Device("source"), new WQI { EB = true, GB = true }, r => { });
+			Expect("view\ttransferState\t2");
+			Assert.Equal("dest", File.ReadAllText(Path.Combine(destination, "Music", "song.mp3")));
+			Assert.Equal("source", File.ReadAllText(Directory.GetFiles(Path.Combine(destination, "Music"), "song#*.mp3").Single()));
+			this.view.TransferWindow.Close();
+			Assert.True(run.Join(10000));
+		}
+
+		[Fact]
+		public void CancelTransferWhileTheFullCopyRunsStopsIt()
+		{
+			// The Symbian destination reads its contacts when the copy loads them: from a pipe that
+			// is written only once the cancel is in.
+			LMH destination = Symbian(folder => Process.Start("mkfifo", Path.Combine(folder, "contacts.xml")).WaitForExit());
+			Thread run = Copy(destination, Device("source"), new WQI { I = true }, r => { });
+			Expect("view\ttaskState\t" + Regex.Match(WaitFor("view\ttaskRow\t"), "\\d+").Value + "\tRunning");
+			this.view.CancelTransfer(null);
+			Expect("alert\tCancelTransferring\t");
+			Expect("view\ttransferState\tCanceled");
+			Write(this.bus.Bus, "empty.xml", new ContactContent());
+			Process.Start(new ProcessStartInfo("sh", "-c 'cat empty.xml > n95/contacts.xml'") { WorkingDirectory = this.bus.Bus, UseShellExecute = false }).WaitForExit();
+			Expect("view\ttransferState\t2");
+			Assert.Equal(0, Count("view\titemDone\t"));
+			Assert.Equal(0, destination.ZB.PO.Count);
+			// As the transfer has ended, the button closes its window.
+			End(run);
+		}
+
+		[Fact]
+		public void TheEraseOfAnIOSPhoneRunsItsStagesAndASecondIsCancelled()
+		{
+			LMH phone = Ios("iphone");
+			Start(JRK.IOS);
+			Expect("view\tpanelState\tSecondary\tReady");
+			// As QSI.PB(sender, e, scanType) makes it for a registered program, and as its start.
+			var erase = new YSI { er = 1 };
+			erase.I(phone, this.view, ZALRELIN.Device.WipeLevel.All);
+			erase.CB();
+			Expect("view\twipe\tstart");
+			erase.Z(this, EventArgs.Empty);
+			Expect("view\twipe\tprogress");
+			// Its stages, each ending with its state (the phone has no apps), then the restart.
+			Expect("view\twipeStage\t1\tFailed\t100\t1");
+			Expect("view\twipeStage\t6\tCompleted\t100\t1");
+			Expect("alert\tWipeRestart\t");
+			Expect("view\twipeStage\t4\tCompleted\t100\t1");
+
+			erase.I();
+			var second = new YSI { er = 1 };
+			second.I(phone, this.view, ZALRELIN.Device.WipeLevel.All);
+			second.CB();
+			Expect("view\twipe\tstart", 2);
+			second.Z(this, EventArgs.Empty);
+			second.BB();
+			Thread.Sleep(2000);
+			Assert.Equal(1, Count("view\twipeStage\t6\tCompleted\t100\t1"));
+			Assert.Equal(1, Count("alert\tWipeRestart\t"));
+		}
+
+		[Fact]
+		public void ThePackagePagesWithoutAnAndroidPhoneTellTheirActionsFailed()
+		{
+			Start(JRK.Android);
+			this.view.PackageState(null);
+			Expect("view\tpackageState\tFalse");
+			this.view.SendHC(null);
+			Expect("view\tpackageResult\tFalse");
+			// A package made on another platform than the one chosen is told.
+			this.view.ChoosePackagePlatform(KRK.WindowsX86);
+			Expect("alert\tPkgPlatformDiffrentForWin_MAC\t");
+		}
+
+		[Fact]
+		public void TheFullCopyIsRefusedWhenTheDestinationHasNoMoreFreeSpaceThanItTakes()
+		{
+			Ios("iphone", false);
+			WinPhone("source");
+			Start(JRK.IOS);
+			Expect("view\tpanelState\tI\tReady");
+			int result = -1;
+			Thread run = Copy(PHE.I.GetDevices()[0], Device("source"), new WQI { EB = true }, r => result = r);
+			// The alert tells of it; its default answer refuses the copy, which closes the window.
+			Expect("alert\t7\t#15288");
+			Assert.True(run.Join(10000));
+			Assert.Equal(0, result);
+			Assert.Equal(0, Count("view\ttaskState\t1\tRunning"));
+		}
+
+		[Fact]
+		public void AContactOfTheSameNameAndNumberIsMergedIntoTheDestinationsOwn()
+		{
+			LMH destination = Symbian(folder => Write(folder, "contacts.xml", new ContactContent { Contacts = new[] { new ContactRecord { Id = 9, GivenName = "N1", PhoneNumbers = new[] {
+				new ContactRecord.NormalPropertyRecord { Value = "+44 20 7946 0001" }, new ContactRecord.NormalPropertyRecord { Value = "+999" } } } } }));
+			Thread run = Copy(destination, Device("source"), new WQI { I = true }, r => { });
+			Expect("view\ttransferState\t2");
+			// N1 is the destination's, kept with both its numbers; the other two are added.
+			Assert.Equal(3, Count("view\titemDone\t"));
+			FLH[] contacts = ((IEnumerable)destination.ZB.PO).Cast<FLH>().ToArray();
+			Assert.Equal(3, contacts.Length);
+			FLH merged = contacts.Single(c => ((IEnumerable)c.BG).Cast<XLH>().Any(p => p.SG == "+999"));
+			Assert.Equal(new[] { "+44 20 7946 0001", "+999" }, ((IEnumerable)merged.BG).Cast<XLH>().Select(p => p.SG));
+			this.view.TransferWindow.Close();
+			Assert.True(run.Join(10000));
+		}
+
+		/// <summary>The cancel button once the copy has ended: the window closes, and with it the copy's sheet.</summary>
+		private void End(Thread run)
+		{
+			this.view.CancelTransfer(null);
+			Assert.True(run.Join(10000));
+			Expect("closed\tTransferWindow");
+		}
+
+		private string WaitFor(string start)
+		{
+			Assert.True(TestPlugIn.Until(() => this.Shown.Contains(start)), start + " not shown:\n" + this.Shown);
+			string shown = this.Shown;
+			return shown.Substring(shown.IndexOf(start) + start.Length);
 		}
 	}
 }
