@@ -73,7 +73,11 @@ namespace Tests.Program
 
 		private void Expect(string line, int times = 1)
 		{
-			Assert.True(TestPlugIn.Until(() => Count(line) >= times), line + " not shown:\n" + this.Shown);
+			// Up to 20 s: the erase's stages and the copies work on the pool's threads.
+			bool shown = false;
+			for (int i = 0; i < 4 && !shown; i++)
+				shown = TestPlugIn.Until(() => Count(line) >= times);
+			Assert.True(shown, line + " not shown:\n" + this.Shown);
 		}
 
 		private static void Write<T>(string folder, string name, T content)
@@ -109,11 +113,13 @@ namespace Tests.Program
 			Directory.CreateDirectory(Path.Combine(folder, "Music"));
 			IosPhone.Song(Path.Combine(folder, "Music", "one.mp3"), "One", "Ann");
 			File.WriteAllText(Path.Combine(folder, "#16648"), "[track]\nId=1\nTitle=One\nArtist=Ann\nLocation=Music:one.mp3\nMediaType=1\nSize=1000\n[playlist]\nId=100\nName=Phone\nMaster=1\nItems=1\n");
-			this.bus.Plug(name, "iOS", name);
+			// A serial of its own, apart from the iOS phones of the other tests.
+			string serial = Guid.NewGuid().ToString("N");
+			this.bus.Plug(name, "iOS", serial);
 			if (free)
 				File.AppendAllText(Path.Combine(folder, "device.ini"), "#11681/#11722=200000000\n#11681/#11757=100000000\n");
-			Assert.True(TestPlugIn.Until(() => PHE.I.GetDevices().Any(d => d.AC.ZD.GU == name)));
-			return PHE.I.GetDevices().Single(d => d.AC.ZD.GU == name);
+			Assert.True(TestPlugIn.Until(() => PHE.I.GetDevices().Any(d => d.AC.ZD.GU == serial)));
+			return PHE.I.GetDevices().Single(d => d.AC.ZD.GU == serial);
 		}
 
 		private readonly System.Collections.Generic.Dictionary<string, LMH> devices = new System.Collections.Generic.Dictionary<string, LMH>();
