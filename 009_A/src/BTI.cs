@@ -287,8 +287,8 @@ string targetName=sourceName;
 string extension=Path.GetExtension(((XIH)sourceItem).NC);
 // The source name is kept only if both sides set bit 1 of IB. Otherwise it is rebuilt from GC and
 // the extension.
-bool targetKeepsNames=((int)((IJH)hj.QB).IB&1)==1;
-bool sourceKeepsNames=((int)((IJH)hi.QB).IB&1)==1;
+bool targetKeepsNames=((int)((IJH)target).IB&1)==1;
+bool sourceKeepsNames=((int)((IJH)hi.PB).IB&1)==1;
 bool keepName=!sourceKeepsNames?false:targetKeepsNames;
 if(!keepName){
 targetName=QVI.I(((WIH)sourceItem).GC,extension);}

@@ -5,7 +5,8 @@
 // system is 006_A's MobileFileSystem, its contacts and messages are 008_A's contact manager (NIC)
 // and message store (IIC) over the folder's records (contacts.xml, accounts.xml, labels.xml and
 // messages.xml, read as 012_A's backup reads its own), its apps are the packages in data/app
-// (user apps) and system/app (system apps); it has no call log, data exchange or media folders.
+// (user apps) and system/app (system apps), its photos and music its media library (AndroidMedia);
+// it has no call log, data exchange or media folders.
 // Its device.ini is read anew at each look, so the phone can change while it is plugged in:
 // - usbdebugging=off, authorized=no: the connect waits for USB debugging, then for the phone to
 //   authorize the computer (AndroidConnection);
@@ -31,6 +32,7 @@ namespace Android
 		private readonly MobileFileSystem fileSystem;
 		private NIC contacts;
 		private IIC messages;
+		private AndroidMedia media;
 		private RJK syncState;
 		private int syncVersion;
 
@@ -128,7 +130,7 @@ namespace Android
 
 		VNH LMH.PB
 		{
-			get { return null; }
+			get { return this.media ?? (this.media = new AndroidMedia(this)); }
 		}
 
 		public AOH OB

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Threading;
 using A;
 using MonoMac.Foundation;
@@ -80,6 +81,41 @@ namespace Tests.Android
 				phone.View.SendHC(null);
 				Assert.True(phone.Shows("view\tpackageResult\tFalse"));
 				Assert.False(File.Exists(phone.PathOf("data/app/helper.apk")));
+			}
+		}
+
+		[Fact]
+		public void TheFullCopyCarriesTheMediaLibrarysPhotosAndSongsToAndFromAWinPhone()
+		{
+			using (var phone = new AndroidPhone(string.Empty)) {
+				LMH android = phone.Device;
+				string lumia = Path.Combine(phone.Bus.Bus, "lumia");
+				Directory.CreateDirectory(Path.Combine(lumia, "Music"));
+				File.WriteAllText(Path.Combine(lumia, "Music", "tune.mp3"), "tune");
+				File.WriteAllText(Path.Combine(lumia, "Music", "c.png"), "photo");
+				phone.Bus.Plug("lumia", "WinPhone", "L1");
+				Assert.True(TestPlugIn.Until(() => PHE.I.Count == 2));
+				LMH winPhone = PHE.I.GetDevices().Single(d => d != android);
+				Assert.True(TestPlugIn.Until(() => android.AC.BD));
+
+				// Each way as QSI's copy button makes it for a registered program, the photos and music only.
+				foreach (var copy in new[] { new { From = winPhone, To = android }, new { From = android, To = winPhone } }) {
+					int shown = Regex.Matches(phone.Output, "^view\ttransferState\t2", RegexOptions.Multiline).Count;
+					// The source's library loaded, as the source slot (JSI.FB) loads it.
+					Assert.True(((QJK)copy.From.PB).KB(null, null).FE());
+					var transfer = new JTI(copy.To, copy.From, new WQI { EB = true }, int.MaxValue, phone.View);
+					int result = -1;
+					var run = new Thread(() => result = transfer.pb());
+					run.Start();
+					Assert.True(TestPlugIn.Until(() => Regex.Matches(phone.Output, "^view\ttransferState\t2", RegexOptions.Multiline).Count > shown), phone.Output);
+					phone.View.TransferWindow.Close();
+					Assert.True(run.Join(10000));
+					Assert.Equal(1, result);
+				}
+				Assert.Equal("tune", File.ReadAllText(phone.PathOf("Music/tune.mp3")));
+				Assert.Equal("photo", File.ReadAllText(phone.PathOf("DCIM/c.png")));
+				foreach (string name in new[] { "a*.jpg", "b*.jpg", "song*.mp3" })
+					Assert.Single(Directory.GetFiles(Path.Combine(lumia, "Music"), name));
 			}
 		}
 
