@@ -85,7 +85,7 @@ namespace Tests.Android
 		}
 
 		[Fact]
-		public void TheFullCopyCarriesTheMediaLibrarysPhotosAndSongsToAndFromAWinPhone()
+		public void TheFullCopyCarriesTheMessageThreadsPhotosAndSongsToAndFromAWinPhone()
 		{
 			using (var phone = new AndroidPhone(string.Empty)) {
 				LMH android = phone.Device;
@@ -98,12 +98,13 @@ namespace Tests.Android
 				LMH winPhone = PHE.I.GetDevices().Single(d => d != android);
 				Assert.True(TestPlugIn.Until(() => android.AC.BD));
 
-				// Each way as QSI's copy button makes it for a registered program, the photos and music only.
+				// Each way as QSI's copy button makes it for a registered program, the message threads, photos and music.
 				foreach (var copy in new[] { new { From = winPhone, To = android }, new { From = android, To = winPhone } }) {
 					int shown = Regex.Matches(phone.Output, "^view\ttransferState\t2", RegexOptions.Multiline).Count;
-					// The source's library loaded, as the source slot (JSI.FB) loads it.
+					// The source's library and message threads loaded, as the source slot (JSI.FB) loads them.
 					Assert.True(((QJK)copy.From.PB).KB(null, null).FE());
-					var transfer = new JTI(copy.To, copy.From, new WQI { EB = true }, int.MaxValue, phone.View);
+					((QJK)copy.From.NB.ET).KB(null, null).FE();
+					var transfer = new JTI(copy.To, copy.From, new WQI { EB = true, AB = true }, int.MaxValue, phone.View);
 					int result = -1;
 					var run = new Thread(() => result = transfer.pb());
 					run.Start();
@@ -112,6 +113,7 @@ namespace Tests.Android
 					Assert.True(run.Join(10000));
 					Assert.Equal(1, result);
 				}
+				Assert.Equal(1, winPhone.NB.TM);
 				Assert.Equal("tune", File.ReadAllText(phone.PathOf("Music/tune.mp3")));
 				Assert.Equal("photo", File.ReadAllText(phone.PathOf("DCIM/c.png")));
 				foreach (string name in new[] { "a*.jpg", "b*.jpg", "song*.mp3" })
