@@ -198,7 +198,7 @@ namespace Android
 			}
 		}
 
-		private static RLK Run(DLK work, BKK callback, object state)
+		internal static RLK Run(DLK work, BKK callback, object state)
 		{
 			RLK task = new RLK(work, null, callback, state);
 			task.FB();
@@ -451,9 +451,7 @@ namespace Android
 
 		public MMK LB(DKK callback, object state)
 		{
-			RLK task = new RLK((self, unused) => this.Write(), null, null, state);
-			task.FB();
-			return task;
+			return AndroidMedia.Run((self, unused) => this.Write(), null, state);
 		}
 
 		internal bool Write()
