@@ -52,7 +52,7 @@ namespace Tests.BlackBerryBackup
 				Assert.Equal(new[] { "Ann Lee", "Bob", "Cid" }, device.ZB.PO.Cast<FLH>().Select(contact => contact.NF));
 				FLH ann = device.ZB.PO.UD(1);
 				Assert.Equal(new[] { "+1 555 010 0001", "555-010-0002" }, ann.BG.Cast<XLH>().Select(phone => phone.SG));
-				Assert.Equal("Ann", ann.LF);
+				Assert.Equal("Ann", ann.KF);
 				Assert.Equal("1 Main St", ann.DG.Cast<AMH>().Single().ZG);
 				Assert.Equal("Friends", ann.ZF.Cast<WLH>().Single().GE);
 				Assert.Same(ann, device.ZB.PO.XE("(555) 010-0002"));

@@ -100,13 +100,13 @@ namespace Tests.BlackBerryBackup
 		{
 			WithDevice(Backups.Sample(), device => {
 				var book = (AYB)((LMH)device).ZB;
-				FLH contact = book.PO.JB("Dee", "Ann", "Poe");
+				FLH contact = book.PO.JB("Ann", "Dee", "Poe");
 				Assert.Equal(YVD.Added, contact.BU);
 				contact.BG.JB("2", "5550100009");
 				contact.DG.JB("1").ZG = "2 High St";
 				contact.ZF.JB(10);
 				var record = ((XYB)contact).AQ;
-				Assert.Equal(new[] { "Dee", "Ann", "Poe" }, new[] { record.MiddleName, record.GivenName, record.FamilyName });
+				Assert.Equal(new[] { "Ann", "Dee", "Poe" }, new[] { record.GivenName, record.MiddleName, record.FamilyName });
 				Assert.Equal("5550100009", record.PhoneNumbers.Single().Value);
 				Assert.Equal("2 High St", record.Addresses.Single().Street);
 				Assert.True(contact.ZF.Contains(10));

@@ -87,7 +87,7 @@ namespace Tests.Symbian
 			return new ContactRecord {
 				Id = id,
 				GivenName = name,
-				PhoneNumbers = new[] { new ContactRecord.NormalPropertyRecord { LabelName = "33", Value = number } },
+				PhoneNumbers = new[] { new ContactRecord.NormalPropertyRecord { Name = "33", Value = number } },
 				Groups = new[] { new ContactRecord.GroupPropertyRecord { GroupId = group } },
 			};
 		}
