@@ -201,6 +201,12 @@ namespace A
 			return found;
 		}
 
+		/// <summary>A backup is not written to.</summary>
+		public bool Write<T>(T[] records)
+		{
+			return false;
+		}
+
 		/// <summary>
 		/// The records of a kind from the file that holds them, as a phone keeps them (open gives that
 		/// file by its name, or null when there is none): null without it.
@@ -230,6 +236,36 @@ namespace A
 				}
 			}
 			return found;
+		}
+
+		/// <summary>
+		/// Writes the records of a kind as the file that holds them (create gives that file by its
+		/// name, emptied), in its root element; false for a kind no file holds.
+		/// </summary>
+		internal static bool Write<T>(T[] records, Func<string, Stream> create)
+		{
+			KeyValuePair<string, Type> file;
+			if (!Records.TryGetValue(typeof(T), out file))
+			{
+				return false;
+			}
+			object content = records;
+			if (file.Value != typeof(T[]))
+			{
+				content = Activator.CreateInstance(file.Value);
+				foreach (FieldInfo field in file.Value.GetFields())
+				{
+					if (field.FieldType == typeof(T[]))
+					{
+						field.SetValue(content, records);
+					}
+				}
+			}
+			using (Stream data = create(file.Key))
+			{
+				new XmlSerializer(file.Value).Serialize(data, content);
+			}
+			return true;
 		}
 
 		/// <summary>Reads the app list: its applications and their update methods.</summary>

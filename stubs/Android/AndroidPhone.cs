@@ -4,9 +4,10 @@
 // model. What the phone holds is served by what the program has for a phone folder: its file
 // system is 006_A's MobileFileSystem, its contacts and messages are 008_A's contact manager (NIC)
 // and message store (IIC) over the folder's records (contacts.xml, accounts.xml, labels.xml and
-// messages.xml, read as 012_A's backup reads its own), its apps are the packages in data/app
-// (user apps) and system/app (system apps), its photos and music its media library (AndroidMedia);
-// it has no call log, data exchange or media folders.
+// messages.xml, read as 012_A's backup reads its own, and written the same way when the lists are
+// saved), its apps are the packages in data/app (user apps) and system/app (system apps), its
+// photos and music its media library (AndroidMedia); it has no call log, data exchange or media
+// folders.
 // Its device.ini is read anew at each look, so the phone can change while it is plugged in:
 // - usbdebugging=off, authorized=no: the connect waits for USB debugging, then for the phone to
 //   authorize the computer (AndroidConnection);
@@ -163,6 +164,11 @@ namespace Android
 		public T[] XB<T>()
 		{
 			return JWB.Read<T>(name => this.fileSystem.FileExists(name) ? this.fileSystem.OpenFile(name, PUK.Read, FileOptions.None) : null);
+		}
+
+		public bool Write<T>(T[] records)
+		{
+			return JWB.Write(records, name => this.fileSystem.OpenFile(name, PUK.Write, FileOptions.None));
 		}
 
 		// Its info

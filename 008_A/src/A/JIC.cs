@@ -111,16 +111,40 @@ namespace A
         }
 
         /// <summary>
-        /// Threads are not saved to the device, as a thread's own save (MIC.LB) reports.
+        /// The threads changed, each with its messages, are saved among the device's records (a
+        /// backup refuses them), and the list then accepts them; a thread alone is not saved
+        /// (MIC.LB).
         /// </summary>
         public MMK LB(BKK callback, DKK itemCallback, object state)
         {
-            return new GMK(false, callback, state);
+            RLK task = new RLK(new DLK(this.Save), itemCallback, callback, state);
+            task.FB();
+            return task;
         }
 
         public MMK LB(BKK callback, object state)
         {
-            return new GMK(false, callback, state);
+            return this.LB(callback, null, state);
+        }
+
+        private bool Save(RLK task, object state)
+        {
+            MIC[] changes = this.GetChanges();
+            foreach (MIC thread in changes)
+            {
+                List<ZALRELIN.Device.BlackBerry.Serialization.MsgItemRecord> items = new List<ZALRELIN.Device.BlackBerry.Serialization.MsgItemRecord>();
+                foreach (LIC message in (IEnumerable<ROH>)thread.IT)
+                {
+                    items.Add(message.AQ);
+                }
+                thread.AQ.Items = items.ToArray();
+            }
+            bool saved = RecordChanges.Save<ZALRELIN.Device.BlackBerry.Serialization.MsgThreadRecord>(this.owner.GZ.MC, changes, record => record.Id, (record, id) => record.Id = id);
+            if (saved)
+            {
+                this.AcceptChanges();
+            }
+            return saved;
         }
 
         public VJK OB

@@ -7,9 +7,10 @@ namespace A
 
     /// <summary>
     /// The contacts of a contact manager (NIC.PO): loaded from its device's contact records, one
-    /// contact (XYB) each. Contacts are found by number and by phone number as AUK compares them.
+    /// contact (XYB) each; its changes are saved among those records (a backup refuses them).
+    /// Contacts are found by number and by phone number as AUK compares them.
     /// </summary>
-    internal class KJC : KXK<XYB, FLH>, BLH, IEnumerable
+    internal class KJC : LXK<XYB, FLH>, BLH, IEnumerable
     {
         private NIC owner;
         private int lastId;
@@ -32,6 +33,17 @@ namespace A
                 contact.YQ();
             }
             return true;
+        }
+
+        /// <summary>The contacts changed are saved among the device's records; the list then accepts them.</summary>
+        protected override bool BP(RLK task, object state)
+        {
+            bool saved = RecordChanges.Save<ContactRecord>(this.owner.GZ.MC, this.GetChanges(), record => record.Id, (record, id) => record.Id = id);
+            if (saved)
+            {
+                this.AcceptChanges();
+            }
+            return saved;
         }
 
         public FLH JB()
