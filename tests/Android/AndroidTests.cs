@@ -6,8 +6,10 @@ using System.Threading;
 using A;
 using MonoMac.Foundation;
 using Tests.Program;
+using System.Xml.Serialization;
 using Xunit;
 using ZALRELIN.Device;
+using ZALRELIN.Device.BlackBerry.Serialization;
 
 namespace Tests.Android
 {
@@ -85,7 +87,7 @@ namespace Tests.Android
 		}
 
 		[Fact]
-		public void TheFullCopyCarriesTheMessageThreadsPhotosAndSongsToAndFromAWinPhone()
+		public void TheFullCopyCarriesContactsMessageThreadsPhotosAndSongsToTheAndroidPhoneAndBackToAWinPhone()
 		{
 			using (var phone = new AndroidPhone(string.Empty)) {
 				LMH android = phone.Device;
@@ -93,32 +95,59 @@ namespace Tests.Android
 				Directory.CreateDirectory(Path.Combine(lumia, "Music"));
 				File.WriteAllText(Path.Combine(lumia, "Music", "tune.mp3"), "tune");
 				File.WriteAllText(Path.Combine(lumia, "Music", "c.png"), "photo");
+				Save(Path.Combine(lumia, "contacts.xml"), new ContactContent { Contacts = new[] { new ContactRecord { Id = 1, GivenName = "Dee", FamilyName = "Poe" } } });
+				Save(Path.Combine(lumia, "messages.xml"), new MessageContent { Threads = new[] { new MsgThreadRecord { Id = 1, Numbers = new[] { "5550100002" },
+					Items = new[] { new MsgItemRecord { Id = 1, Number = "5550100002", Content = "Yo", Time = new DateTime(2024, 5, 2) } } } } });
 				phone.Bus.Plug("lumia", "WinPhone", "L1");
+				// The phone-to-phone mode: the Android phone stays the destination, the WinPhone is the source.
 				Assert.True(TestPlugIn.Until(() => PHE.I.Count == 2));
+				phone.View.SwitchMode(JRK.IOS, KRK.MacX86);
+				Assert.True(phone.Shows("view\tpanelState\t" + XQK.Source + "\tReady"), phone.Output);
 				LMH winPhone = PHE.I.GetDevices().Single(d => d != android);
 				Assert.True(TestPlugIn.Until(() => android.AC.BD));
 
-				// Each way as QSI's copy button makes it for a registered program, the message threads, photos and music.
-				foreach (var copy in new[] { new { From = winPhone, To = android }, new { From = android, To = winPhone } }) {
-					int shown = Regex.Matches(phone.Output, "^view\ttransferState\t2", RegexOptions.Multiline).Count;
-					// The source's library and message threads loaded, as the source slot (JSI.FB) loads them.
-					Assert.True(((QJK)copy.From.PB).KB(null, null).FE());
-					((QJK)copy.From.NB.ET).KB(null, null).FE();
-					var transfer = new JTI(copy.To, copy.From, new WQI { EB = true, AB = true }, int.MaxValue, phone.View);
-					int result = -1;
-					var run = new Thread(() => result = transfer.pb());
-					run.Start();
-					Assert.True(TestPlugIn.Until(() => Regex.Matches(phone.Output, "^view\ttransferState\t2", RegexOptions.Multiline).Count > shown), phone.Output);
-					phone.View.TransferWindow.Close();
-					Assert.True(run.Join(10000));
-					Assert.Equal(1, result);
-				}
-				Assert.Equal(1, winPhone.NB.TM);
+				// As QSI's copy button makes it for a registered program, from the source slot to the destination's.
+				Copy(phone, android, winPhone, new WQI { I = true, AB = true, EB = true });
+				Assert.Equal(new[] { "Ann", "Bob", "Cid", "Dee" }, Read<ContactContent>(phone.PathOf("contacts.xml")).Contacts.Select(c => c.GivenName));
+				Assert.Equal(new[] { "Hi", "Yo" }, Read<MessageContent>(phone.PathOf("messages.xml")).Threads.Select(t => t.Items.Single().Content));
 				Assert.Equal("tune", File.ReadAllText(phone.PathOf("Music/tune.mp3")));
 				Assert.Equal("photo", File.ReadAllText(phone.PathOf("DCIM/c.png")));
+
+				// Flipped, the Android phone is the source.
+				phone.View.FlipDevices(null);
+				Assert.True(TestPlugIn.Until(() => phone.View.Delegate.HB(XQK.Source) == FRK.Android));
+				Copy(phone, winPhone, android, new WQI { AB = true, EB = true });
+				Assert.Equal(3, winPhone.NB.TM);
 				foreach (string name in new[] { "a*.jpg", "b*.jpg", "song*.mp3" })
 					Assert.Single(Directory.GetFiles(Path.Combine(lumia, "Music"), name));
 			}
+		}
+
+		private static void Copy(AndroidPhone phone, LMH to, LMH from, WQI selection)
+		{
+			// Once the source slot's contents are shown: its data sets loaded (JSI.FB).
+			Assert.True(TestPlugIn.Until(() => new object[] { from.ZB, from.NB.ET, from.PB }.All(set => ((QJK)set).SyncState == RJK.Completed)));
+			int shown = Regex.Matches(phone.Output, "^view\ttransferState\t2", RegexOptions.Multiline).Count;
+			var transfer = new JTI(to, from, selection, int.MaxValue, phone.View);
+			int result = -1;
+			var run = new Thread(() => result = transfer.pb());
+			run.Start();
+			Assert.True(TestPlugIn.Until(() => Regex.Matches(phone.Output, "^view\ttransferState\t2", RegexOptions.Multiline).Count > shown), phone.Output);
+			phone.View.TransferWindow.Close();
+			Assert.True(run.Join(10000));
+			Assert.Equal(1, result);
+		}
+
+		private static void Save<T>(string file, T content)
+		{
+			using (var stream = File.Create(file))
+				new XmlSerializer(typeof(T)).Serialize(stream, content);
+		}
+
+		private static T Read<T>(string file)
+		{
+			using (var stream = File.OpenRead(file))
+				return (T)new XmlSerializer(typeof(T)).Deserialize(stream);
 		}
 
 		[Fact]

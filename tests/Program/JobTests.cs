@@ -126,9 +126,9 @@ namespace Tests.Program
 
 		/// <summary>
 		/// A Symbian phone of one volume with room, its contacts as given, plugged in as the
-		/// destination; then the WinPhone source and the program's start.
+		/// destination; then the source (a WinPhone, unless another is given) and the program's start.
 		/// </summary>
-		private LMH Symbian(Action<string> contacts)
+		private LMH Symbian(Action<string> contacts, Action source = null)
 		{
 			string folder = Path.Combine(this.bus.Bus, "n95");
 			Directory.CreateDirectory(Path.Combine(folder, "files", "#4224", "C:"));
@@ -137,10 +137,20 @@ namespace Tests.Program
 			this.bus.Plug("n95", "Symbian", "354000000000001");
 			Assert.True(TestPlugIn.Until(() => PHE.I.Count == 1));
 			LMH destination = PHE.I.GetDevices()[0];
-			WinPhone("source");
+			(source ?? (() => WinPhone("source")))();
 			Start(JRK.IOS);
-			Expect("view\tpanelState\tI\tReady");
+			// A phone is Ready in the source slot, a backup BackupReady.
+			Assert.True(TestPlugIn.Until(() => Regex.IsMatch(this.Shown, "^view\tpanelState\tI\t(Backup)?Ready", RegexOptions.Multiline)), this.Shown);
 			return destination;
+		}
+
+		/// <summary>The contacts in the Symbian phone's folder, once the copy has written them.</summary>
+		private ContactRecord[] SymbianContacts(int count)
+		{
+			string file = Path.Combine(this.bus.Bus, "n95", "contacts.xml");
+			ContactRecord[] contacts = null;
+			Assert.True(TestPlugIn.Until(() => (contacts = ((ContactContent)new XmlSerializer(typeof(ContactContent)).Deserialize(new MemoryStream(File.ReadAllBytes(file)))).Contacts ?? new ContactRecord[0]).Length == count), File.ReadAllText(file));
+			return contacts;
 		}
 
 		private LMH Device(string name) => this.devices[name];
@@ -184,24 +194,21 @@ namespace Tests.Program
 		}
 
 		[Fact]
-		public void TheCopyButtonCopiesTheTrialsContactsUpToItsLimitAndNothingElse()
+		public void TheCopyButtonCopiesTheTrialsContactsUpToItsLimitToThePhoneAndNothingElse()
 		{
-			WinPhone("dest");
-			WinPhone("source", 12);
-			Start(JRK.IOS);
-			Expect("view\tcopyButton\tFalse");
+			Symbian(folder => { }, () => WinPhone("source", 12));
 			this.view.SelectCategory((YQK)1, true);
 			this.view.SelectCategory((YQK)32, true);
 			Expect("view\tcopyButton\tTrue");
 			var run = new Thread(() => this.view.StartTransfer(null));
 			run.Start();
-			Expect("alert\tConfirmDevices\t -> ");
+			Expect("alert\tConfirmDevices\t -> n95");
 			Expect("view\ttransferState\t2");
 			// Ten rows of contacts, each done; no media row.
 			Assert.Equal(1, Regex.Matches(this.Shown, "^view\ttaskRow\t\\d+\tB\t10", RegexOptions.Multiline).Count);
 			Assert.Equal(0, Regex.Matches(this.Shown, "^view\ttaskRow\t\\d+\t32", RegexOptions.Multiline).Count);
 			Assert.Equal(10, Count("view\titemDone\t"));
-			Assert.Equal(10, Device("dest").ZB.PO.Count);
+			Assert.Equal(new[] { "N1", "N2" }, SymbianContacts(10).Take(2).Select(c => c.GivenName));
 			End(run);
 		}
 
@@ -345,12 +352,34 @@ namespace Tests.Program
 				new ContactRecord.NormalPropertyRecord { Value = "+44 20 7946 0001" }, new ContactRecord.NormalPropertyRecord { Value = "+999" } } } } }));
 			Thread run = Copy(destination, Device("source"), new WQI { I = true }, r => { });
 			Expect("view\ttransferState\t2");
-			// N1 is the destination's, kept with both its numbers; the other two are added.
+			// N1 is the destination's, kept on the phone with both its numbers; the other two are added.
 			Assert.Equal(3, Count("view\titemDone\t"));
-			FLH[] contacts = ((IEnumerable)destination.ZB.PO).Cast<FLH>().ToArray();
-			Assert.Equal(3, contacts.Length);
-			FLH merged = contacts.Single(c => ((IEnumerable)c.BG).Cast<XLH>().Any(p => p.SG == "+999"));
-			Assert.Equal(new[] { "+44 20 7946 0001", "+999" }, ((IEnumerable)merged.BG).Cast<XLH>().Select(p => p.SG));
+			ContactRecord merged = SymbianContacts(3).Single(c => c.Id == 9);
+			Assert.Equal(new[] { "+44 20 7946 0001", "+999" }, merged.PhoneNumbers.Select(p => p.Value).OrderBy(v => v));
+			this.view.TransferWindow.Close();
+			Assert.True(run.Join(10000));
+		}
+
+		[Fact]
+		public void ABackupsContactsReachTheSymbianPhoneWithTheirNames()
+		{
+			LMH destination = Symbian(folder => { }, () => {
+				string backup = Path.Combine(this.bus.Bus, "bb");
+				Directory.CreateDirectory(backup);
+				Tests.BlackBerryBackup.Backups.Write(Path.Combine(backup, "backup.tar"), new System.Collections.Generic.Dictionary<string, byte[]> {
+					{ "contacts.xml", Tests.BlackBerryBackup.Backups.Xml(new ContactContent { Contacts = new[] {
+						new ContactRecord { Id = 1, GivenName = "Ann", FamilyName = "Lee", PhoneNumbers = new[] { new ContactRecord.NormalPropertyRecord { Value = "5550100001" } } },
+						new ContactRecord { Id = 2, GivenName = "Bob", FamilyName = "Ray", Emails = new[] { new ContactRecord.NormalPropertyRecord { Value = "bob@example.org" } } } } }) } });
+				this.bus.Plug("bb", "BackedUp", "B1");
+				Assert.True(TestPlugIn.Until(() => PHE.I.Count == 2));
+				this.devices["bb"] = PHE.I.GetDevices()[1];
+			});
+			Thread run = Copy(destination, Device("bb"), new WQI { I = true }, r => { });
+			Expect("view\ttransferState\t2");
+			Assert.Matches("(?m)^view\titemRow\t\\d+\tAnn Lee\t", this.Shown);
+			ContactRecord[] contacts = SymbianContacts(2);
+			Assert.Equal(new[] { "Ann", "Lee" }, new[] { contacts[0].GivenName, contacts[0].FamilyName });
+			Assert.Equal("bob@example.org", contacts[1].Emails.Single().Value);
 			this.view.TransferWindow.Close();
 			Assert.True(run.Join(10000));
 		}
