@@ -6,7 +6,6 @@ using System.Threading;
 using A;
 using MonoMac.Foundation;
 using Tests.Program;
-using System.Xml.Serialization;
 using Xunit;
 using ZALRELIN.Device;
 using ZALRELIN.Device.BlackBerry.Serialization;
@@ -95,8 +94,8 @@ namespace Tests.Android
 				Directory.CreateDirectory(Path.Combine(lumia, "Music"));
 				File.WriteAllText(Path.Combine(lumia, "Music", "tune.mp3"), "tune");
 				File.WriteAllText(Path.Combine(lumia, "Music", "c.png"), "photo");
-				Save(Path.Combine(lumia, "contacts.xml"), new ContactContent { Contacts = new[] { new ContactRecord { Id = 1, GivenName = "Dee", FamilyName = "Poe" } } });
-				Save(Path.Combine(lumia, "messages.xml"), new MessageContent { Threads = new[] { new MsgThreadRecord { Id = 1, Numbers = new[] { "5550100002" },
+				JobTests.Write(lumia, "contacts.xml", new ContactContent { Contacts = new[] { new ContactRecord { Id = 1, GivenName = "Dee", FamilyName = "Poe" } } });
+				JobTests.Write(lumia, "messages.xml", new MessageContent { Threads = new[] { new MsgThreadRecord { Id = 1, Numbers = new[] { "5550100002" },
 					Items = new[] { new MsgItemRecord { Id = 1, Number = "5550100002", Content = "Yo", Time = new DateTime(2024, 5, 2) } } } } });
 				phone.Bus.Plug("lumia", "WinPhone", "L1");
 				// The phone-to-phone mode: the Android phone stays the destination, the WinPhone is the source.
@@ -108,8 +107,8 @@ namespace Tests.Android
 
 				// As QSI's copy button makes it for a registered program, from the source slot to the destination's.
 				Copy(phone, android, winPhone, new WQI { I = true, AB = true, EB = true });
-				Assert.Equal(new[] { "Ann", "Bob", "Cid", "Dee" }, Read<ContactContent>(phone.PathOf("contacts.xml")).Contacts.Select(c => c.GivenName));
-				Assert.Equal(new[] { "Hi", "Yo" }, Read<MessageContent>(phone.PathOf("messages.xml")).Threads.Select(t => t.Items.Single().Content));
+				Assert.Equal(new[] { "Ann", "Bob", "Cid", "Dee" }, JobTests.Read<ContactContent>(phone.PathOf("contacts.xml")).Contacts.Select(c => c.GivenName));
+				Assert.Equal(new[] { "Hi", "Yo" }, JobTests.Read<MessageContent>(phone.PathOf("messages.xml")).Threads.Select(t => t.Items.Single().Content));
 				Assert.Equal("tune", File.ReadAllText(phone.PathOf("Music/tune.mp3")));
 				Assert.Equal("photo", File.ReadAllText(phone.PathOf("DCIM/c.png")));
 
@@ -136,18 +135,6 @@ namespace Tests.Android
 			phone.View.TransferWindow.Close();
 			Assert.True(run.Join(10000));
 			Assert.Equal(1, result);
-		}
-
-		private static void Save<T>(string file, T content)
-		{
-			using (var stream = File.Create(file))
-				new XmlSerializer(typeof(T)).Serialize(stream, content);
-		}
-
-		private static T Read<T>(string file)
-		{
-			using (var stream = File.OpenRead(file))
-				return (T)new XmlSerializer(typeof(T)).Deserialize(stream);
 		}
 
 		[Fact]

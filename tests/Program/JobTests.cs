@@ -80,10 +80,16 @@ namespace Tests.Program
 			Assert.True(shown, line + " not shown:\n" + this.Shown);
 		}
 
-		private static void Write<T>(string folder, string name, T content)
+		internal static void Write<T>(string folder, string name, T content)
 		{
 			using (var file = File.Create(Path.Combine(folder, name)))
 				new XmlSerializer(typeof(T)).Serialize(file, content);
+		}
+
+		internal static T Read<T>(string file)
+		{
+			using (var stream = File.OpenRead(file))
+				return (T)new XmlSerializer(typeof(T)).Deserialize(stream);
 		}
 
 		/// <summary>A WinPhone phone: its contacts (one without a name), a call, a song, a photo, an address-book backup.</summary>
@@ -149,7 +155,7 @@ namespace Tests.Program
 		{
 			string file = Path.Combine(this.bus.Bus, "n95", "contacts.xml");
 			ContactRecord[] contacts = null;
-			Assert.True(TestPlugIn.Until(() => (contacts = ((ContactContent)new XmlSerializer(typeof(ContactContent)).Deserialize(new MemoryStream(File.ReadAllBytes(file)))).Contacts ?? new ContactRecord[0]).Length == count), File.ReadAllText(file));
+			Assert.True(TestPlugIn.Until(() => (contacts = Read<ContactContent>(file).Contacts ?? new ContactRecord[0]).Length == count), File.ReadAllText(file));
 			return contacts;
 		}
 

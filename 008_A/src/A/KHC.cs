@@ -38,16 +38,16 @@ namespace A
 		internal static bool Save<R>(IRecordSource phone, IEnumerable<VVD<R>> changes, Func<R, int> number, Action<R, int> renumber) where R : class, ICloneable, new()
 		{
 			List<R> records = new List<R>(phone.XB<R>() ?? new R[0]);
+			int last = 0;
+			foreach (R record in records)
+			{
+				last = Math.Max(last, number(record));
+			}
 			foreach (VVD<R> item in changes)
 			{
 				if (item.BU == YVD.Added)
 				{
-					int last = 0;
-					foreach (R record in records)
-					{
-						last = Math.Max(last, number(record));
-					}
-					renumber(item.AQ, last + 1);
+					renumber(item.AQ, ++last);
 				}
 				else
 				{
