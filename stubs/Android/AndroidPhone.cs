@@ -288,7 +288,7 @@ namespace Android
 			get { return new QAL(); }
 		}
 
-		/// <summary>A volume: the bytes its files take, and those plus the disk's free space in all.</summary>
+		/// <summary>A volume: the bytes its files take plus the disk's free space in all, and that free space (QAL.Z, as the program reads it).</summary>
 		private FPH Volume(CJH kind, string key, bool withoutSystem)
 		{
 			string folder = Path.Combine(this.phone.WC, key);
@@ -303,8 +303,9 @@ namespace Android
 					}
 				}
 			}
+			long free = new DriveInfo(Path.GetFullPath(this.phone.WC)).AvailableFreeSpace;
 			QAL volume = new QAL();
-			volume.FB(kind, used + new DriveInfo(Path.GetFullPath(this.phone.WC)).AvailableFreeSpace, used, key);
+			volume.FB(kind, used + free, free, key);
 			return volume;
 		}
 	}

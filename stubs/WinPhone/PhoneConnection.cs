@@ -136,13 +136,14 @@ namespace A
 			return Path.Combine(parts);
 		}
 
-		/// <summary>The storage's figures: the bytes its files take, and as many again as the disk has free.</summary>
+		/// <summary>The storage's figures: the bytes its files take plus the disk's free bytes, and those free bytes.</summary>
 		internal long[] Figures()
 		{
 			long used = 0;
 			foreach (string file in Directory.GetFiles(this.folder, "*", SearchOption.AllDirectories))
 				used += new FileInfo(file).Length;
-			return new[] { used + new DriveInfo(this.folder).AvailableFreeSpace, used };
+			long free = new DriveInfo(this.folder).AvailableFreeSpace;
+			return new[] { used + free, free };
 		}
 
 		private bool IsRecords(string relative)
@@ -197,7 +198,7 @@ namespace A
 		public KQH Parent { get; private set; }
 	}
 
-	/// <summary>A storage of the phone: I the bytes it holds in all, Z those its files take.</summary>
+	/// <summary>A storage of the phone: I the bytes it holds in all, Z those free (the disk's).</summary>
 	public class JSH : KQH
 	{
 		internal JSH(PhoneFolder phone)

@@ -222,7 +222,9 @@ namespace Tests.Program
 		public void TheFullCopyCopiesEachCategoryTheSourceHolds()
 		{
 			string destination = WinPhone("dest");
-			WinPhone("source");
+			string source = WinPhone("source");
+			// A photo bigger than all the destination's files: the free space there is what it takes.
+			File.WriteAllBytes(Path.Combine(source, "Pictures", "a.jpg"), new byte[300000]);
 			Start(JRK.IOS);
 			Expect("view\tpanelState\tI\tReady");
 			int result = -1;
@@ -235,7 +237,7 @@ namespace Tests.Program
 			Assert.Equal("5550100", ((IEnumerable)Device("dest").TB.LE).Cast<QKH>().Single().SN);
 			Assert.Equal("BEGIN:VCARD", File.ReadAllText(Path.Combine(destination, "Media", "Documents", "source.vcf")));
 			Assert.Equal("source", File.ReadAllText(Directory.GetFiles(Path.Combine(destination, "Music"), "song#*.mp3").Single()));
-			Assert.Single(Directory.GetFiles(Path.Combine(destination, "Music"), "a#*.jpg"));
+			Assert.Equal(300000, new FileInfo(Directory.GetFiles(Path.Combine(destination, "Music"), "a#*.jpg").Single()).Length);
 			this.view.TransferWindow.Close();
 			Assert.True(run.Join(10000));
 			Assert.Equal(1, result);

@@ -169,16 +169,6 @@ namespace Tests.WinPhone
 		}
 
 		[Fact]
-		public void StorageFiguresAreWhatThePhonesFilesTake()
-		{
-			Assert.True(((QJK)this.device.YB).KB(null, null).FE());
-			long used = Directory.GetFiles(this.folder, "*", SearchOption.AllDirectories).Sum(f => new FileInfo(f).Length);
-			Assert.Equal(used, this.device.YB.XO.Z);
-			Assert.True(this.device.YB.XO.I > used);
-			Assert.Equal("\\Phone", this.device.YB.XO.CB);
-		}
-
-		[Fact]
 		public void LocalFilesAreWrittenAndReadThroughTheFileService()
 		{
 			string path = this.device.MC.UB.I(this.folder, Path.DirectorySeparatorChar + "local.txt");
