@@ -5,10 +5,13 @@ namespace A
 {
 	/// <summary>
 	/// The content selector of the connect window: the source (I) and destination (Z) whose
-	/// contents are shown, and the categories the user checked, as the bits of YQK: contacts 1,
-	/// music 2, photos 4, apps 8, then 16, 32 and 64, and messages 128. AB tells that the contents
-	/// of both phones are shown (FB loads the source's), BB that a category is checked, CB that the
-	/// source's are shown; DB tells of each change. Clearing with EB(true) drops the checks too.
+	/// contents are shown, and the categories the user checked, as the bits of YQK, each the data
+	/// set of the phones that one task of the copy takes: contacts 1 (ZB), message threads 2 (DUI's
+	/// NB), the call log 4 (TB), apps 8 (LB), 16 (BUI's OB), the media library 32 (PB), 64 (EUI's
+	/// QB) and the data exchange 128 (SB). A category is checked, and given to the copy (HB), only
+	/// while both phones hold its data set (Holds). AB tells that the contents of both phones are
+	/// shown (FB loads the source's), BB that a category is checked, CB that the source's are
+	/// shown; DB tells of each change. Clearing with EB(true) drops the checks too.
 	/// </summary>
 	internal sealed class JSI : XQI
 	{
@@ -101,11 +104,14 @@ namespace A
 			return selection;
 		}
 
-		/// <summary>Checks or unchecks a category; a value that is not a category changes nothing.</summary>
+		/// <summary>
+		/// Checks or unchecks a category; a value that is not a category changes nothing, nor does
+		/// a check of one that a phone of the pair does not hold.
+		/// </summary>
 		public void IB(YQK item, bool flag)
 		{
 			int category = (int)item;
-			if (Array.IndexOf(Categories, category) < 0)
+			if (Array.IndexOf(Categories, category) < 0 || (flag && !this.Holds(this.I, this.Z, category)))
 			{
 				return;
 			}
@@ -139,7 +145,7 @@ namespace A
 			}
 		}
 
-		/// <summary>Checks every category when there is a destination to take them, or none.</summary>
+		/// <summary>Checks every category that the source and the destination both hold, or none.</summary>
 		public void JB(LMH destination, bool isSelect)
 		{
 			this.selected = 0;
@@ -147,15 +153,40 @@ namespace A
 			{
 				foreach (int category in Categories)
 				{
-					this.selected |= category;
+					if (this.Holds(this.I, destination, category))
+					{
+						this.selected |= category;
+					}
 				}
 			}
 			this.OnChanged();
 		}
 
+		/// <summary>Whether both phones hold the data set of a category (the one its task copies).</summary>
+		private bool Holds(LMH source, LMH destination, int category)
+		{
+			return source != null && destination != null && DataSet(source, category) != null && DataSet(destination, category) != null;
+		}
+
+		private static object DataSet(LMH device, int category)
+		{
+			switch (category)
+			{
+				case 1: return device.ZB;
+				case 2: return device.NB;
+				case 4: return device.TB;
+				case 8: return device.LB;
+				case 16: return device.OB;
+				case 32: return device.PB;
+				case 64: return device.QB;
+				default: return device.SB;
+			}
+		}
+
+		/// <summary>Whether a category is checked and both phones shown now hold it (the pair may have changed since).</summary>
 		private bool IsSelected(int category)
 		{
-			return (this.selected & category) != 0;
+			return (this.selected & category) != 0 && this.Holds(this.I, this.Z, category);
 		}
 
 		private void OnChanged()

@@ -1,9 +1,10 @@
 namespace A
 {
 	/// <summary>
-	/// The categories chosen for a copy (JSI.HB), one flag per task JTI builds: I contacts (1),
-	/// AB music (2), BB photos (4), CB apps (8), DB 16, EB 32, FB 64, Z messages (128); GB is the
-	/// "apps and documents" option of the destination, which QSI sets.
+	/// The categories chosen for a copy (JSI.HB), one flag per task JTI builds: I contacts (1, ETI),
+	/// AB message threads (2, DUI), BB the call log (4, DTI), CB apps (8, ATI), DB 16 (BUI), EB the
+	/// media library (32, BTI), FB 64 (EUI), Z the data exchange (128, CTI); GB is the "apps and
+	/// documents" option of the destination, which QSI sets.
 	/// </summary>
 	public class WQI
 	{

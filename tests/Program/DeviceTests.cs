@@ -63,25 +63,40 @@ namespace Tests.Program
 		}
 
 		[Fact]
-		public void EachCategoryCheckedInTheSelectorIsTheFlagOfItsTaskInTheSelectionTheCopyReads()
+		public void EachCategoryCheckedInTheSelectorIsTheFlagOfItsTaskInTheSelectionTheCopyReadsWhileBothPhonesHoldIt()
 		{
-			var selector = new JSI();
-			var flags = new Dictionary<int, Func<WQI, bool>> {
-				{ 1, w => w.I }, { 2, w => w.AB }, { 4, w => w.BB }, { 8, w => w.CB },
-				{ 16, w => w.DB }, { 32, w => w.EB }, { 64, w => w.FB }, { 128, w => w.Z },
-			};
-			foreach (KeyValuePair<int, Func<WQI, bool>> category in flags) {
+			using (var bus = new TestPlugIn()) {
+				bus.Plug("a", "WinPhone", "W1");
+				bus.Plug("b", "WinPhone", "W2");
+				Assert.True(TestPlugIn.Until(() => PHE.I.Count == 2));
+				var selector = new JSI { I = PHE.I.GetDevices()[0], Z = PHE.I.GetDevices()[1] };
+				var flags = new Dictionary<int, Func<WQI, bool>> {
+					{ 1, w => w.I }, { 2, w => w.AB }, { 4, w => w.BB }, { 8, w => w.CB },
+					{ 16, w => w.DB }, { 32, w => w.EB }, { 64, w => w.FB }, { 128, w => w.Z },
+				};
+				foreach (KeyValuePair<int, Func<WQI, bool>> category in flags) {
+					selector.EB(true);
+					selector.IB((YQK)category.Key, true);
+					WQI selection = selector.HB();
+					// A WinPhone has no apps list (LB) nor data exchange (SB): those categories are not checked.
+					bool held = category.Key != 8 && category.Key != 128;
+					Assert.Equal(held, category.Value(selection));
+					Assert.Equal(held ? 1 : 0, flags.Values.Count(flag => flag(selection)));
+					Assert.Equal(held, selector.BB);
+				}
+				// A column of the table is no category; clearing with the checks drops them.
+				selector.IB((YQK)1, true);
+				selector.IB(YQK.Category, true);
+				selector.IB(YQK.Category, false);
+				Assert.True(selector.HB().I);
 				selector.EB(true);
-				selector.IB((YQK)category.Key, true);
-				WQI selection = selector.HB();
-				Assert.True(category.Value(selection));
-				Assert.Equal(1, flags.Values.Count(flag => flag(selection)));
+				Assert.False(selector.BB);
+				// A check kept across a change of the pair is given to the copy only while both hold it.
+				selector.IB((YQK)1, true);
+				selector.Z = new TestDevice(new DGE("/bus/c", "C", "S3", "Maker", "Model", UFE.Android));
+				Assert.True(selector.BB);
+				Assert.False(selector.HB().I);
 			}
-			// A column of the table is no category; clearing with the checks drops them.
-			selector.IB(YQK.Category, true);
-			Assert.True(selector.BB);
-			selector.EB(true);
-			Assert.False(selector.BB);
 		}
 	}
 }

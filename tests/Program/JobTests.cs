@@ -161,11 +161,13 @@ namespace Tests.Program
 
 		private LMH Device(string name) => this.devices[name];
 
-		/// <summary>A full copy (no trial limit) as QSI's copy button makes it for a registered program.</summary>
+		/// <summary>A full copy (no trial limit) as QSI's copy button makes it for a registered program; with no selection given, QSI's.</summary>
 		private Thread Copy(LMH destination, LMH source, WQI selection, Action<int> done)
 		{
+			const System.Reflection.BindingFlags own = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+			selection = selection ?? (WQI)typeof(QSI).GetMethod("GetSelection", own).Invoke(this.slots, new object[] { false });
 			var copy = new JTI(destination, source, selection, int.MaxValue, this.view);
-			typeof(QSI).GetField("transferTask", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(this.slots, copy);
+			typeof(QSI).GetField("transferTask", own).SetValue(this.slots, copy);
 			var run = new Thread(() => done(copy.pb()));
 			run.Start();
 			return run;
@@ -228,7 +230,7 @@ namespace Tests.Program
 			Start(JRK.IOS);
 			Expect("view\tpanelState\tI\tReady");
 			int result = -1;
-			var selection = new WQI { I = true, AB = true, BB = true, DB = true, EB = true, FB = true, Z = true };
+			var selection = new WQI { I = true, AB = true, BB = true, DB = true, EB = true, FB = true };
 			Thread run = Copy(Device("dest"), Device("source"), selection, r => result = r);
 			Expect("view\ttransferState\t2");
 			// The contacts, the backup file and the media each have a row; the call is copied too.
@@ -351,6 +353,22 @@ namespace Tests.Program
 			Assert.True(run.Join(10000));
 			Assert.Equal(0, result);
 			Assert.Equal(0, Count("view\ttaskState\t1\tRunning"));
+		}
+
+		[Fact]
+		public void ACategoryThatThePhonesDoNotBothHoldIsNotCheckedAndTheCopyEndsWithoutIt()
+		{
+			// The Symbian phone has no media library (PB): its category is refused, the contacts are taken.
+			LMH destination = Symbian(folder => { });
+			this.view.SelectCategory((YQK)32, true);
+			this.view.SelectCategory((YQK)1, true);
+			Expect("view\tcopyButton\tTrue");
+			Thread run = Copy(destination, Device("source"), null, r => { });
+			Expect("view\ttransferState\t2");
+			Assert.Equal(0, Regex.Matches(this.Shown, "^view\ttaskRow\t\\d+\t32", RegexOptions.Multiline).Count);
+			Assert.Equal(2, SymbianContacts(3).Count(c => c.GivenName != null));
+			this.view.TransferWindow.Close();
+			Assert.True(run.Join(10000));
 		}
 
 		[Fact]
