@@ -136,14 +136,19 @@ namespace A
 			return Path.Combine(parts);
 		}
 
-		/// <summary>The storage's figures: the bytes its files take plus the disk's free bytes, and those free bytes.</summary>
-		internal long[] Figures()
+		/// <summary>The bytes the storage's files take.</summary>
+		internal long Used()
 		{
 			long used = 0;
 			foreach (string file in Directory.GetFiles(this.folder, "*", SearchOption.AllDirectories))
 				used += new FileInfo(file).Length;
-			long free = new DriveInfo(this.folder).AvailableFreeSpace;
-			return new[] { used + free, free };
+			return used;
+		}
+
+		/// <summary>The storage's free bytes: the disk's.</summary>
+		internal long Free()
+		{
+			return new DriveInfo(this.folder).AvailableFreeSpace;
 		}
 
 		private bool IsRecords(string relative)
@@ -208,12 +213,12 @@ namespace A
 
 		public new long I
 		{
-			get { return this.Phone.Figures()[0]; }
+			get { return this.Phone.Used() + this.Phone.Free(); }
 		}
 
 		public long Z
 		{
-			get { return this.Phone.Figures()[1]; }
+			get { return this.Phone.Free(); }
 		}
 	}
 
