@@ -23,7 +23,7 @@ namespace A
         int Open([MarshalAs(UnmanagedType.LPArray)] byte[] buffer, int length);
 
         [MethodImpl(MethodImplOptions.PreserveSig)]
-        int Save([MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 2)] byte[] buffer, int length, DatabaseKind kind, int options);
+        int Save([MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 1)] byte[] buffer, int length, DatabaseKind kind, int options);
 
         /// <summary>
         /// Read index only after checking the HRESULT, because failure leaves its value unreliable.
