@@ -430,8 +430,8 @@ namespace A
         }
 
         /// <summary>
-        /// Movie, HomeVideo and MovieRental all map to XYF.BB, so the result cannot tell these
-        /// three apart. Categories not listed throw InvalidCastException, and that exception also
+        /// Movie and HomeVideo both map to XYF.BB, so the result cannot tell these
+        /// two apart. Categories not listed throw InvalidCastException, and that exception also
         /// reaches JB and UsageTask for such categories.
         /// </summary>
         public static XYF GZ(ZALRELIN.Device.MediaCategoryType category)
@@ -461,14 +461,14 @@ namespace A
                     return XYF.DB;
 
                 case ZALRELIN.Device.MediaCategoryType.MovieRental:
-                    return XYF.BB;
+                    return XYF.IB;
             }
             throw new InvalidCastException();
         }
 
         /// <summary>
-        /// This reverses GZ but does not round-trip: MovieRental maps to XYF.BB and back to Movie,
-        /// and so does HomeVideo. XYF.IB maps to MovieRental, and any other kind, including XYF.Z,
+        /// This reverses GZ but does not round-trip: HomeVideo maps to XYF.BB and back to Movie.
+        /// XYF.IB maps to MovieRental, and any other kind, including XYF.Z,
         /// throws InvalidCastException.
         /// </summary>
         public static ZALRELIN.Device.MediaCategoryType HZ(XYF kind)
@@ -616,7 +616,7 @@ namespace A
                         // otherwise the found files are not used.
                         if (CYF.I(1, device.PC.JB, string.Empty, device.PC.FB, out list))
                         {
-                            double step = ((double) files.Length) / 100.0;
+                            double step = 100.0 / ((double) files.Length);
                             int factor = 1;
                             // Ids start at YXF.I() and rise by one for every file, including files
                             // that ReadItem rejects, so each file gets a distinct id and failed
@@ -633,7 +633,7 @@ namespace A
                                 {
                                     CYF.I(list, (AZF) item, item.TK);
                                 }
-                                base.LC((int) (factor * step));
+                                base.LC((int) (factor++ * step));
                                 id++;
                             }
                         }
@@ -732,8 +732,8 @@ namespace A
                 // current items untouched.
                 if (!((PYF) database).I(progress))
                 {
-                    base.NC();
                     this.owner.syncState = RJK.KB;
+                    base.NC();
                     return;
                 }
                 if (database != null)
