@@ -68,11 +68,12 @@ namespace A {
         }
 
         /// <summary>
-        /// The thumbnail is requested at int.MaxValue by int.MaxValue through ThumbnailTask.
+        /// The thumbnail is requested at the given size through ThumbnailTask.
         /// </summary>
         public MMK YB(VYJ target, Size size, BKK callback, object asyncState)
         {
             ThumbnailTask task = new ThumbnailTask(this, target, callback, asyncState);
+            task.size = size;
             ((CBG) this.Library).GZ.BB(task);
             return task;
         }
@@ -363,7 +364,7 @@ namespace A {
                 // Example: "a/b.mp3" gives "mp3"; a path with no extension gives an empty string.
                 this.AB = Path.GetExtension(this.BB).TrimStart(new char[] { '.' });
                 // Example: a track.RK of 215500 gives sd 215.5, and EB multiplies by 1000 and
-                // truncates, which gives back 215500.
+                // rounds, which gives back 215500.
                 this.sd = ((double) track.RK) / 1000.0;
                 this.se = track.GZ;
                 this.si = track.PC;
@@ -388,7 +389,7 @@ namespace A {
             {
                 this.record.GE = this.sc;
                 this.record.NC = this.BB;
-                this.record.RK = (int) (this.sd * 1000.0);
+                this.record.RK = (int) Math.Round(this.sd * 1000.0);
                 this.record.GZ = (int) this.se;
                 this.record.PC = DateTime.Now;
                 this.record.GE = this.sc;
@@ -536,6 +537,7 @@ namespace A {
         {
             private XCG item;
             private VYJ target;
+            internal Size size;
 
             public ThumbnailTask(XCG item, VYJ target, BKK callback, object asyncState) : base(item, asyncState, callback)
             {
@@ -552,7 +554,7 @@ namespace A {
             /// </summary>
             protected override void YC()
             {
-                ((CBG) this.item.Library).GZ.LB(this.item.WC, this.target, int.MaxValue, int.MaxValue, this);
+                ((CBG) this.item.Library).GZ.LB(this.item.WC, this.target, this.size.Width, this.size.Height, this);
             }
         }
     }
