@@ -280,8 +280,8 @@ namespace ZALRELIN.Device.WinMobile
 			protected override void ActionBody()
 			{
 				iPodDatabase database = this.m_adapter.Database;
-				// Dispatches on the owning adapter's state, which OnItemChanged on the list sets.
-				switch (this.m_adapter.ItemState)
+				// Dispatches on the entry's own state.
+				switch (this.m_member.ItemState)
 				{
 				case DataItemState.Added:
 					this.AddToPlaylist(database, this);
