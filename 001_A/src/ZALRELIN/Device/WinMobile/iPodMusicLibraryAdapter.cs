@@ -302,6 +302,7 @@ namespace ZALRELIN.Device.WinMobile
 				catch
 				{
 					base.Status = ActionStatus.Failed;
+					this.m_adapter.m_syncState = iPodSyncState.NotLoaded;
 				}
 				base.Complete();
 			}
