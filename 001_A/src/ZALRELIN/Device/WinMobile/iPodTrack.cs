@@ -77,6 +77,7 @@ namespace ZALRELIN.Device.WinMobile
 		public IAsyncResult BeginGetThumbnail(IDataSink target, System.Drawing.Size size, AsyncCallback callback, object state)
 		{
 			iPodTrack.ThumbnailAsyncResult thumbnailAsyncResult = new iPodTrack.ThumbnailAsyncResult(this, target, callback, state);
+			thumbnailAsyncResult.m_size = size;
 			this.Adapter.Database.BeginInvoke(thumbnailAsyncResult);
 			return thumbnailAsyncResult;
 		}
@@ -418,7 +419,6 @@ namespace ZALRELIN.Device.WinMobile
 							base.ErrorMessage = StringTable.Get(69184);
 							base.Status = ActionStatus.Failed;
 						}
-						return;
 					}
 					this.m_operation = ActionOperation.Update;
 					break;
@@ -476,6 +476,7 @@ namespace ZALRELIN.Device.WinMobile
 		{
 			private iPodTrack m_track;
 			private IDataSink m_target;
+			internal System.Drawing.Size m_size;
 			public ThumbnailAsyncResult(iPodTrack track, IDataSink target, AsyncCallback callback, object state) : base(track, state, callback)
 			{
 				if (track == null || target == null)
@@ -487,8 +488,8 @@ namespace ZALRELIN.Device.WinMobile
 			}
 			protected override void ActionBody()
 			{
-				// int.MaxValue for both sides places no size limit on the artwork.
-				this.m_track.Adapter.Database.GetArtwork(this.m_track.ID, this.m_target, int.MaxValue, int.MaxValue, this);
+				// The requested size limits the width and height of the artwork.
+				this.m_track.Adapter.Database.GetArtwork(this.m_track.ID, this.m_target, this.m_size.Width, this.m_size.Height, this);
 			}
 		}
 	}
