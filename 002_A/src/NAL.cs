@@ -84,6 +84,7 @@ namespace A
                }
             }
          }
+         this.AQ.DisplayName = displayName;
          // Numbers always holds exactly one entry, the efamily value as passed, whatever the
          // display-name lookup above found.
          this.AQ.Numbers = new string[]{efamily};
