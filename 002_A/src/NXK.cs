@@ -87,7 +87,9 @@ namespace A
                     return this.KB(callback, state);
 
                 case ZMH.K:
-                    return this.AB(callback, state);
+                    RLK resetOperation = (RLK)this.AB(callback, state);
+                    resetOperation.FB();
+                    return resetOperation;
             }
             throw new ArgumentOutOfRangeException(EBL.I(1));
         }
