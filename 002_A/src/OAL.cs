@@ -138,7 +138,7 @@ namespace A
       {
          get
          {
-            return _syncRequestId++;
+            return _syncRequestId;
          }
       }
 
