@@ -101,6 +101,13 @@ namespace A
 
 				Trace.WriteLine("Backup CreateStreamForRead failed: " + _s);
 			}
+			finally
+			{
+				if (stream != null)
+				{
+					stream.Dispose();
+				}
+			}
 
 			return retVal;
 		}
