@@ -49,7 +49,7 @@ namespace A
                bool has = false;
                string name = Path.GetFileName(path);            
                string tempPath = path;
-               // Takes the leading part of the path that matches the first location's length: with
+               // Takes the leading part of the path that matches each location's length: with
                // location "C:\B" (4 characters) and path "C:\B\x\y", tempPath is "C:\B". The
                // comparison below is culture-based and case-sensitive.
                if (path.Length > p.I.Length)
@@ -58,6 +58,7 @@ namespace A
                }
                foreach (KQH testPath in this._filesystemDataProvider.GZ.PC.I)
                {
+                  tempPath = path.Length > testPath.I.Length ? path.Substring(0, testPath.I.Length) : path;
                   if (0 == string.Compare(tempPath, testPath.I))
                   {
                      has = true;
@@ -86,9 +87,13 @@ namespace A
                   }
                }
             }
-            mediaCollecionList = new UAL(this._filesystemDataProvider, path, category);
-            this.Add(mediaCollecionList);
-            base.AcceptChanges();
+            mediaCollecionList = (UAL)UD(path);
+            if (null == mediaCollecionList)
+            {
+               mediaCollecionList = new UAL(this._filesystemDataProvider, path, category);
+               this.Add(mediaCollecionList);
+               base.AcceptChanges();
+            }
          }
          return mediaCollecionList;
       }
