@@ -39,6 +39,10 @@ namespace A
                     TXK item = new TXK(this.owner, record);
                     base.ListAdd(item);
                     item.YQ();
+                    if (item.WC > this.lastId)
+                    {
+                        this.lastId = item.WC;
+                    }
                     index++;
                 }
             }
@@ -46,8 +50,8 @@ namespace A
         }
 
         /// <summary>
-        /// lastId starts at 0, so the first record created here gets id 1 and each later call adds
-        /// one.
+        /// lastId starts at 0 and is raised to the highest loaded id, so each record created here
+        /// gets the next id after it.
         /// </summary>
         public QKH JB(string number, DateTime time, TimeSpan duration, RKH callType)
         {
