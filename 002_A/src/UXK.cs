@@ -77,7 +77,10 @@ namespace A
 
         private byte[] Download(string url)
         {
-            return new WebClient().DownloadData(new Uri(url));
+            using (WebClient client = new WebClient())
+            {
+                return client.DownloadData(new Uri(url));
+            }
         }
 
         /// <summary>
