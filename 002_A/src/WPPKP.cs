@@ -155,7 +155,7 @@ namespace A {
                                 byte[] contentBytes = new byte[blockLength];
                                 Array.Copy(buffer, offset, contentBytes, 0, blockLength);
                                 if (isSms) {
-                                    for (int index = 0; index < blockLength; index++) {
+                                    for (int index = 0; index + 1 < blockLength; index++) {
                                         // index is advanced inside the expression, so each pass
                                         // consumes a high byte and then a low byte: 0x00 followed
                                         // by 0x41 gives 65, the letter A.
@@ -180,6 +180,9 @@ namespace A {
                             // An empty block adds just its 3 header bytes, which offset has
                             // already skipped above.
                             parsedLength += 3;
+                            if (parsedLength >= this.RecordSize) {
+                                break;
+                            }
                         }
 
                     }
