@@ -99,6 +99,10 @@ namespace WinphoneBackupDevice
             {
                 return string.Empty;
             }
+            finally
+            {
+                m_WebClient.Dispose();
+            }
         }
     }
 }
