@@ -68,11 +68,12 @@ namespace WinphoneBackupDevice
         }
 
         /// <summary>
-        /// Markup characters plus control characters 0x01 to 0x08, 0x0B, 0x0C, 0x0E and 0x0F. Tab,
+        /// Markup characters plus control characters 0x00 to 0x08, 0x0B, 0x0C and 0x0E to 0x1F. Tab,
         /// line feed and carriage return are not listed and pass through.
         /// </summary>
         static readonly char[] XMLEncodeCharacters = new char[] { '<', '>', '&', '\'', '"'
-,'\x01','\x02','\x03','\x04','\x05','\x06','\x07','\x08','\x0B','\x0C','\x0E','\x0F'};
+,'\x00','\x01','\x02','\x03','\x04','\x05','\x06','\x07','\x08','\x0B','\x0C','\x0E','\x0F'
+,'\x10','\x11','\x12','\x13','\x14','\x15','\x16','\x17','\x18','\x19','\x1A','\x1B','\x1C','\x1D','\x1E','\x1F'};
         static bool InCharGroup(char c, char[] charGroup)
         {
             foreach (char ch in charGroup)
@@ -124,6 +125,7 @@ namespace WinphoneBackupDevice
                 if (apc_mtp != null)
                 {
                     IQH.I(apc_mtp);
+                    apc_mtp = null;
                 }
             }
         }
@@ -161,7 +163,7 @@ namespace WinphoneBackupDevice
         }
 
         /// <summary>
-        /// The only action is a trace line while a connection exists.
+        /// Closes an open connection, detaches the device events and closes the wait handle.
         /// </summary>
         void Dispose(bool bIsRelease)
         {
@@ -170,7 +172,16 @@ namespace WinphoneBackupDevice
                 if (apc_mtp != null)
                 {
                     Trace.WriteLine(string.Format("Close device!"));
+                    IQH.I(apc_mtp);
+                    apc_mtp = null;
                 }
+                VYD vydDevice = myDevice as VYD;
+                if (vydDevice != null)
+                {
+                    vydDevice.RD -= new HZD(myDevice_DeviceChanged);
+                    vydDevice.WD -= new EventHandler(myDevice_DeviceRemoved);
+                }
+                handle.Close();
             }
         }
         #region  Public function
@@ -429,13 +440,13 @@ namespace WinphoneBackupDevice
             get { return identifier_serail; }
             set
             {
-                // On the first assignment, when the old identifier is null or empty, nothing is
-                // rebuilt and the lazy getter picks up the new value later. A different value
-                // after that builds a new contact device at once, even if none existed yet. The
-                // same value keeps the existing one.
-                if(!string.IsNullOrEmpty(identifier_serail))
+                // On the first assignment, when the old identifier is null or empty and no contact
+                // device was built yet, nothing is rebuilt and the lazy getter picks up the new
+                // value later. A different value after that builds a new contact device at once,
+                // even if none existed yet. The same value keeps the existing one.
+                if(!string.IsNullOrEmpty(identifier_serail) || identifiedContactDevice != null)
                 {
-                    if(!identifier_serail.Equals(value))
+                    if(!string.Equals(identifier_serail, value))
                     {
                         identifiedContactDevice = new UXK(this, value);
                     }
