@@ -103,9 +103,9 @@ namespace A
         {
             if (base.BU == YVD.Modified)
             {
-                // A modified item needs a backing entity here; the result of its I() is ignored
-                // and the item is committed afterwards.
-                bool ret = this._fileInfo.I();
+                // A modified item's backing entity, when it has one, gets I(); the result is
+                // ignored and the item is committed afterwards.
+                bool ret = this._fileInfo != null && this._fileInfo.I();
                 this.YQ();
             }
             return true;
@@ -139,7 +139,7 @@ namespace A
         {
             bool ret = false;
             VYJ pathname = (VYJ)state;
-            uint bufferSize = 0;
+            uint bufferSize = 271360;
             // When LDL.I yields no stream, nothing is written and the step reports false.
             Stream dataStream = LDL.I;
             if (dataStream != null)
