@@ -43,6 +43,7 @@ namespace ZALRELIN.WindowsPhone
                                 QYK contact = new QYK(device, record);
                                 base.ListAdd(contact);
                                 contact.YQ();
+                                lastId = Math.Max(lastId, contact.WC);
                             }
                         }
                     }
@@ -61,7 +62,7 @@ namespace ZALRELIN.WindowsPhone
             }
 
             /// <summary>
-            /// Ids count up from 1 for each list instance, one per call.
+            /// Ids count up, one per call, from the highest id loaded into this list instance.
             /// </summary>
             public QYK JB()
             {
@@ -165,6 +166,7 @@ namespace ZALRELIN.WindowsPhone
                         ContactGroup group = new ContactGroup(device, record);
                         base.ListAdd(group);
                         group.YQ();
+                        lastId = Math.Max(lastId, group.WC);
                     }
                 }
                 return true;
