@@ -71,6 +71,8 @@ namespace A
                 // Registration runs again only when a different device is assigned.
                 if (value != this.device)
                 { 
+                    ((System.ComponentModel.Design.IServiceContainer)this.device.AC).RemoveService(System.Type.GetTypeFromHandle(A.HostServiceType.Handle())); 
+                    ((System.ComponentModel.Design.IServiceContainer)this.device.AC).RemoveService(System.Type.GetTypeFromHandle(A.WipeServiceType.Handle())); 
                     this.device = A.DeviceCaster.Cast(value); 
                     ((System.ComponentModel.Design.IServiceContainer)this.device.AC).AddService(System.Type.GetTypeFromHandle(A.HostServiceType.Handle()), this); 
                     ((System.ComponentModel.Design.IServiceContainer)this.device.AC).AddService(System.Type.GetTypeFromHandle(A.WipeServiceType.Handle()), new System.ComponentModel.Design.ServiceCreatorCallback(this.CreateService)); 
@@ -316,7 +318,7 @@ namespace A
                                         // after startShare. For example, total 200 and remaining
                                         // 50 give 75%, 75 × 0.95 = 71.25, cut to 71, which is
                                         // reported as 76.
-                                        int share = (int)(System.Math.Ceiling((double)((total - remaining) * 100f / total)) * ((100f - startShare) / 100f)); 
+                                        int share = total > 0 ? (int)(System.Math.Ceiling((double)((total - remaining) * 100f / total)) * ((100f - startShare) / 100f)) : 0; 
                                         this.LC(share + (int)startShare); 
                                     } 
                                     catch
