@@ -83,7 +83,7 @@ namespace IOSConnection
             }
             
             // Only recovery and DFU devices need the vendor ID read from the hardware ID.
-            if (connectionData.DeviceMode != DeviceMode.Normal)
+            if (deviceNode != null && connectionData.DeviceMode != DeviceMode.Normal)
             {
                 ulong vid;
                 string driverDesc;
@@ -272,8 +272,10 @@ namespace IOSConnection
                     {
                         if (startType != ServiceStartType.Disabled)
                         {
-                            ServiceController service = new ServiceController(serviceName);
-                            ServiceControllerStatus status = service.Status;
+                            using (ServiceController service = new ServiceController(serviceName))
+                            {
+                                ServiceControllerStatus status = service.Status;
+                            }
 
                             flags |= DeviceInfoFlags.DriverFound;
                             driverAvailable = true;
@@ -390,6 +392,8 @@ namespace IOSConnection
             }
             
             TaskItem waitTask = DriverMonitor.CreateWaitTask(this.mobileDevice.Info, null, null);
+            try
+            {
             // Ends only on a successful wait or cancellation. Each 30 s timeout reruns driver
             // setup.
             while (!task.IsCancelled && !(result = task.WaitFor(waitTask, timeout, 0d)))
@@ -446,7 +450,11 @@ namespace IOSConnection
                 }
             }
             
-            ((IDisposable)waitTask).Dispose();
+            }
+            finally
+            {
+                ((IDisposable)waitTask).Dispose();
+            }
             return result;
         }
         
@@ -519,6 +527,7 @@ namespace IOSConnection
                 switch (errorCode)
                 {
                 case ErrorCode.PairingDialogResponsePending:
+                    result = false;
                     if (!deviceReset)
                     {
                         // An unanswered trust dialog triggers at most one device reconnect per
