@@ -132,8 +132,8 @@ namespace ZALRELIN.Device
         private bool ImportThumbnail(ActionTask task, ISourceFileEntry sourceFile)
         {
             // A zero-length source returns false without opening the stream. The thumbnail is read
-            // with one Read call and counts as imported only if that call returned the full
-            // length.
+            // until the full length arrives or the stream ends, and counts as imported only if the
+            // full length was read.
             int size = (int)sourceFile.Length;
             bool result = size > 0;
             if (result)
@@ -141,7 +141,12 @@ namespace ZALRELIN.Device
                 using (Stream sourceStream = sourceFile.OpenForRead(FileOptions.SequentialScan))
                 {
                     this.BaseData.Thumbnail = new byte[size];
-                    int read = sourceStream.Read(this.BaseData.Thumbnail, 0, size);
+                    int read = 0;
+                    int n;
+                    while (read < size && (n = sourceStream.Read(this.BaseData.Thumbnail, read, size - read)) > 0)
+                    {
+                        read += n;
+                    }
                     result = read == size;
                 }
             }
