@@ -60,7 +60,7 @@ namespace ZALRELIN.Device
         }
 
         /// <summary>
-        /// Create the commit task, it is not started here
+        /// Create and start the commit task
         /// </summary>
         /// <param name="callback"></param>
         /// <param name="owner"></param>
@@ -68,6 +68,7 @@ namespace ZALRELIN.Device
         public ITaskResult Commit(TaskCompletedHandler callback, object owner)
         {
             ActionTask task = new ActionTask(new TaskWorkHandler(this.DoCommit), null, callback, owner);
+            task.Start();
             return task;
         }
 
@@ -103,7 +104,7 @@ namespace ZALRELIN.Device
                     }
                     return this.Synchronize(callback, owner);
                 case SyncRequest.Commit:
-                    // The commit task is handed back without being started.
+                    // The commit task is started and handed back.
                     return this.Commit(callback, owner);
                 default:
                     // Any other mode throws.
