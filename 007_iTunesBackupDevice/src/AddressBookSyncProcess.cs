@@ -507,7 +507,7 @@ namespace iTunesBackupDevice
                         break;
                 }
 
-                account.IsLocal = account.TypeName == AccountCategory.I.ToString();
+                account.IsLocal = account.TypeName == GetAccountTypeText(AccountCategory.I);
                 account.Identifier = identifier;
                 return account;
             }
