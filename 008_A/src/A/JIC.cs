@@ -32,6 +32,7 @@ namespace A
                 {
                     MIC thread = new MIC(this.owner, record);
                     base.ListAdd(thread);
+                    lastThreadId = Math.Max(lastThreadId, thread.WC);
                     // The thread's YQ runs before its messages are added. Each message gets its
                     // own YQ right after it joins the list.
                     thread.YQ();
@@ -90,7 +91,7 @@ namespace A
         {
             MIC thread = new MIC(this.owner, id, numbers, time);
             // The id argument is overwritten here. Ids come from lastThreadId, which starts at 1
-            // and only grows through JB. Loading in CP does not change it.
+            // and grows through JB. Loading in CP raises it to the highest loaded id.
             thread.WC = ++lastThreadId;
             this.Add(thread);
             return thread;
