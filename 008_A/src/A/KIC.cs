@@ -67,10 +67,17 @@ namespace A
         }
 
         /// <summary>
-        /// Message ids count up from 1 within each thread, independent of ids of loaded messages.
+        /// Message ids count up from 1 within each thread, above the ids of loaded messages.
         /// </summary>
         public LIC JB()
         {
+            foreach (LIC existing in (IEnumerable<ROH>)this)
+            {
+                if (existing.WC > lastMessageId)
+                {
+                    lastMessageId = existing.WC;
+                }
+            }
             LIC message = new LIC(thread);
             message.WC = ++lastMessageId;
             this.Add(message);
