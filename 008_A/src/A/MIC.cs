@@ -68,6 +68,7 @@ namespace A
 
             // Numbers always becomes a one-element array, holding null or empty when number is.
             AQ.Numbers = new string[] { number };
+            AQ.DisplayName = name;
         }
 
         public override void YQ()
