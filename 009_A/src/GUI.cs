@@ -20,7 +20,12 @@ namespace A
 			if (I != null)
 			{
 				// Retain keeps the native object alive while it is held here.
-				observer = KAJ.I(((NSObject)I).Retain());
+				EKE retained = KAJ.I(((NSObject)I).Retain());
+				if (registered)
+				{
+					((NSObject)observer).Release();
+				}
+				observer = retained;
 				registered = true;
 			}
 		}
