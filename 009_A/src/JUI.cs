@@ -46,6 +46,9 @@ namespace A
 		[DllImport("/System/Library/Frameworks/IOKit.framework/IOKit", EntryPoint = "IOObjectRelease")]
 		internal static extern int Z(uint I);
 
+		[DllImport("/System/Library/Frameworks/CoreFoundation.framework/CoreFoundation")]
+		private static extern void CFRelease(IntPtr cf);
+
 		public static int Z(string I, uint Z, string AB, out IntPtr BB)
 		{
 			CFString cFString = new CFString(I);
@@ -61,12 +64,15 @@ namespace A
 		{
 			string text = UWI.I;
 			CFString cFString = new CFString(Z);
-			CFString cFString2 = new CFString(JUI.Z(I, cFString.Handle, AB.Handle, BB));
+			IntPtr property = JUI.Z(I, cFString.Handle, AB.Handle, BB);
+			cFString.Dispose();
+			CFString cFString2 = new CFString(property);
+			CFRelease(property);
 			if (cFString2.Length > 0)
 			{
 				text = ((object)cFString2).ToString();
-				cFString2.Dispose();
 			}
+			cFString2.Dispose();
 			return text;
 		}
 
