@@ -366,7 +366,7 @@ namespace A
 			{
 				// Reads 1 Jan 1971 when no restore date is stored.
 				get { return ((BRC)base.I).EB(base.DB, "RestoreiTunesDate", new DateTime(1971,1,1)); }
-				set { ((BRC)base.I).Z(base.DB, "RestoreiTunesDate", DateTime.Now); }
+				set { ((BRC)base.I).Z(base.DB, "RestoreiTunesDate", value); }
 			}
 
 			/// <summary>
@@ -375,7 +375,7 @@ namespace A
 			public DateTime RestoreiTunesMusicDate
 			{
 				get { return ((BRC)base.I).EB(base.DB, "RestoreiTunesMusicDate", new DateTime(1971, 1, 1)); }
-				set { ((BRC)base.I).Z(base.DB, "RestoreiTunesMusicDate", DateTime.Now); }
+				set { ((BRC)base.I).Z(base.DB, "RestoreiTunesMusicDate", value); }
 			}
 		}
 	}
