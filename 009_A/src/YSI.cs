@@ -249,6 +249,7 @@ namespace A
                 return;
 
             isWiping = true;
+            isEsc = false;
 
             if (wipeDevice.Z.DR == UFE.Android)
             {
@@ -309,7 +310,7 @@ namespace A
                         this.InvokeOnMainThread(new NSAction(delegate()
                         {
                             NSAlert alert = null;
-                            if (lockCode == -35)
+                            if (lockCode == -35 || lockCode == -37)
                             {
                                 alert = eq.PB(ERK.DeviceLocked);
                             }
@@ -658,7 +659,6 @@ namespace A
                         {
                             this.UpdateState((int)ds, LRK.Failed, 100);
                         }
-                        this.UpdateState((int)ds, LRK.Completed, 100);
 
                         ds = RSI.BB;
                         this.UpdateState((int)ds, LRK.Processing, 1);
@@ -807,6 +807,13 @@ namespace A
 
         private void Handle_FinalActionTaskCompleteEvent(object sender, CKK e)
         {
+            if (e.IB != AKK.Success)
+            {
+                UpdateState((int)ds, LRK.Failed, 100);
+                HandleWipeFailed();
+                return;
+            }
+
             if (isWiping)
             {
                 isWiping = false;

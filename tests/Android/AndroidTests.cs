@@ -137,10 +137,12 @@ namespace Tests.Android
 			Assert.Equal(1, result);
 		}
 
-		[Fact]
-		public void TheEraseWaitsWhileTheScreenIsLockedThenRunsItsStagesAndThePhonesDataIsGone()
+		[Theory]
+		[InlineData("screenlocked")]
+		[InlineData("hy")]
+		public void TheEraseWaitsWhileTheScreenIsLockedThenRunsItsStagesAndThePhonesDataIsGone(string lockFlag)
 		{
-			using (var phone = new AndroidPhone("screenlocked=yes\n")) {
+			using (var phone = new AndroidPhone(lockFlag + "=yes\n")) {
 				LMH device = phone.Device;
 				Assert.True(TestPlugIn.Until(() => device.AC.BD));
 				var erase = new YSI();
@@ -152,7 +154,7 @@ namespace Tests.Android
 				Assert.DoesNotContain("view\twipe\tprogress", phone.Output);
 				Assert.True(File.Exists(phone.PathOf("contacts.xml")));
 
-				phone.Set("screenlocked=no\n");
+				phone.Set(lockFlag + "=no\n");
 				Assert.True(phone.Shows("view\twipe\tdone"));
 				foreach (int stage in new[] { 1, 2, 3 })
 					Assert.Contains("view\twipeStage\t" + stage + "\tCompleted\t100", phone.Output);

@@ -296,7 +296,7 @@ namespace Tests.Program
 		}
 
 		[Fact]
-		public void TheEraseOfAnIOSPhoneRunsItsStagesAndASecondIsCancelled()
+		public void TheEraseOfAnIOSPhoneRunsItsStagesAndASecondIsCancelledThenRunsAgain()
 		{
 			LMH phone = Ios("iphone");
 			Start(JRK.IOS);
@@ -324,6 +324,9 @@ namespace Tests.Program
 			Thread.Sleep(2000);
 			Assert.Equal(1, Count("view\twipeStage\t6\tCompleted\t100\t1"));
 			Assert.Equal(1, Count("alert\tWipeRestart\t"));
+			// Started again after the cancel, it runs its stages to the end.
+			second.Z(this, EventArgs.Empty);
+			Expect("view\twipeStage\t6\tCompleted\t100\t1", 2);
 		}
 
 		[Fact]
