@@ -54,7 +54,7 @@ namespace A
 		public static extern bool I(HandleRef hWnd);
 
 		// Retrieves a message from the calling thread's message queue
-		[DllImport("user32.dll", EntryPoint="GetMessage", CharSet=CharSet.Auto, ExactSpelling=true)]	
+		[DllImport("user32.dll", EntryPoint="GetMessage", CharSet=CharSet.Auto)]	
 		public static extern bool I([In, Out] ref MSG msg, HandleRef hWnd, int uMsgFilterMin, int uMsgFilterMax);
 
 		// Retrieves a message from the calling thread's message queue
