@@ -107,6 +107,7 @@ internal class AGK : EPH, QJK
 					aCK = (ACK)Marshal.PtrToStructure(intPtr2, Type.GetTypeFromHandle(UIK.I()));
 					HCK.HB(intPtr2);
 				}
+				Marshal.FreeCoTaskMem(intPtr2);
 				HCK.GB(intPtr);
 			}
 		}
