@@ -58,14 +58,18 @@ internal class YFK : BPH, QJK
 			qoCounter.Z = num;
 			using (CEK cEK3 = new CEK(root, 5))
 			{
-				roCounter.Z += cEK3.nh();
+				roCounter.Z = cEK3.nh();
 			}
 			toCounter.Z = 0;
 			klCounter.Z = 0;
 			uoCounter.Z = 0;
-			// KB(string) catches and traces its own exceptions, so a failed walk still ends with
-			// Completed here.
+			// KB(string) catches and traces its own exceptions and marks the state Failed, so a
+			// failed walk ends the pass here.
 			KB(MGK.I(4224));
+			if (syncState == RJK.Failed)
+			{
+				return false;
+			}
 			syncState = RJK.Completed;
 			// SyncVersion rises only after a pass that reached this point.
 			syncVersion++;
@@ -92,6 +96,7 @@ internal class YFK : BPH, QJK
 		{
 			Trace.WriteLine(ex.Message);
 			Trace.WriteLine(ex.StackTrace);
+			syncState = RJK.Failed;
 		}
 		finally
 		{
