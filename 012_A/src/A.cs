@@ -51,7 +51,7 @@ namespace A
         /// <summary>
         /// An existing syncTask is only reused while syncState is RJK.I. If FE on that task returns
         /// false, or no task is held, a new one is started unless syncState is RJK.JB. In that case
-        /// false is returned without waiting.
+        /// true is returned without waiting.
         /// </summary>
         public bool GZ()
         {
@@ -68,7 +68,7 @@ namespace A
                 MMK newTask = this.KB(null, SCC.I);
                 return newTask.FE();
             }
-            return result;
+            return true;
         }
 
         /// <summary>
