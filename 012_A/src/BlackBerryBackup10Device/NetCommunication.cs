@@ -172,6 +172,7 @@ public class NetCommunication
             if (doc == null)
             {
                 Log("Paser Row file: Error.");
+                session.OutputStream.Close();
                 return false;
             }
 
@@ -198,8 +199,8 @@ public class NetCommunication
         string dst = src + ".row";
         Log("src:" + src + ",target file : " + dst);
 
-        BinaryWriter writer;
-        BinaryReader reader;
+        BinaryWriter writer = null;
+        BinaryReader reader = null;
 
         try
         {
@@ -208,6 +209,11 @@ public class NetCommunication
         }
         catch (Exception e)
         {
+            if (writer != null)
+            {
+                writer.Close();
+            }
+
             Log(e.Message);
             return false;
         }
@@ -308,6 +314,7 @@ public class NetCommunication
 
                 if (cancelled)
                 {
+                    cancelled = false;
                     break;
                 }
             } while (RespData_filled == 16384);
@@ -317,6 +324,8 @@ public class NetCommunication
         }
         catch (Exception e)
         {
+            reader.Close();
+            writer.Close();
             Trace.WriteLine(QCC.I(9599) + e.Message + QCC.I(9656) + src);
             return false;
         }
@@ -904,6 +913,12 @@ public class NetCommunication
             result = reader.ReadToEnd();
         }
 
+        if (stream != null)
+        {
+            stream.Close();
+        }
+
+        response.Close();
         return result;
     }
 
@@ -1069,7 +1084,7 @@ public class NetCommunication
         Array.Copy(sha512Managed.Hash, 0, array, 12, 64);
         byte[] result;
         ++array[0];
-        for (var i = 1; i < KeyLen; ++i)
+        for (var i = 1; i < Iterations; ++i)
         {
             var sha512Managed2 = new SHA512Managed();
             sha512Managed2.ComputeHash(array, 0, 76);
@@ -1160,7 +1175,7 @@ public class NetCommunication
             var text = string.Empty;
             for (var i = 0; i < array.Length; ++i)
             {
-                text = string.Concat(text, array[i].ToString("X"));
+                text = string.Concat(text, array[i].ToString("X2"));
             }
 
             session.Parameters.Add("secret", text);
@@ -1258,7 +1273,7 @@ public class NetCommunication
 
         if (respcode == 1)
         {
-            return string.Empty;
+            return null;
         }
 
         HttpWebResponse response = null;
@@ -1289,6 +1304,8 @@ public class NetCommunication
         var responseStream =  response.GetResponseStream();
         var streamReader = new StreamReader(responseStream);
         result = streamReader.ReadToEnd();
+        streamReader.Close();
+        response.Close();
         return result;
 
     }
@@ -1297,7 +1314,7 @@ public class NetCommunication
     private string ExtractClientKey(string sp)
     {
         var num = sp.IndexOf("ck: ");
-        sp = sp.Substring(num + 3);
+        sp = sp.Substring(num + 4);
         num = sp.IndexOf('&');
         sp = sp.Substring(0, num);
         return sp;
@@ -1306,7 +1323,7 @@ public class NetCommunication
     private string ExtractCsn(string sp)
     {
         var num = sp.IndexOf("csn: ");
-        sp = sp.Substring(num + 3);
+        sp = sp.Substring(num + 5);
         return sp;
     }
 
@@ -1321,14 +1338,14 @@ public class NetCommunication
     private string ExtractTail(string sp)
     {
         var num = sp.IndexOf("l: ");
-        sp = sp.Substring(num + 1);
+        sp = sp.Substring(num + 3);
         return sp;
     }
 
     private string ExtractVerifier(string sp)
     {
         var num = sp.IndexOf("verifier\":\"");
-        sp = sp.Substring(num + 7);
+        sp = sp.Substring(num + 11);
         num = sp.IndexOf("\",\"");
         sp = sp.Substring(0, num);
         return ATK.Z(sp);
@@ -1337,7 +1354,7 @@ public class NetCommunication
     private string ExtractHash1(string sp)
     {
         var num = sp.IndexOf("hash1=");
-        sp = sp.Substring(num + 4);
+        sp = sp.Substring(num + 6);
         num = sp.IndexOf('&');
         sp = sp.Substring(0, num);
         return sp;
@@ -1346,7 +1363,7 @@ public class NetCommunication
     private string ExtractHash2(string sp)
     {
         var num = sp.IndexOf("hash2=");
-        sp = sp.Substring(num + 4);
+        sp = sp.Substring(num + 6);
         num = sp.IndexOf("\",\"");
         sp = sp.Substring(0, num);
         return sp;
@@ -1355,7 +1372,7 @@ public class NetCommunication
     private string ExtractMacKey(string sp)
     {
         var num = sp.IndexOf("mac_key\":\"");
-        sp = sp.Substring(num + 7);
+        sp = sp.Substring(num + 10);
         num = sp.IndexOf("\",\"");
         sp = sp.Substring(0, num);
         return sp;
