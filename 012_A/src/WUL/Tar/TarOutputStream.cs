@@ -422,7 +422,7 @@ namespace WUL.Tar
 				throw new ArgumentOutOfRangeException("count", QCC.I(3756));
 			}
 
-			if (currBytes + count > currSize)
+			if (currBytes + assemblyBufferLength + count > currSize)
 			{
 				string errorText = string.Format(QCC.I(3883), count, currSize);
 				throw new ArgumentOutOfRangeException("count", errorText);
