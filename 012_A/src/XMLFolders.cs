@@ -1392,7 +1392,7 @@ namespace A
                 Id = id;
                 MediaType = type;
                 AddedTime = added;
-                ModifiedTime = DateTime.MinValue;
+                ModifiedTime = modified;
                 // Coordinates are reset here too, so reusing a record drops any earlier position.
                 Latitude = double.PositiveInfinity;
                 Longitude = double.PositiveInfinity;
