@@ -468,10 +468,10 @@ namespace A
 			ulong result = 0UL;
 			for (int i = 0; i < 8; i++)
 			{
-				// Next(int.MaxValue) % 256 adds a value from 0 to 255, and the shift then moves it
-				// up one byte.
-				result += (ulong)(random.Next(int.MaxValue) % 256);
+				// The shift moves the earlier bytes up one byte, and Next(int.MaxValue) % 256 then
+				// adds a value from 0 to 255.
 				result <<= 8;
+				result += (ulong)(random.Next(int.MaxValue) % 256);
 			}
 			return result;
 		}
@@ -592,7 +592,7 @@ namespace A
 		{
 			byte[] array = System.Text.Encoding.ASCII.GetBytes(s);
 			int num = A.OVG.I(array, 0);
-			A.ITG.I(d, 4, num, endian);
+			A.ITG.I(d, start, num, endian);
 		}
 		/// <summary>
 		/// 从流中读取四字符代码
