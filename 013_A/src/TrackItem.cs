@@ -1340,7 +1340,7 @@ namespace A {
         }
 
         /// <summary>
-        /// Two tracks are equal when their PersistentIdHex hash codes match. No other field is
+        /// Two tracks are equal when their PersistentIdHex values match. No other field is
         /// compared.
         /// </summary>
         public override bool Equals(object obj)
@@ -1350,7 +1350,7 @@ namespace A {
             {
                 return false;
             }
-            if (other.GetHashCode() == this.GetHashCode())
+            if (string.Equals(other.PersistentIdHex, this.PersistentIdHex))
             {
                 return true;
             }
