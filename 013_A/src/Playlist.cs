@@ -513,13 +513,12 @@ namespace A {
 		}
 
 		/// <summary>
-		/// Equality compares only the hash codes of PersistentId. Two different ids with the same
-		/// hash count as equal.
+		/// Equality compares only PersistentId.
 		/// </summary>
 		public override bool Equals(object obj) {
 			Playlist other = CYG.I(obj);
 			if (other != null) {
-				if (other.GetHashCode() == GetHashCode()) {
+				if (other.PersistentId == PersistentId) {
 					return true;
 				}
 
