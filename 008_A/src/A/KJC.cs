@@ -31,6 +31,7 @@ namespace A
                 XYB contact = new XYB(this.owner, record);
                 base.ListAdd(contact);
                 contact.YQ();
+                lastId = Math.Max(lastId, contact.WC);
             }
             return true;
         }
