@@ -13,8 +13,8 @@ namespace A
       private YAL _deviceDataProvider;
         private string _filter = string.Empty;
         private QAL _storageArgs;
-        private QAL _simArgs;
-        private QAL _allArgs;   
+        private QAL _phoneArgs;
+        private QAL _simArgs;   
         private int _syncRequestId;
         protected RJK _state;
 
@@ -22,8 +22,8 @@ namespace A
       {
          this._deviceDataProvider = eventDataProvider;
          this._storageArgs = new QAL();
+         this._phoneArgs = new QAL();
          this._simArgs = new QAL();
-         this._allArgs = new QAL();
       }
 
       internal void HZ()
@@ -40,21 +40,21 @@ namespace A
       }
 
       /// <summary>
-      /// Gets the sim progress.
+      /// Gets the phone storage progress: the first storage entry.
       /// </summary>
       /// <value></value>
       public FPH XO
       {
-         get { return this._simArgs; }
+         get { return this._phoneArgs; }
       }
 
       /// <summary>
-      /// Gets the all progress.
+      /// Gets the sim progress: the second storage entry, when there are exactly two.
       /// </summary>
       /// <value></value>
       public FPH YO
       {
-         get { return this._allArgs; }
+         get { return this._simArgs; }
       }
 
       /// <summary>
@@ -72,8 +72,8 @@ namespace A
                   JSH fileInfoEntity = this._deviceDataProvider.PC.I[0];
                   long length = (long)fileInfoEntity.Z;
                   long allLen = (long)fileInfoEntity.I;
-                  this._simArgs.EB = true;
-                  this._simArgs.FB(CJH.Storage, allLen, length, ((KQH)fileInfoEntity).I);
+                  this._phoneArgs.EB = true;
+                  this._phoneArgs.FB(CJH.Storage, allLen, length, ((KQH)fileInfoEntity).I);
                   // The second entry is read only when there are exactly two; with three or more
                   // only the first is used.
                   if (this._deviceDataProvider.PC.I.Count == 2)
@@ -81,8 +81,8 @@ namespace A
                       fileInfoEntity = this._deviceDataProvider.PC.I[1];
                       length = (long)fileInfoEntity.Z;
                       allLen = (long)fileInfoEntity.I;
-                      this._allArgs.EB = true;
-                      this._allArgs.FB(CJH.Sim, allLen, length, ((KQH)fileInfoEntity).I);
+                      this._simArgs.EB = true;
+                      this._simArgs.FB(CJH.Sim, allLen, length, ((KQH)fileInfoEntity).I);
                   }
                   ret = true;
               }
