@@ -169,8 +169,8 @@ namespace A {
                                     this.item.I.Content = Encoding.UTF8.GetString(contentBytes);
                             }
                             offset += blockLength;
-                            // Only non-empty blocks move offset past a payload, and parsedLength
-                            // is compared to this.RecordSize after each one.
+                            // Only non-empty blocks move offset past a payload; parsedLength is
+                            // compared to this.RecordSize after every block.
                             parsedLength += 3 + blockLength;
                             if (parsedLength >= this.RecordSize) {
                                 break;
