@@ -16,13 +16,13 @@ namespace A
 
         /// <summary>
         /// Drives one wipe run for one device. The run starts at InitialStep with the default level
-        /// and with ds at RSI.I, which this class reads as "no stage running".
+        /// and with stage at RSI.I, which this class reads as "no stage running".
         /// </summary>
         public YSI()
         {
             wipeLevel = DefaultWipeLevel;
             step = InitialStep;
-            ds = RSI.I;
+            stage = RSI.I;
         }
 
         /// <summary>
@@ -57,13 +57,13 @@ namespace A
         }
 
         /// <summary>
-        /// Warns about a lost device only while a stage is running, that is while ds is not RSI.I.
+        /// Warns about a lost device only while a stage is running, that is while stage is not RSI.I.
         /// On iOS the warning is suppressed while disConnect is set during the expected reboot. On
         /// Android it is suppressed once the run reached EndStep.
         /// </summary>
         public void Z()
         {
-            if (ds != RSI.I)
+            if (stage != RSI.I)
             {
                 if (device.NC.DR == UFE.iOS && !disConnect)
                 {
@@ -159,16 +159,16 @@ namespace A
 
         /// <summary>
         /// Runs the final action only after the run reached EndStep. It completes the current row,
-        /// switches ds to RSI.EB and starts FinalActionCategory on a new HHJ, the type CB creates
+        /// switches stage to RSI.EB and starts FinalActionCategory on a new HHJ, the type CB creates
         /// for Android.
         /// </summary>
         public void AB(object sender, EventArgs e)
         {
             if (step == EndStep)
             {
-                UpdateState((int)ds, LRK.Completed, 100);
-                ds = RSI.EB;
-                UpdateState((int)ds, LRK.Processing, 1);
+                UpdateState((int)stage, LRK.Completed, 100);
+                stage = RSI.EB;
+                UpdateState((int)stage, LRK.Processing, 1);
 
                 wipeDevice = new HHJ(device);
                 AsyncTaskA = wipeDevice.BB.I(wipeLevel, FinalActionCategory, new BKK(Handle_FinalActionTaskCompleteEvent), new ONC(asyncTasks_StepChanged), VVI.I);
@@ -274,7 +274,7 @@ namespace A
             }
             else if (wipeDevice.Z.DR == UFE.iOS)
             {
-                ds = RSI.Z;
+                stage = RSI.Z;
                 isWiping = true;
 
                 KNC taskFactory = wipeDevice.BB;
@@ -445,7 +445,7 @@ namespace A
 
         /// <summary>
         /// A failed Prepare asks the user: answer 0 stops, and anything else reruns Prepare.
-        /// Success switches ds to RSI.Z, opens the progress view and starts the Start stage, the
+        /// Success switches stage to RSI.Z, opens the progress view and starts the Start stage, the
         /// same sequence the iOS branch of StartWipe runs.
         /// </summary>
         private void Handle_PrepareTaskCompleteEvent(object sender, CKK e)
@@ -487,14 +487,14 @@ namespace A
                     }
                     else if (result == AKK.Success)
                     {
-                        ds = RSI.Z;
+                        stage = RSI.Z;
 
                         KNC taskFactory = wipeDevice.BB;
                         if (taskFactory == null)
                             return;
 
                         eq.JC();
-                        UpdateState((int)ds, LRK.Processing, 1);
+                        UpdateState((int)stage, LRK.Processing, 1);
                         AsyncTaskA = taskFactory.I(wipeLevel, StartCategory, new BKK(wipeAsyncTasks_Completed), new ONC(asyncTasks_StepChanged), VVI.I);
                         ((NMK)AsyncTaskA).ZE += new ProgressChangedEventHandler(asyncTasks_ProgressChanged);
                     }
@@ -547,7 +547,7 @@ namespace A
         /// <summary>
         /// Progress is clamped for display. 0 or 1 is not sent, since each stage already starts at
         /// 1. Values from 2 to 99 pass through, and 100 or more shows as 99, so only a completion
-        /// handler reports 100. On iOS, while ds is RSI.CB (the reboot stage), 100 also shows as
+        /// handler reports 100. On iOS, while stage is RSI.CB (the reboot stage), 100 also shows as
         /// 99.
         /// </summary>
         private void asyncTasks_ProgressChanged(object sender, ProgressChangedEventArgs e)
@@ -562,17 +562,17 @@ namespace A
                 return;
             }
 
-            if (ds != RSI.I)
+            if (stage != RSI.I)
             {
                 this.InvokeOnMainThread(new NSAction(delegate()
                 {
                     if (wipeDevice.Z.DR == UFE.iOS)
                     {
-                        if (ds == RSI.CB)
+                        if (stage == RSI.CB)
                         {
                             if (e.ProgressPercentage == 100)
                             {
-                                this.UpdateState((int)this.ds, LRK.Processing, 99);
+                                this.UpdateState((int)this.stage, LRK.Processing, 99);
                                 return;
                             }
                         }
@@ -580,12 +580,12 @@ namespace A
 
                     if (e.ProgressPercentage > 1 && e.ProgressPercentage < 100)
                     {
-                        this.UpdateState((int)this.ds, LRK.Processing, e.ProgressPercentage);
+                        this.UpdateState((int)this.stage, LRK.Processing, e.ProgressPercentage);
                     }
                     else if (e.ProgressPercentage >= 100)
                     {
                         // sometimes, asynctask progress bar never reach 100%
-                        this.UpdateState((int)this.ds, LRK.Processing, 99);
+                        this.UpdateState((int)this.stage, LRK.Processing, 99);
                     }
                 }));
             }
@@ -612,7 +612,7 @@ namespace A
 
         /// <summary>
         /// Chains the staged tasks by the step the finished task reached: FirstStep starts
-        /// SecondCategory under ds RSI.AB, SecondStep starts ThirdCategory under RSI.BB, and
+        /// SecondCategory under stage RSI.AB, SecondStep starts ThirdCategory under RSI.BB, and
         /// ThirdStep starts FinishCategory under RSI.CB on Android or FinalActionCategory under
         /// RSI.EB on iOS. A failed stage is reported but does not stop the chain. The progress
         /// handler is detached from the finished task, the sender, which may end before AsyncTaskA
@@ -637,15 +637,15 @@ namespace A
 
                         if (e.IB == AKK.Success)
                         {
-                            this.UpdateState((int)ds, LRK.Completed, 100);
+                            this.UpdateState((int)stage, LRK.Completed, 100);
                         }
                         else if (e.IB != AKK.Success)
                         {
-                            this.UpdateState((int)ds, LRK.Failed, 100);
+                            this.UpdateState((int)stage, LRK.Failed, 100);
                         }
 
-                        ds = RSI.AB;
-                        this.UpdateState((int)ds, LRK.Processing, 1);
+                        stage = RSI.AB;
+                        this.UpdateState((int)stage, LRK.Processing, 1);
 
                         AsyncTaskA = wipeDevice.BB.I(wipeLevel, SecondCategory, new BKK(wipeAsyncTasks_Completed), new ONC(asyncTasks_StepChanged), VVI.I);
                         break;
@@ -653,38 +653,38 @@ namespace A
                     case SecondStep:
                         if (e.IB == AKK.Success)
                         {
-                            this.UpdateState((int)ds, LRK.Completed, 100);
+                            this.UpdateState((int)stage, LRK.Completed, 100);
                         }
                         else if (e.IB != AKK.Success)
                         {
-                            this.UpdateState((int)ds, LRK.Failed, 100);
+                            this.UpdateState((int)stage, LRK.Failed, 100);
                         }
 
-                        ds = RSI.BB;
-                        this.UpdateState((int)ds, LRK.Processing, 1);
+                        stage = RSI.BB;
+                        this.UpdateState((int)stage, LRK.Processing, 1);
                         AsyncTaskA = wipeDevice.BB.I(wipeLevel, ThirdCategory, new BKK(wipeAsyncTasks_Completed), new ONC(asyncTasks_StepChanged), VVI.I);
                         break;
 
                     case ThirdStep:
                         if (e.IB == AKK.Success)
                         {
-                            this.UpdateState((int)ds, LRK.Completed, 100);
+                            this.UpdateState((int)stage, LRK.Completed, 100);
                         }
                         else if (e.IB != AKK.Success)
                         {
-                            this.UpdateState((int)ds, LRK.Failed, 100);
+                            this.UpdateState((int)stage, LRK.Failed, 100);
                         }
 
                         if (wipeDevice.Z.DR == UFE.Android)
                         {
-                            ds = RSI.CB;
-                            this.UpdateState((int)ds, LRK.Processing, 1);
+                            stage = RSI.CB;
+                            this.UpdateState((int)stage, LRK.Processing, 1);
                             AsyncTaskA = wipeDevice.BB.I(wipeLevel, FinishCategory, new BKK(Handle_WipeSDCardTaskCompleteEvent), new ONC(asyncTasks_StepChanged), VVI.I);
                         }
                         else if (wipeDevice.Z.DR == UFE.iOS)
                         {
-                            ds = RSI.EB;
-                            this.UpdateState((int)ds, LRK.Processing, 1);
+                            stage = RSI.EB;
+                            this.UpdateState((int)stage, LRK.Processing, 1);
                             AsyncTaskA = wipeDevice.BB.I(wipeLevel, FinalActionCategory, new BKK(Handle_WipeInternalStorageTaskOfIOSCompleteEvent), new ONC(asyncTasks_StepChanged), VVI.I);
                         }
                         break;
@@ -712,7 +712,7 @@ namespace A
             {
                 if (e.IB != AKK.Success)
                 {
-                    this.UpdateState((int)ds, LRK.Failed, 100);
+                    this.UpdateState((int)stage, LRK.Failed, 100);
                     HandleWipeFailed();
                 }
                 return;
@@ -731,13 +731,13 @@ namespace A
             }
             else if (e.IB != AKK.Success)
             {
-                UpdateState((int)ds, LRK.Failed, 100);
+                UpdateState((int)stage, LRK.Failed, 100);
                 HandleWipeFailed();
             }
         }
 
         /// <summary>
-        /// isFinished is set only if a run was in progress. Resetting ds to RSI.I stops further
+        /// isFinished is set only if a run was in progress. Resetting stage to RSI.I stops further
         /// progress updates and prompts.
         /// </summary>
         private void HandleWipeFinished()
@@ -748,7 +748,7 @@ namespace A
                 isFinished = true;
             }
 
-            ds = RSI.I;
+            stage = RSI.I;
             isLocalFileError = false;
             this.InvokeOnMainThread(new NSAction(ShowWipeSucceeded));
         }
@@ -762,12 +762,12 @@ namespace A
             }
 
             isLocalFileError = false;
-            ds = RSI.I;
+            stage = RSI.I;
             this.InvokeOnMainThread(new NSAction(ShowWipeFailed));
         }
 
         /// <summary>
-        /// Success starts the reboot task under ds RSI.CB, which is why the progress handler caps
+        /// Success starts the reboot task under stage RSI.CB, which is why the progress handler caps
         /// RSI.CB at 99 on iOS.
         /// </summary>
         private void Handle_WipeInternalStorageTaskOfIOSCompleteEvent(object sender, CKK e)
@@ -784,14 +784,14 @@ namespace A
 
             if (e.IB == AKK.Success)
             {
-                this.UpdateState((int)ds, LRK.Completed, 100);
-                ds = RSI.CB;
+                this.UpdateState((int)stage, LRK.Completed, 100);
+                stage = RSI.CB;
                 AsyncTaskA = wipeDevice.BB.I(wipeLevel, RebootCategory, new BKK(Handle_RebootTaskCompleteEvent), new ONC(asyncTasks_StepChanged), VVI.I);
                 ((NMK)AsyncTaskA).ZE += new ProgressChangedEventHandler(asyncTasks_ProgressChanged);
             }
             else if (e.IB != AKK.Success)
             {
-                this.UpdateState((int)ds, LRK.Failed, 100);
+                this.UpdateState((int)stage, LRK.Failed, 100);
                 this.HandleWipeFailed();
             }
         }
@@ -809,7 +809,7 @@ namespace A
         {
             if (e.IB != AKK.Success)
             {
-                UpdateState((int)ds, LRK.Failed, 100);
+                UpdateState((int)stage, LRK.Failed, 100);
                 HandleWipeFailed();
                 return;
             }
@@ -820,7 +820,7 @@ namespace A
                 isFinished = true;
             }
 
-            ds = RSI.I;
+            stage = RSI.I;
             isLocalFileError = false;
             this.InvokeOnMainThread(new NSAction(ShowWipeFinished));
         }
@@ -830,7 +830,7 @@ namespace A
             AB();
             NSAlert alert = eq.PB(ERK.DeviceDisconnected);
             alert.RunModal();
-            ds = RSI.I;
+            stage = RSI.I;
         }
 
         private void ShowUnlockMessage()
@@ -838,7 +838,7 @@ namespace A
             AB();
             NSAlert alert = eq.PB(ERK.DeviceDisconnected);
             alert.RunModal();
-            ds = RSI.I;
+            stage = RSI.I;
         }
 
         private void ShowFindMyPhoneMessage()
@@ -855,7 +855,7 @@ namespace A
         private void ShowProgressView()
         {
             eq.JC();
-            UpdateState((int)ds, LRK.Processing, 1);
+            UpdateState((int)stage, LRK.Processing, 1);
         }
 
         private void ShowWipeDoneView()
@@ -987,7 +987,7 @@ namespace A
         private WipeStep step;
         private MMK AsyncTaskA;
 
-        private RSI ds;
+        private RSI stage;
 
         public UQK eq;
         public int er;
