@@ -67,56 +67,53 @@ internal class AGK : EPH, QJK
 
 	private void ScanRoot(IntPtr handle, string root)
 	{
-		int num = 0;
 		IntPtr ppItem = IntPtr.Zero;
-		num = 128;
 		// A negative result ends the scan early and leaves the root paths unchanged.
-		int num2 = HCK.I(handle, num, ref ppItem, root);
-		if (num2 < 0)
+		int result = HCK.I(handle, 128, ref ppItem, root);
+		if (result < 0)
 		{
 			return;
 		}
-		XBK xBK;
-		ACK aCK = default(ACK);
-		IntPtr intPtr = Marshal.AllocCoTaskMem(Marshal.SizeOf(Type.GetTypeFromHandle(XBKTypeHandle.Get())));
+		XBK folder;
+		ACK details = default(ACK);
+		IntPtr folderBuffer = Marshal.AllocCoTaskMem(Marshal.SizeOf(Type.GetTypeFromHandle(XBKTypeHandle.Get())));
 		try
 		{
-			while ((num2 = HCK.Z(ppItem, intPtr)) >= 0)
+			while ((result = HCK.Z(ppItem, folderBuffer)) >= 0)
 			{
-				xBK = (XBK)Marshal.PtrToStructure(intPtr, Type.GetTypeFromHandle(XBKTypeHandle.Get()));
+				folder = (XBK)Marshal.PtrToStructure(folderBuffer, Type.GetTypeFromHandle(XBKTypeHandle.Get()));
 				// The MGK.I(4106) separator is inserted only when root differs from MGK.I(4224).
-				string text = ThreeStringConcat.Join(root, (!StringEquality.AreEqual(root, MGK.I(4224))) ? MGK.I(4106) : string.Empty, xBK.I);
-				int num3 = 2;
-				WIK.I(ref aCK);
-				aCK.I = Marshal.SizeOf(Type.GetTypeFromHandle(UIK.I()));
-				IntPtr intPtr2 = Marshal.AllocCoTaskMem(Marshal.SizeOf(Type.GetTypeFromHandle(UIK.I())));
-				Marshal.StructureToPtr(aCK, intPtr2, fDeleteOld: false);
-				num2 = HCK.I(handle, num3, null, text, intPtr2, XIK.I);
+				string text = ThreeStringConcat.Join(root, (!StringEquality.AreEqual(root, MGK.I(4224))) ? MGK.I(4106) : string.Empty, folder.I);
+				WIK.I(ref details);
+				details.I = Marshal.SizeOf(Type.GetTypeFromHandle(UIK.I()));
+				IntPtr detailsBuffer = Marshal.AllocCoTaskMem(Marshal.SizeOf(Type.GetTypeFromHandle(UIK.I())));
+				Marshal.StructureToPtr(details, detailsBuffer, fDeleteOld: false);
+				result = HCK.I(handle, 2, null, text, detailsBuffer, XIK.I);
 				// Names match ignoring case; an item that matches neither volume is still queried
 				// but stored nowhere.
-				if (string.Equals(xBK.AB, primaryVolume.FB, StringComparison.CurrentCultureIgnoreCase))
+				if (string.Equals(folder.AB, primaryVolume.FB, StringComparison.CurrentCultureIgnoreCase))
 				{
-					primaryVolume.CB = ThreeStringConcat.Join(root, xBK.I, MGK.I(4106));
+					primaryVolume.CB = ThreeStringConcat.Join(root, folder.I, MGK.I(4106));
 				}
-				else if (string.Equals(xBK.AB, secondaryVolume.FB, StringComparison.CurrentCultureIgnoreCase))
+				else if (string.Equals(folder.AB, secondaryVolume.FB, StringComparison.CurrentCultureIgnoreCase))
 				{
-					secondaryVolume.CB = ThreeStringConcat.Join(root, xBK.I, MGK.I(4106));
+					secondaryVolume.CB = ThreeStringConcat.Join(root, folder.I, MGK.I(4106));
 				}
-				if (num2 == 0)
+				if (result == 0)
 				{
-					aCK = (ACK)Marshal.PtrToStructure(intPtr2, Type.GetTypeFromHandle(UIK.I()));
-					HCK.HB(intPtr2);
+					details = (ACK)Marshal.PtrToStructure(detailsBuffer, Type.GetTypeFromHandle(UIK.I()));
+					HCK.HB(detailsBuffer);
 				}
-				Marshal.FreeCoTaskMem(intPtr2);
-				HCK.GB(intPtr);
+				Marshal.FreeCoTaskMem(detailsBuffer);
+				HCK.GB(folderBuffer);
 			}
 		}
 		finally
 		{
 			// The item buffer is freed and the enumeration closed with BB(ppItem) even if a call
 			// throws.
-			Marshal.FreeCoTaskMem(intPtr);
-			num2 = HCK.BB(ppItem);
+			Marshal.FreeCoTaskMem(folderBuffer);
+			result = HCK.BB(ppItem);
 		}
 	}
 
