@@ -169,20 +169,17 @@ namespace A {
                                     this.item.I.Content = Encoding.UTF8.GetString(contentBytes);
                             }
                             offset += blockLength;
-                            // Only non-empty blocks move offset past a payload; parsedLength is
-                            // compared to this.RecordSize after every block.
+                            // Only non-empty blocks move offset past a payload.
                             parsedLength += 3 + blockLength;
-                            if (parsedLength >= this.RecordSize) {
-                                break;
-                            }
                         }
                         else {
                             // An empty block adds just its 3 header bytes, which offset has
                             // already skipped above.
                             parsedLength += 3;
-                            if (parsedLength >= this.RecordSize) {
-                                break;
-                            }
+                        }
+                        // parsedLength is compared to this.RecordSize after every block.
+                        if (parsedLength >= this.RecordSize) {
+                            break;
                         }
 
                     }
