@@ -52,10 +52,6 @@ namespace A
                // Takes the leading part of the path that matches each location's length: with
                // location "C:\B" (4 characters) and path "C:\B\x\y", tempPath is "C:\B". The
                // comparison below is culture-based and case-sensitive.
-               if (path.Length > p.I.Length)
-               {
-                  tempPath = path.Substring(0, p.I.Length);
-               }
                foreach (KQH testPath in this._filesystemDataProvider.GZ.PC.I)
                {
                   tempPath = path.Length > testPath.I.Length ? path.Substring(0, testPath.I.Length) : path;
