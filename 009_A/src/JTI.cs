@@ -734,7 +734,7 @@ namespace A
                             }
                             catch (Exception exception)
                             {
-                                task.State = XTI.DB;
+                                task.State = XTI.EB;
                                 GUI.AB(KVI.I(13929), QVI.I(task.Text, exception.Message));
                                 if (sourceDevice != null && targetDevice.NC != null && sourceDevice.NC != null && targetDevice.NC != null)
                                 {

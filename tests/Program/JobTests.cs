@@ -240,6 +240,9 @@ namespace Tests.Program
 			Assert.Equal("BEGIN:VCARD", File.ReadAllText(Path.Combine(destination, "Media", "Documents", "source.vcf")));
 			Assert.Equal("source", File.ReadAllText(Directory.GetFiles(Path.Combine(destination, "Music"), "song#*.mp3").Single()));
 			Assert.Equal(300000, new FileInfo(Directory.GetFiles(Path.Combine(destination, "Music"), "a#*.jpg").Single()).Length);
+			// A job's log line throws on its time format, a marker, once the job has run: a job that
+			// throws is shown failed.
+			Assert.Matches("(?m)^view\ttaskState\t\\d+\tFailed\r?$", this.Shown);
 			this.view.TransferWindow.Close();
 			Assert.True(run.Join(10000));
 			Assert.Equal(1, result);
