@@ -2165,6 +2165,11 @@ namespace PureMP
                 if (!force && Environment.TickCount - lastRefreshTime < DEVICE_TIMEOUT || HasPendingCommits || !restoreDone)
                 {
                     lastRefreshTime = Environment.TickCount;
+                    if (context != null)
+                    {
+                        context.Status = OperationStatus.Completed;
+                        context.Complete();
+                    }
                     return true;
                 }
                 if (context != null)
@@ -2617,9 +2622,9 @@ namespace PureMP
                     }
                     Thread.Sleep(200);
                 }
-                context.Status = OperationStatus.Completed;
+                context.Status = res ? OperationStatus.Completed : OperationStatus.Failed;
                 context.Complete();
-                return true;
+                return res;
             }
             return res;
         }
