@@ -29,6 +29,15 @@ namespace Tests.Ios
 		}
 
 		[Fact]
+		public void EachImageExtensionGivesItsOwnMimeType()
+		{
+			Assert.Equal("image/bmp", Syromex.PhoneCare.GetVolumeInfo.GetTheMimeType(".BMP", false));
+			Assert.Equal("PNG", Syromex.PhoneCare.GetVolumeInfo.GetTheMimeType(".png", true));
+			Assert.Equal("image/gif", Syromex.PhoneCare.GetVolumeInfo.GetMimeType(".gif"));
+			Assert.Equal("image/jpeg", Syromex.PhoneCare.GetVolumeInfo.GetMimeType(".jpeg"));
+		}
+
+		[Fact]
 		public void TheTagsGiveTheTitleAndArtistsAndTheKindItsCode()
 		{
 			bool read;

@@ -185,11 +185,11 @@ namespace Syromex.PhoneCare
                 if (_mimeTypesList == null)
                 {
                     Dictionary<string, int> dic = new Dictionary<string, int>(9) {
-                        { ".bmp", 0 },
+                        { ".bmp", 7 },
                         { ".gif", 0 },
                         { ".jpg", 1 },
                         { ".jpeg", 2 },
-                        { ".png", 2 },
+                        { ".png", 8 },
                         { ".tif", 3 },
                         { ".tiff", 4 },
                         { ".wav", 5 },
@@ -199,8 +199,6 @@ namespace Syromex.PhoneCare
                 }
                 if (_mimeTypesList.TryGetValue(key, out num))
                 {
-                    // The result depends only on the group number, so extensions that share a
-                    // group get the same string.
                     switch (num)
                     {
                         case 0:
@@ -243,6 +241,20 @@ namespace Syromex.PhoneCare
                                 return "audio/flac";
                             }
                             return "FLAC";
+
+                        case 7:
+                            if (!flag)
+                            {
+                                return "image/bmp";
+                            }
+                            return "BMP";
+
+                        case 8:
+                            if (!flag)
+                            {
+                                return "image/png";
+                            }
+                            return "PNG";
                     }
                 }
             }
@@ -262,11 +274,11 @@ namespace Syromex.PhoneCare
                 if (_mimeTypesList2 == null)
                 {
                     Dictionary<string, int> dic = new Dictionary<string, int>(9) {
-                        { ".bmp", 0 },
+                        { ".bmp", 7 },
                         { ".gif", 0 },
                         { ".jpg", 1 },
                         { ".jpeg", 2 },
-                        { ".png", 2 },
+                        { ".png", 8 },
                         { ".tif", 3 },
                         { ".tiff", 4 },
                         { ".wav", 5 },
@@ -274,20 +286,18 @@ namespace Syromex.PhoneCare
                     };
                     _mimeTypesList2 = dic;
                 }
-                // The result depends only on the group number, so extensions in the same group
-                // return the same MIME string.
                 if (_mimeTypesList2.TryGetValue(key, out num))
                 {
                     switch (num)
                     {
                         case 0:
-                            return "image/bmp";
+                            return "image/gif";
 
                         case 1:
                             return "image/jpg";
 
                         case 2:
-                            return "image/png";
+                            return "image/jpeg";
 
                         case 3:
                             return "image/tif";
@@ -300,6 +310,12 @@ namespace Syromex.PhoneCare
 
                         case 6:
                             return "audio/flac";
+
+                        case 7:
+                            return "image/bmp";
+
+                        case 8:
+                            return "image/png";
                     }
                 }
             }
