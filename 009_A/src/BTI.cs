@@ -162,15 +162,17 @@ else if(!batching)
 
 }
 finally{
-// A cancel discards the open batch; otherwise the rest is flushed. Any exit that leaves the state
-// other than DB, including an early return on cancel, rolls back unsaved items and records.
+// A cancel discards the open batch; otherwise the rest is flushed, and a flush that succeeds marks
+// the task done. Any exit that leaves the state other than DB, including an early return on cancel,
+// rolls back unsaved items and records.
 if(batching){
 if(hk.EB){
 batch.BN();}
 
 else{
 hl=batch.DN((BKK)null,VVI.I);
-hl.FE();
+if(hl.FE()){
+((WTI)this).State=XTI.DB;}
 hl=UVI.I;
 }
 }

@@ -279,7 +279,10 @@ namespace A
 					else
 					{
 						hl = batch.DN((BKK)null, VVI.I);
-						hl.FE();
+						if (hl.FE())
+						{
+							this.State = XTI.DB;
+						}
 						hl = UVI.I;
 					}
 				}

@@ -171,7 +171,7 @@ batching=batch.AN();}
 
 }
 }
-if(!fastSync&&((int)flags&2)!=2){
+if(!batching&&((int)flags&2)!=2){
 hl=((TJK)hj.SB.RD).LB((BKK)null,VVI.I);
 if(hl!=null){
 hl.FE();

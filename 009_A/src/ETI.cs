@@ -49,6 +49,10 @@ namespace A
             int copyItemCount = Math.Min(availableItemCount, copyNum);
             base.Text = AWM.I(KVI.I(12231), KVI.I(6236));
             base.Total = copyItemCount;
+            if (hi.ZB == null)
+            {
+                return;
+            }
             int i = hc + 1;
             int num = 0;
             foreach (FLH pO in hi.ZB.PO)
@@ -1174,7 +1178,7 @@ namespace A
                 if (fIV.BU != YVD.F)
                 {
                     bool flag = false;
-                    string fNsServiceModel = MapCatalogId(hi, ((ULH)fIV).GE, hj, ALH.C);
+                    string fNsServiceModel = MapCatalogId(hi, ((ULH)fIV).GE, hj, ALH.D);
                     if (!string.IsNullOrEmpty(fIV.SG))
                     {
                         string resultNumber = Regex.Replace(fIV.SG, KVI.I(12381), string.Empty);

@@ -32,6 +32,10 @@ namespace A
 		{
 			((WTI)this).Text = AWM.I(KVI.I(17199), KVI.I(6804));
 			this.Total = (hi.QB == null) ? 0 : hi.QB.PK;
+			if (hi.QB == null)
+			{
+				return;
+			}
 			int nextIndex = hc + 1;
 			foreach (object folderRow in (IEnumerable)hi.QB.PS)
 			{
@@ -82,13 +86,16 @@ namespace A
 					hl.FE();
 					hl = UVI.I;
 				}
-				foreach (object folderRow in (IEnumerable)target.PS)
+				if (target != null)
 				{
-					SNH folder = BAJ.I(folderRow);
-					foreach (object itemRow in (IEnumerable)folder.IT)
+					foreach (object folderRow in (IEnumerable)target.PS)
 					{
-						RNH item = IAJ.I(itemRow);
-						targetSize += ((WIH)item).SC;
+						SNH folder = BAJ.I(folderRow);
+						foreach (object itemRow in (IEnumerable)folder.IT)
+						{
+							RNH item = IAJ.I(itemRow);
+							targetSize += ((WIH)item).SC;
+						}
 					}
 				}
 			}
@@ -341,7 +348,10 @@ namespace A
 					else
 					{
 						hl = batch.DN((BKK)null, VVI.I);
-						hl.FE();
+						if (hl.FE())
+						{
+							((WTI)this).State = XTI.DB;
+						}
 						hl = UVI.I;
 					}
 				}
