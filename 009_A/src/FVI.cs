@@ -749,7 +749,7 @@ namespace A
 			var name = Path.ChangeExtension (Path.GetFileName (LSK.I), KVI.I (20795));
 			string filePath = Path.Combine (appDataPath, name);
 
-			string filePath2 = Path.Combine (LRC.Z, name);
+			string filePath2 = Path.ChangeExtension (LSK.I, KVI.I (20795));
 			if (!File.Exists (filePath)) {
 				if (File.Exists (filePath2)) {
 					File.Copy (filePath2, filePath);
