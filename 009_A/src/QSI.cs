@@ -12,6 +12,7 @@ namespace A
 	using System;
 	using System.Collections.Generic;
 	using System.ComponentModel;
+	using System.Runtime.CompilerServices;
 	using System.Text;
 	using System.Threading;
 	using MonoMac;
@@ -608,6 +609,9 @@ namespace A
 			ThreadPool.QueueUserWorkItem(new WaitCallback(this.HandleDeviceRemoved), arg);
 		}
 
+		// One arrival at a time, so two devices that come together do not both take the same
+		// empty slot.
+		[MethodImpl(MethodImplOptions.Synchronized)]
 		private void HandleDeviceAdded(object state)
 		{
 			LMH lMH = (LMH)state;

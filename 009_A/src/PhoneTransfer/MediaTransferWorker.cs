@@ -390,6 +390,11 @@ namespace PhoneTransfer
             {
               return;
             }
+            // GenerateItems made items only of Unchanged or Modified stores.
+            if (store.State != ItemState.Unchanged && store.State != ItemState.Modified)
+            {
+              continue;
+            }
             // Items are looked up by a running index from ItemOffset, one per source store in
             // category order, so this relies on Items having been built in the same order.
             currentItem = Items[itemIndex] as StoreItem;
@@ -459,7 +464,8 @@ namespace PhoneTransfer
       {
         // The finally block runs on every exit, including the early returns on cancellation. A
         // catalog-wide commit runs only when RequiresCommit is set and AutoCommit is not, and
-        // Succeeded is set only if that commit task succeeds or no task is returned.
+        // Succeeded is set only if that commit task succeeds or no task is returned; without it,
+        // a run outside a batch succeeds unless it failed or was cancelled.
         if ((destinationDevice.ContainerCatalog.Options & (CatalogOptions.RequiresCommit | CatalogOptions.AutoCommit)) == CatalogOptions.RequiresCommit)
         {
           Task commitTask = destinationDevice.ContainerCatalog.Commit(new TaskProgressHandler(OnTaskProgress), null, null);
@@ -485,7 +491,7 @@ namespace PhoneTransfer
             }
           }
         }
-        else if (!batch)
+        else if (!batch && State != WorkerState.Failed && !session.IsCancelled)
         {
           State = WorkerState.Succeeded;
         }

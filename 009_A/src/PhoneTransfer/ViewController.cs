@@ -461,13 +461,13 @@ namespace PhoneTransfer
         }
 
         /// <summary>
-        /// Reads the manager's device list on a thread-pool thread. The type is captured at call
-        /// time for the same staleness check in OnDevicesLoaded.
+        /// Reads the manager's device list on a thread-pool thread. The type is the scan's,
+        /// BlackBerry 10, for the same staleness check in OnDevicesLoaded.
         /// </summary>
         public void OnBlackBerry10ScanCompleted(object sender, CompletedEventArgs e)
         {
             List<DeviceBackup> devices = new List<DeviceBackup>();
-            SourceType type = m_sourceType;
+            SourceType type = SourceType.BlackBerry10;
             Action<SourceType> load = t =>
             {
                 m_devices = BlackBerry10Manager.Instance.Devices;
