@@ -93,8 +93,8 @@ namespace A {
 		internal bool HZ(RLK task, object state) {
 			this.ListClear();
 			{
+				EEK eek = new EEK(this.owner.Owner, SOH.I);
 				try {
-					EEK eek = new EEK(this.owner.Owner, SOH.I);
 					((CEK)eek).AB = new ZDK(task.LC);
 					// Two reads run before the one whose list is used: SOH.I first, then a switch
 					// to SOH.Z. Only the list from the last read is added. Progress reaches 50
@@ -125,6 +125,9 @@ namespace A {
 				catch {
 					this.syncState = RJK.Failed;
 				}
+				finally {
+					eek.Dispose();
+				}
 				return this.syncState == RJK.Synchronized;
 			}
 		}
@@ -133,8 +136,8 @@ namespace A {
 		{
 			this.ListClear();
 			{
+				EEK eek = new EEK(this.owner.Owner, SOH.I);
 				try {
-					EEK eek = new EEK(this.owner.Owner, SOH.I);
 					((CEK)eek).AB = new ZDK(task.LC);
 					eek.AB(0, 25);
 					eek.AB(SOH.Z);
@@ -177,6 +180,9 @@ namespace A {
 				}
 				catch {
 					this.syncState = RJK.Failed;
+				}
+				finally {
+					eek.Dispose();
 				}
 				return this.syncState == RJK.Synchronized;
 			}

@@ -105,6 +105,7 @@ namespace A
         /// </summary>
         private bool RefreshRecords(RLK task, object state)
         {
+            bool refreshed;
             base.ListClear();
             try
             {
@@ -141,6 +142,8 @@ namespace A
                 }
                 MMK saveTask = this.LB(null, SyncLock.Root);
                 saveTask.FE();
+                // The save's outcome, read before DN resets the state of the list.
+                refreshed = this.syncState == RJK.Recieved;
                 // The list is cleared only after FE has been called on the save task.
                 base.ListClear();
                 this.device.DN(null, SyncLock.Root);
@@ -152,7 +155,7 @@ namespace A
                 // on.
                 throw new ArgumentException(ex.Message);
             }
-            return this.syncState == RJK.Recieved;
+            return refreshed;
         }
         /// <summary>
         /// Same load as refresh, but errors are traced, not thrown. It returns false, and the list

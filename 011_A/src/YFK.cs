@@ -60,9 +60,9 @@ internal class YFK : BPH, QJK
 			{
 				roCounter.Z = cEK3.nh();
 			}
-			toCounter.Z = 0;
-			klCounter.Z = 0;
-			uoCounter.Z = 0;
+			toCounter = new ZFK();
+			klCounter = new ZFK();
+			uoCounter = new ZFK();
 			// KB(string) catches and traces its own exceptions and marks the state Failed, so a
 			// failed walk ends the pass here.
 			KB(MGK.I(4224));

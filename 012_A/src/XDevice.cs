@@ -403,6 +403,7 @@ namespace A
             AQ.Content = content;
             AQ.SmsType = type;
             AQ.Time = DateTime.Now;
+            attachments = new NBC(this);
         }
 
         /// <summary>

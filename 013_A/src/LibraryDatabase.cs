@@ -332,17 +332,24 @@ namespace A {
                     AssignIndexes(track.Strings, group);
                 }
             }
-            foreach (object item in this.albums)
+            // A library without an album or artist section has none to number.
+            if (this.albums != null)
             {
-                AlbumItem album = UXG.I(item);
-                AssignIndexes(album.Strings, albumGroup);
-                AssignIndexes(album.Strings, artistGroup);
-                AssignIndexes(album.Strings, feedGroup);
+                foreach (object item in this.albums)
+                {
+                    AlbumItem album = UXG.I(item);
+                    AssignIndexes(album.Strings, albumGroup);
+                    AssignIndexes(album.Strings, artistGroup);
+                    AssignIndexes(album.Strings, feedGroup);
+                }
             }
-            foreach (object item in this.Artists)
+            if (this.artists != null)
             {
-                ArtistItem artist = VXG.I(item);
-                AssignIndexes(artist.Strings, artistGroup);
+                foreach (object item in this.Artists)
+                {
+                    ArtistItem artist = VXG.I(item);
+                    AssignIndexes(artist.Strings, artistGroup);
+                }
             }
         }
 

@@ -74,8 +74,8 @@ namespace Tests.Symbian
 			using (var phone = new SymbianPhone())
 			{
 				XDK book = (XDK)phone.Device.ZB;
-				// The refresh's own result is the list's state after DN has reset it: not loaded.
-				book.BB(ZMH.FromGlobal, null, null).FE();
+				// The refresh succeeds by the save's outcome, though DN then resets the list's state.
+				Assert.True(book.BB(ZMH.FromGlobal, null, null).FE());
 				Assert.Empty(phone.Load<ContactContent>("contacts.xml").Contacts);
 				Assert.Empty(book.PO);
 			}
@@ -211,6 +211,9 @@ namespace Tests.Symbian
 				Assert.True(counters.KB(null, null).FE());
 				Assert.Equal(new[] { 3, 3, 1 }, new[] { counters.PO.Z, counters.QO.Z, counters.RO.Z });
 				Assert.Equal(new[] { 3, 1, 2 }, new[] { counters.TO.Z, counters.KL.Z, counters.UO.Z });
+				Assert.Equal(new[] { 60L, 60L, 90L }, new[] { counters.TO.I, counters.KL.I, counters.UO.I });
+				// A second count gives the same sizes, not their sum.
+				Assert.True(counters.KB(null, null).FE());
 				Assert.Equal(new[] { 60L, 60L, 90L }, new[] { counters.TO.I, counters.KL.I, counters.UO.I });
 			}
 		}
