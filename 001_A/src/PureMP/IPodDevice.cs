@@ -2626,6 +2626,8 @@ namespace PureMP
                 context.Complete();
                 return res;
             }
+            context.Status = OperationStatus.Failed;
+            context.Complete();
             return res;
         }
         #endregion
