@@ -2622,11 +2622,8 @@ namespace PureMP
                     }
                     Thread.Sleep(200);
                 }
-                context.Status = res ? OperationStatus.Completed : OperationStatus.Failed;
-                context.Complete();
-                return res;
             }
-            context.Status = OperationStatus.Failed;
+            context.Status = res ? OperationStatus.Completed : OperationStatus.Failed;
             context.Complete();
             return res;
         }
