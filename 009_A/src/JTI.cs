@@ -916,8 +916,8 @@ namespace A
             BeginInvokeOnMainThread(new NSAction(OnFinished));
         }
         /// <summary>
-        /// Reacts only to the transfer window closing. EndSheet fires the sheet handler, which
-        /// stops the modal loop in pb.
+        /// Reacts only to the transfer window closing: a run that has not finished is cancelled
+        /// (LB). EndSheet fires the sheet handler, which stops the modal loop in pb.
         /// </summary>
         public void LB(object sender, EventArgs e)
         {
@@ -926,6 +926,10 @@ namespace A
             if ((object)window == (object)controller.TransferWindow)
             {
                 Console.WriteLine(KVI.I(14253));
+                if (!this.finished)
+                {
+                    this.LB();
+                }
                 NSApplication.SharedApplication.EndSheet(controller.TransferWindow);
                 Release();
             }
@@ -1319,7 +1323,8 @@ namespace A
                     break;
                 }
                 this.RefreshFreeSpace();
-                if (this.clearTarget)
+                // Int64.MaxValue (the size was not read) stays unlimited rather than wrapping.
+                if (this.clearTarget && this.freeSpace != Int64.MaxValue)
                 {
                     this.freeSpace += this.ExistingSize();
                 }

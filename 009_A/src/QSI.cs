@@ -1130,8 +1130,9 @@ namespace A
 
 		public void WB(object sender, EventArgs e)
 		{
-			// The swap runs on a worker thread, passing VVI.I as the unused state.
-			ThreadPool.QueueUserWorkItem(new WaitCallback(this.SwapDevices), VVI.I);
+			// The swap refreshes the panels, the selector and the view, so it is queued to the
+			// main thread, passing VVI.I as the unused state.
+			this.BeginInvokeOnMainThread(() => this.SwapDevices(VVI.I));
 		}
 
 		public void PB(MQI oldState)

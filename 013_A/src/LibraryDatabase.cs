@@ -787,15 +787,16 @@ namespace A {
             catch (Exception exception)
             {
                 Trace.WriteLine(string.Format("EmbeddedSongBuffer Error:{0}", exception));
+                output.Dispose();
+                throw;
             }
             finally
             {
                 File.Delete(compressedPath);
             }
             // The stream is returned open and positioned at its end, so the caller must seek
-            // before reading and dispose it before deleting outputPath. If opening fails,
-            // Stream.Null is returned, and after any other error the partly written output is
-            // returned.
+            // before reading and dispose it before deleting outputPath. An error is traced and
+            // thrown on, so Open fails rather than give a library with nothing read.
             return output;
         }
 
@@ -965,10 +966,10 @@ namespace A {
         {
             get
             {
-                // Both checks must pass: 11.1 gives 0x2d4 and 11.0 gives 0x288.
+                // 11.1 and later (12.0 too) give 0x2d4; 11.0 and earlier give 0x288.
                 if (this.Version.Major >= 11)
                 {
-                    if (this.Version.Minor >= 1)
+                    if (this.Version.Major > 11 || this.Version.Minor >= 1)
                     {
                         return 0x2d4;
                     }

@@ -42,6 +42,17 @@ namespace Tests.LibraryDatabase
         }
 
         [Fact]
+        public void OpenFailsWhenThePayloadDoesNotInflate()
+        {
+            // With no section the payload is an empty zlib stream, too short to be encrypted, at the
+            // file's end; its header is spoilt.
+            byte[] file = LibraryFile().ToArray();
+            file[file.Length - A.LibraryDatabase.Deflate(new byte[0]).Length] ^= 0xFF;
+            Exception error = Assert.ThrowsAny<Exception>(() => A.LibraryDatabase.Open(new MemoryStream(file)));
+            Assert.IsAssignableFrom<ICSharpCode.SharpZipLib.SharpZipBaseException>(error);
+        }
+
+        [Fact]
         public void EncryptionRoundTripsWholeBlocksAndKeepsTheTailPlain()
         {
             byte[] data = new byte[100];

@@ -299,6 +299,23 @@ namespace Tests.Program
 		}
 
 		[Fact]
+		public void ClosingTheTransferWindowWhileTheFullCopyRunsCancelsIt()
+		{
+			LMH destination = Symbian(folder => Process.Start("mkfifo", Path.Combine(folder, "contacts.xml")).WaitForExit());
+			int result = -1;
+			Thread run = Copy(destination, Device("source"), new WQI { I = true }, r => result = r);
+			Expect("view\ttaskState\t" + Regex.Match(WaitFor("view\ttaskRow\t"), "\\d+").Value + "\tRunning");
+			this.view.TransferWindow.Close();
+			Assert.True(run.Join(10000));
+			Assert.Equal(0, result);
+			Write(this.bus.Bus, "empty.xml", new ContactContent());
+			Process.Start(new ProcessStartInfo("sh", "-c 'cat empty.xml > n95/contacts.xml'") { WorkingDirectory = this.bus.Bus, UseShellExecute = false }).WaitForExit();
+			Expect("view\ttransferState\t2");
+			Assert.Equal(0, Count("view\titemDone\t"));
+			Assert.Equal(0, destination.ZB.PO.Count);
+		}
+
+		[Fact]
 		public void TheEraseOfAnIOSPhoneRunsItsStagesAndASecondIsCancelledThenRunsAgain()
 		{
 			LMH phone = Ios("iphone");

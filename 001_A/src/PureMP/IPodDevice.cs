@@ -530,10 +530,11 @@ namespace PureMP
             {
                 // Copies the temp files back to the device, the reverse of RestoreDatabase.
                 // Artwork is copied only while syncArtwork is set, and never for shuffle devices.
+                // The result is true only when every copy succeeds.
                 res = CopyFile(tempPath, databasePath);
                 if (isShuffle)
                 {
-                    res = CopyFile(tempPath3, databasePath3);
+                    res &= CopyFile(tempPath3, databasePath3);
                 }
                 if (syncArtwork && !isShuffle)
                 {
@@ -548,10 +549,10 @@ namespace PureMP
                         {
                             FileInfo info = new FileInfo(file);
                             string target = Path.Combine(ipodArtPath, info.Name);
-                            res = CopyFile(file, target);
+                            res &= CopyFile(file, target);
                         }
                     }
-                    res = CopyFile(artDbPath, ipodArtDbPath);
+                    res &= CopyFile(artDbPath, ipodArtDbPath);
                 }
             }
             catch (Exception)
@@ -1266,7 +1267,7 @@ namespace PureMP
                         }
                         break;
                     default:
-                        long[] trackIds = GetPlaylistTracks(id, MediaKind.All);
+                        long[] trackIds = playlist.Tracks;
                         foreach (long trackId in trackIds)
                         {
                             bool added = TDB.AddTrackToPlaylist(currentDatabase, id, trackId);
@@ -1717,6 +1718,8 @@ namespace PureMP
                     int index = trackList.FindIndex(t => t.Id == id);
                     if (index >= 0)
                     {
+                        audioTracks.Remove(trackList[index]);
+                        videoTracks.Remove(trackList[index]);
                         trackList.RemoveAt(index);
                     }
                     int count;
@@ -1974,7 +1977,6 @@ namespace PureMP
             try
             {
                 Begin();
-                id = DBUtil.NewPersistentId();
                 playlist = new Playlist(id, name, string.Empty, DateTime.Now, DateTime.Now, false, false, false, null, null, PlaylistKind.Normal);
                 IPlaylist created = playlist;
                 if (currentDatabase != null)
@@ -2284,6 +2286,7 @@ namespace PureMP
                         else if (artworkDb != null)
                         {
                             Marshal.ReleaseComObject(artworkDb);
+                            artworkDb = null;
                         }
                     }
                     if (fileMan.IsFileExists(artDbPath))
@@ -2450,19 +2453,18 @@ namespace PureMP
                                         ArtworkHelper.Save(artworkDb, stream);
                                     }
                                 }
-                                bool saved = true;
-                                SaveDatabase(currentDatabase);
+                                bool saved = SaveDatabase(currentDatabase);
                                 // In batch mode the database stays in the temp folder and saved
-                                // remains true; EndBatch does the flush.
-                                if (!batchMode)
+                                // keeps the save's result; EndBatch does the flush.
+                                if (saved && !batchMode)
                                 {
                                     saved = FlushDatabase();
                                 }
                                 foreach (CreateFileContext item in commitingContexts)
                                 {
-                                    // Plain contexts get Completed or Failed from the flush
-                                    // result. Copy items keep the status set above unless the
-                                    // flush failed.
+                                    // Plain contexts get Completed or Failed from the save
+                                    // and flush result. Copy items keep the status set above
+                                    // unless the save or flush failed.
                                     item.Context.Status = !saved ? OperationStatus.Failed : OperationStatus.Completed;
                                     item.Context.Complete();
                                 }

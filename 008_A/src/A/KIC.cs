@@ -90,7 +90,7 @@ namespace A
             message.VN = type;
             message.SN = number;
             message.UN = content;
-            message.WN = OXK.I(DateTime.Now);
+            message.WN = DateTime.Now;
             // New messages start as Unsent.
             message.XN = WOH.Unsent;
             return message;

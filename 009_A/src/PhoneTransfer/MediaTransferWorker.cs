@@ -465,7 +465,7 @@ namespace PhoneTransfer
         // The finally block runs on every exit, including the early returns on cancellation. A
         // catalog-wide commit runs only when RequiresCommit is set and AutoCommit is not, and
         // Succeeded is set only if that commit task succeeds or no task is returned; without it,
-        // a run outside a batch succeeds unless it failed or was cancelled.
+        // a run succeeds unless it failed or was cancelled, and a failed batch flush fails it.
         if ((destinationDevice.ContainerCatalog.Options & (CatalogOptions.RequiresCommit | CatalogOptions.AutoCommit)) == CatalogOptions.RequiresCommit)
         {
           Task commitTask = destinationDevice.ContainerCatalog.Commit(new TaskProgressHandler(OnTaskProgress), null, null);
@@ -491,7 +491,7 @@ namespace PhoneTransfer
             }
           }
         }
-        else if (!batch && State != WorkerState.Failed && !session.IsCancelled)
+        else if (State != WorkerState.Failed && !session.IsCancelled)
         {
           State = WorkerState.Succeeded;
         }
@@ -506,7 +506,10 @@ namespace PhoneTransfer
           else
           {
             currentTask = batchWriter.Flush(null, null);
-            currentTask.Execute();
+            if (!currentTask.Execute())
+            {
+              State = WorkerState.Failed;
+            }
             currentTask = null;
           }
         }
@@ -540,15 +543,18 @@ namespace PhoneTransfer
           return null;
         }
       }
-      if (destinationDevice.PlaylistCatalog != null)
+      // Without a playlist catalog on the destination the item fails, as when no store is added.
+      if (destinationDevice.PlaylistCatalog == null)
       {
-        if (destinationDevice.PlaylistCatalog.SyncState != SynchronizeState.Synchronized)
-        {
-          Log.Info("SyncPlaylistCatalog");
-          currentTask = destinationDevice.PlaylistCatalog.SyncCatalog(null, null);
-          currentTask.Execute();
-          currentTask = null;
-        }
+        currentItem.Status = ItemStatus.Failed;
+        return null;
+      }
+      if (destinationDevice.PlaylistCatalog.SyncState != SynchronizeState.Synchronized)
+      {
+        Log.Info("SyncPlaylistCatalog");
+        currentTask = destinationDevice.PlaylistCatalog.SyncCatalog(null, null);
+        currentTask.Execute();
+        currentTask = null;
       }
       string sourceName = source.FileName;
       string targetName = sourceName;

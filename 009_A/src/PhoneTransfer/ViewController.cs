@@ -1299,9 +1299,7 @@ namespace PhoneTransfer
             else
             {
                 // For a single category, a file is left untouched when another checked category,
-                // other than the first list item, holds a file of the same Size. Matching is by
-                // Size, not by identity. For example, a 2048-byte file is skipped here if a
-                // checked category elsewhere also lists a 2048-byte file.
+                // other than the first list item, holds the same file.
                 foreach (DataFile file in item.Category.Files)
                 {
                     bool found = false;
@@ -1314,7 +1312,7 @@ namespace PhoneTransfer
                             {
                                 foreach (DataFile otherFile in other.Category.Files)
                                 {
-                                    if (otherFile.Size == file.Size)
+                                    if (otherFile == file)
                                     {
                                         found = true;
                                         break;
